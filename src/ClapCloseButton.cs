@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ClapCloseButton : ClosePanelButton
+{
+    public void OnClickClapCloseButtonCallBack()
+    {
+        base.OnClickCloseButtonCallBack();
+    }
+}

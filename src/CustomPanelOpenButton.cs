@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CustomPanelOpenButton : OpenPanelButton
+{
+    public void OnClickColorSchemeButtonCallBack()
+    {
+        OnClickOpenButtonCallBack();
+    }
+}

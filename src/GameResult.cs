@@ -1,0 +1,9 @@
+/// <summary>
+/// Carries no state yet; it only exists as a type.
+/// </summary>
+public class GameResult
+{
+    public GameResult()
+    {
+    }
+}

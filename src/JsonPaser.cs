@@ -1,0 +1,142 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.IO;
+using LitJson;
+
+public class JsonPaser
+{
+	/// <summary> プレイするmusicScoreのNotesListを作る </summary>
+	public static bool AddNotesListWithScore(Score score)
+	{
+		// Initialize NotesList
+		var notesList = new List<NoteVariables>();
+
+		var filename = score.GetScoreJsonFileName();
+
+		var fileCachedPath = Application.persistentDataPath + "/ServerDatabase/" + filename;
+		var fileStreamingPath = Application.streamingAssetsPath + "/ServerDatabase/" + filename;
+
+		// キャッシュファイルが有ったらそれを読み込む、無かったらレガシーモードで読み込む
+		if (!File.Exists (fileCachedPath)) 
+		{
+			fileCachedPath = fileStreamingPath;
+			if (!fileCachedPath.Contains ("://")) {
+				// ローカルファイルに存在しなかったら終了
+				if (!File.Exists (fileCachedPath)) {
+					Debug.Log (fileCachedPath + "がありません。");
+					return false;
+				}
+			}
+		}
+
+
+		var readText = string.Empty;
+		// ファイル読み込み
+		if (fileCachedPath.Contains ("://")) {
+			using (WWW www = new WWW(fileCachedPath)) {
+				while(!www.isDone){ }
+				if (string.IsNullOrEmpty (www.text)) {
+					Debug.Log (fileCachedPath + "がありません。");
+					return false;
+				}
+				readText = www.text;
+			}
+		} else {
+			try { 
+				using(StreamReader reader = new StreamReader(fileCachedPath,false)) {
+					readText = reader.ReadToEnd();
+					
+				}
+
+			}catch(System.Exception){
+				readText = File.ReadAllText (fileCachedPath);
+			}
+
+		}
+
+		var assignKey = DataBaseConstants.DECRYPT_SCORE_KEY;
+
+		// 復号化
+		readText = Encryption.Decrypt(readText, assignKey);
+		
+		Debug.Log("jsonText = " + readText);
+
+		// strings -> notesList
+		DataManager.GetInstance ().playData.NotesList = ParseScoreData (readText);
+		DataManager.GetInstance ().playData.SongLatency = ParseSongLatency (readText);
+
+		return true;
+	}
+	
+	/// <summary> jsonをパースしてNotesListを作る </summary>
+	public static List<NoteVariables> ParseScoreData(string jsonText)
+	{
+		var notesList = new List<NoteVariables>();
+		
+		JsonData aJsonData = JsonMapper.ToObject(jsonText);
+		
+		var notesListCount = aJsonData["NotesList"].Count;
+		for(int i = 0; i < notesListCount; i++)
+		{
+			var note = aJsonData["NotesList"][i];
+
+			NoteVariables noteVariables;
+			noteVariables = new NoteVariables ();
+
+			noteVariables.noteID = (int)note ["ID"];
+			noteVariables.arrivedFrame = (int)note ["ComeFrame"];
+			noteVariables.guidPositionNum = (int)note ["Type"];
+			noteVariables.swipeType = (int)note ["SwipeType"];
+			if(note.Keys.Contains("FlickType"))
+			{
+				noteVariables.flickType = (int)note ["FlickType"];
+			}
+			noteVariables.isHoldEnd = (int)note ["IsHoldEnd"];
+			noteVariables.holdStart = (int)note ["HoldStart"];
+			noteVariables.noteType = (NoteVariables.NoteType)(int)note ["NoteType"];
+
+			if (i > 0) 
+			{
+				if (noteVariables.arrivedFrame == notesList[i-1].arrivedFrame) 
+				{
+					var prevNote = notesList[i-1];
+					if (prevNote.noteType == NoteVariables.NoteType.DOUBLE 
+					    && noteVariables.noteType != NoteVariables.NoteType.DOUBLE) 
+					{
+						prevNote.noteType = NoteVariables.NoteType.SINGLE;
+
+						notesList[i-1] = prevNote;
+
+					} else if (prevNote.noteType != NoteVariables.NoteType.DOUBLE 
+					           && noteVariables.noteType == NoteVariables.NoteType.DOUBLE) {
+
+						noteVariables.noteType = NoteVariables.NoteType.SINGLE;
+					}
+				}
+			}
+
+			// キーノートのタイミングを決める(2種類)
+			noteVariables.noteArriveTime = DataUtility.GetArriveTimeWithArriveFrame (noteVariables.arrivedFrame);
+			if (noteVariables.noteType != NoteVariables.NoteType.SWIPE) 
+			{
+				noteVariables.noteStartTime = noteVariables.noteArriveTime - GameSceneConstants.noteMovingTime;
+			} else 
+			{
+				noteVariables.noteStartTime = noteVariables.noteArriveTime - GameSceneConstants.swipeNoteMoveAnimationTime;
+			}
+
+			if(noteVariables.noteType == NoteVariables.NoteType.SCRATCH)
+			{
+			}
+			notesList.Add(noteVariables);
+		}
+		
+		return notesList;
+	}
+
+	public static float ParseSongLatency(string jsonText)
+	{
+		JsonData aJsonData = JsonMapper.ToObject(jsonText);
+		return (float)(double)aJsonData["songLatency"];
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LoginUserModel
+{
+	public string token;
+	public string user;
+}

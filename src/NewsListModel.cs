@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NewsListModel
+{
+	public List<NewsModel> information_list;
+}

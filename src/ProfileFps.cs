@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ProfileFps : MonoBehaviour
+{
+	public ProfileFps()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.Events;
+using CLViews;
+using GameDataConstants;
+using ApiHandleConstants;
+using ApiRequestParameter;
+using Message;
+
+/// <summary>
+/// Boost item (master item id 2) bought with orbs (item id 0) after a confirmation dialog.
+/// </summary>
+public class STBoostShopItemView : STSuperOrbShopView
+{
+	STBoostShopTabMenuView _parent;
+
+	void Start()
+	{
+	}
+
+	public void Setup (STOrbStoreItem model)
+	{
+		base.Setup(model);
+	}
+
+	public void SetParent(STBoostShopTabMenuView parent)
+	{
+		_parent = parent; 
+	}
+
+	public void OnClickPurchaseButton()
+	{
+		if (_parent == null)
+		{
+			return;
+		}
+
+		GameObject bodyObj = CLDialogController.Instance.ShowDialog("LOCALIZATION_PURCHASE_ITEM_CONFIRMATION", _dialogBodyPrefab);
+		STPurchaseConfirmationDialogBodyView purchaseConfirmationDialog = bodyObj.GetExtensionData<STPurchaseConfirmationDialogBodyView>();
+
+		// Setup item view
+		STItem item = STModelManager<STItemMaster>.instance.FindItemById(2);
+		// When the boost master entry is missing or the count is negative, the dialog opens
+		// without its item details.
+		if (item != null && _orbStoreItem.count >= 0)
+		{
+			string itemName = CLLanguageManager.Instance.GetLocalizedText("LOCALIZATION_BOOST");
+			purchaseConfirmationDialog.Setup(item, itemName, _orbStoreItem.count);
+		}
+
+		// Add Negative and Positive button
+		CLDialogView dialogView = bodyObj.GetComponent<CLDialogView>();
+
+		GameObject orbButton = Instantiate(_dialogButtonPrefab) as GameObject;
+		STItem orbItem = STModelManager<STItemMaster>.instance.FindItemById(0);
+		if (orbItem != null)
+		{
+			string localizationKey = CLLanguageManager.Instance.GetLocalizedText("LOCALIZATION_PURCHASE_ITEM_BY_ITEM");
+			string str = string.Format(localizationKey, _orbStoreItem.value.ToString());
+			orbButton.GetComponent<STDialogButton>().Setup(orbItem, str);
+		}
+
+		// Setup buttons
+		string cancel = CLLanguageManager.Instance.GetLocalizedText("LOCALIZATION_CANCEL");
+		dialogView.AddButton(cancel);
+		// Only the orb button sends the purchase; Cancel simply closes the dialog.
+		dialogView.AddButton(orbButton, () => 
+			{
+				_parent.SendPurchaseOrbItemRequest(_orbStoreItem.id);
+			});
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// すべてのビューのベースとなるクラス
+/// </summary>
+public class STMonoBehaviour : MonoBehaviour {
+
+}

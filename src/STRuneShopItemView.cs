@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.Events;
+using CLViews;
+using GameDataConstants;
+using ApiHandleConstants;
+using ApiRequestParameter;
+using Message;
+
+/// <summary>
+/// Rune item (master item id 1) bought with orbs (item id 0) after a confirmation dialog.
+/// </summary>
+public class STRuneShopItemView : STSuperOrbShopView
+{
+	STRuneShopTabMenuView _parent;
+
+	void Start()
+	{
+	}
+
+	public override void Setup(STOrbStoreItem model)
+	{
+		base.Setup(model);
+	}
+
+	public void SetParent(STRuneShopTabMenuView parent)
+	{
+		_parent = parent; 
+	}
+
+	public void OnClickPurchaseButton()
+	{
+		if (_parent == null)
+		{
+			return;
+		}
+
+		GameObject bodyObj = CLDialogController.Instance.ShowDialog("LOCALIZATION_PURCHASE_ITEM_CONFIRMATION", _dialogBodyPrefab);
+		STPurchaseConfirmationDialogBodyView purchaseConfirmationDialog = bodyObj.GetExtensionData<STPurchaseConfirmationDialogBodyView>();
+
+		// Setup item view
+		STItem item = STModelManager<STItemMaster>.instance.FindItemById(1);
+		// When the rune master entry is missing or the count is negative, the dialog opens without
+		// its item details.
+		if (item != null && _orbStoreItem.count >= 0)
+		{
+			string itemName = CLLanguageManager.Instance.GetLocalizedText("LOCALIZATION_RUNE");
+			purchaseConfirmationDialog.Setup(item, itemName, _orbStoreItem.count);
+		}
+
+		// Add Negative and Positive button
+		CLDialogView dialogView = bodyObj.GetComponent<CLDialogView>();
+
+		GameObject orbButton = Instantiate(_dialogButtonPrefab) as GameObject;
+		STItem orbItem = STModelManager<STItemMaster>.instance.FindItemById(0);
+		if (orbItem != null)
+		{
+			string localizationKey = CLLanguageManager.Instance.GetLocalizedText("LOCALIZATION_PURCHASE_ITEM_BY_ITEM");
+			string str = string.Format(localizationKey, _orbStoreItem.value.ToString());
+			orbButton.GetComponent<STDialogButton>().Setup(orbItem, str);
+		}
+
+		// Setup buttons
+		string cancel = CLLanguageManager.Instance.GetLocalizedText("LOCALIZATION_CANCEL");
+		dialogView.AddButton(cancel);
+		// Only the orb button sends the purchase request; Cancel closes the dialog without one.
+		dialogView.AddButton(orbButton, () => 
+			{
+				_parent.SendPurchaseOrbItemRequest(_orbStoreItem.id);
+			});
+	}
+}

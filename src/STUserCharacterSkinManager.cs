@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing beyond the shared singleton base.
+/// </summary>
+public class STUserCharacterSkinManager : STModelManager<STUserCharacterSkinManager>
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TempoGUI : MonoBehaviour
+{
+	public TempoGUI()
+	{
+	}
+}

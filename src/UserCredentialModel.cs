@@ -1,0 +1,5 @@
+public class UserCredentialModel
+{
+	public string username;
+	public string password;
+}

@@ -1,0 +1,5 @@
+public class UserTokenModel
+{
+	public string csrftoken;
+	public string sessionid;
+}
