@@ -80,7 +80,7 @@ public class CLDialogController : MonoBehaviour
     }
 
     /// Show ok cakcel dialog prefab.
-    public GameObject ShowOkCancelDialog(string title, string message, UnityAction okListener, UnityAction cancelListener)
+    public GameObject ShowOkCancelDialog(string title, string message, UnityAction okListener, UnityAction cancelListener = null)
     {
         // The cancel button is added first and OK second, so the buttons appear in that order in
         // the footer.
@@ -132,16 +132,12 @@ public class CLDialogController : MonoBehaviour
     {
         // Passes null for the buttons, so the dialog opens with no buttons at all;
         // closeByOutsideTap from the info is not applied.
-        return ShowDialog(dialogInfo.title, dialogInfo.message, null);
+        return ShowDialog(dialogInfo.title, dialogInfo.message, (Dictionary<string, UnityAction>)null);
     }
 
     public GameObject ShowDialog(CLDialogInfo dialogInfo, Dictionary<string, UnityAction> buttonList = null)
     {
-        // The buttonList argument is not passed on; the dialog is always shown with an empty
-        // button set.
-        var exButtonList = new Dictionary<string, UnityAction>();
-
-        return ShowDialog(dialogInfo.title, dialogInfo.message, exButtonList);
+        return ShowDialog(dialogInfo.title, dialogInfo.message, buttonList);
     }
 
     public GameObject ShowDialog(GameObject prefab)
@@ -149,7 +145,7 @@ public class CLDialogController : MonoBehaviour
         return Show(prefab);
     }
 
-    public GameObject ShowDialog(string title, GameObject bodyPrefab, string buttonText, UnityAction buttonListener, CLDialogButtonType buttonType)
+    public GameObject ShowDialog(string title, GameObject bodyPrefab, string buttonText, UnityAction buttonListener, CLDialogButtonType buttonType = CLDialogButtonType.NORMAL)
     {
         List<CLDialogButtonInfo> buttonInfoList = new List<CLDialogButtonInfo>();
         buttonInfoList.Add(new CLDialogButtonInfo(buttonText, buttonListener, buttonType));

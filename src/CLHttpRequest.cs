@@ -21,6 +21,15 @@ public class CLHttpRequest
 
 	private int max_try_count = 5;
 
+	// 通信失敗時にリトライダイアログを出すか (falseならエラーハンドラへ直接)
+	private bool isRetry = true;
+	// リトライダイアログにキャンセルを出すか (falseならリトライのみ)
+	private bool retryCancelEnable = true;
+	// リトライダイアログのキャンセルでゲームを再起動するか
+	private bool isRestartGameOnRetryCancel = false;
+	private string errorDialogTitle = LOCALIZATION_CONSTANT.LOCALIZATION_CONNECT_ERROR_DIALOG_TITLE;
+	private string errorDialogMessage = LOCALIZATION_CONSTANT.LOCALAZATION_CONNECTION_ERROR;
+
 	/// <summary>
 	/// This object.
 	/// </summary>
@@ -62,6 +71,7 @@ public class CLHttpRequest
 
 			} catch {
 				defaultErrorHandlerMethod (originalRequest, response);
+				return;
 			}
 
 			int status = 0;
@@ -178,10 +188,61 @@ public class CLHttpRequest
 			max_try_count--;
 			send ();
 		} else {
+			onRequestFailed (originalRequest, response);
+		}
+	}
+
+	// 最終的に失敗した時: ST画面(CLDialogControllerあり)ではリトライダイアログ、それ以外はエラーハンドラ
+	private void onRequestFailed (HTTPRequest originalRequest, HTTPResponse response)
+	{
+		if (!isRetry || CLDialogController.Instance == null) {
 			if (customErrorHandler != null) {
 				customErrorHandler (originalRequest, response);
 			}
+		} else if (!retryCancelEnable) {
+			STDialogHelper.ShowConnectionRetryDialog (this, errorDialogTitle, errorDialogMessage);
+		} else if (isRestartGameOnRetryCancel) {
+			STDialogHelper.ShowConnectionRetryRestartDialog (this, errorDialogTitle, errorDialogMessage);
+		} else {
+			CLDialogView dialog = STDialogHelper.ShowConnectionRetryCancelDialog (this, errorDialogTitle, errorDialogMessage);
+			// キャンセルでエラーハンドラ
+			dialog.GetDialogButtonByIndex (0).AddOnClickListener (() => {
+				if (customErrorHandler != null) {
+					customErrorHandler (originalRequest, response);
+				}
+			});
 		}
+	}
+
+	// 通信エラーのダイアログを出す
+	public static void OnRequestFailed (string title, string message)
+	{
+		CLDialogController.Instance.ShowOkDialog (title, message);
+	}
+
+	public void SetIsRetry (bool isRetry)
+	{
+		this.isRetry = isRetry;
+	}
+
+	public void SetRetryCancelEnable (bool enable)
+	{
+		this.retryCancelEnable = enable;
+	}
+
+	public void SetIsRestartGameOnRetryCancel (bool isRestart)
+	{
+		this.isRestartGameOnRetryCancel = isRestart;
+	}
+
+	public void SetErrorDialogTitle (string title)
+	{
+		this.errorDialogTitle = title;
+	}
+
+	public void SetErrorDialogMessage (string message)
+	{
+		this.errorDialogMessage = message;
 	}
 
 	public CLHttpRequest setNextRequest (CLHttpRequest next)

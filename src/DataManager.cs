@@ -11,6 +11,18 @@ public class DataManager
     public PlayData playData;
     public float SceneFadeTime = 0.5f;
     public int MusicFadeTime = 1000;
+    public PlayMode playMode;
+
+    /// <summary>
+    /// The language chosen at start-up (a Constants.LANGUAGE_* name).
+    /// </summary>
+    public string language
+    {
+        get
+        {
+            return CLLanguageManager.Instance.language;
+        }
+    }
 
     /// <summary>
     /// Loaded lazily on first access with GetUserData(false) and cached; later reads return the
@@ -154,6 +166,18 @@ public class DataManager
         }
     }
 
+    public static bool IsScoreEffectActive
+    {
+        get
+        {
+            return DataUtility.ConvertIntToBool(PlayerPrefs.GetInt("isScoreEffectActive", 1));
+        }
+        set
+        {
+            PlayerPrefs.SetInt("isScoreEffectActive", DataUtility.ConvertBoolToInt(value));
+        }
+    }
+
     public static bool IsHoldEffectActive
     {
         get
@@ -191,6 +215,87 @@ public class DataManager
         set
         {
             PlayerPrefs.SetString("difficultyType", value);
+        }
+    }
+
+    /// <summary>
+    /// The ST screens' view of difficultyType; both read and write the same stored code.
+    /// </summary>
+    public static Difficulty difficulty
+    {
+        get
+        {
+            return STScore.GetDifficultyType(difficultyType);
+        }
+        set
+        {
+            difficultyType = STScore.GetDifficultyChar(value);
+        }
+    }
+
+    /// <summary>
+    /// Last song focused in the ST list, 0 until one is chosen.
+    /// </summary>
+    public static int lastPlayMusicId
+    {
+        get
+        {
+            return PlayerPrefs.GetInt("lastPlayMusicId", 0);
+        }
+        set
+        {
+            PlayerPrefs.SetInt("lastPlayMusicId", value);
+        }
+    }
+
+    /// <summary>
+    /// Rating mode target in percent, handed out by the server when a play starts.
+    /// </summary>
+    public static float targetPercentage
+    {
+        get
+        {
+            return PlayerPrefs.GetFloat("targetPercentage", 0.0f);
+        }
+        set
+        {
+            PlayerPrefs.SetFloat("targetPercentage", value);
+        }
+    }
+
+    public static bool IsRatingModeUnlocked
+    {
+        get
+        {
+            return PlayerPrefsUtils.GetBool("IsRatingModeUnlocked", false);
+        }
+        set
+        {
+            PlayerPrefsUtils.SetBool("IsRatingModeUnlocked", value);
+        }
+    }
+
+    public static bool IsRandomModeUnlocked
+    {
+        get
+        {
+            return PlayerPrefsUtils.GetBool("IsRandomModeUnlocked", false);
+        }
+        set
+        {
+            PlayerPrefsUtils.SetBool("IsRandomModeUnlocked", value);
+        }
+    }
+
+    public static bool IsChallengeModeUnlocked
+    {
+        get
+        {
+            return PlayerPrefsUtils.GetBool("IsChallengeModeUnlocked", false);
+        }
+        set
+        {
+            PlayerPrefsUtils.SetBool("IsChallengeModeUnlocked", value);
         }
     }
 
@@ -365,6 +470,15 @@ public class DataManager
         None,
         MIDDLE,
         HIGH,
+        TYPE_COUNT,
+    }
+
+    public enum FeverType
+    {
+        None,
+        LOW,
+        HIGH,
+        TYPE_COUNT,
     }
 
     public enum NoteSkinType
@@ -405,6 +519,20 @@ public class DataManager
         set
         {
             PlayerPrefs.SetInt("effect_type", (int)value);
+        }
+    }
+
+    private static FeverType _feverType = FeverType.HIGH;
+
+    public static FeverType fevertype
+    {
+        get
+        {
+            return (FeverType)PlayerPrefs.GetInt("fever_type", ((int)_feverType));
+        }
+        set
+        {
+            PlayerPrefs.SetInt("fever_type", (int)value);
         }
     }
 

@@ -48,6 +48,13 @@ public class DataUtility {
         return float.Parse(value);
     }
 
+    /// <summary>
+    /// 3桁区切りの文字列に変換 (1234567 -> "1,234,567")
+    /// </summary>
+    public static string ThreeDigitSeparator(long value) {
+        return value.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
+    }
+
     #endregion
 
     #region "Calculation Data"
@@ -87,7 +94,7 @@ public class DataUtility {
     /// <summary>
     /// GoogleAnalyticsLogs.
     /// </summary>
-    public static void GoogleAnalyticsLogEvent(string eventCategory, string eventAction, string eventLabel, long value) {
+    public static void GoogleAnalyticsLogEvent(string eventCategory, string eventAction, string eventLabel, long value = 1) {
         // Events are dropped, not queued, while offline or before the analytics instance exists.
         if (Application.internetReachability != NetworkReachability.NotReachable) {
             if (GoogleAnalyticsV4.getInstance() == null) {
@@ -168,6 +175,17 @@ public class DataUtility {
         return ScreenToWorldPos(screenHalf);
     }
 
+    /// <summary>
+    /// ワールド 座標(名前のカメラ) -> UI 座標。UIはスクリーンスペースのキャンバスに置かれ、
+    /// その位置がスクリーン座標そのもの。
+    /// </summary>
+    public static Vector3 WorldToUIScreenPos(Vector3 worldPos, RectTransform uiRect, string cameraName) {
+        Camera worldCamera = GameObject.Find(cameraName).GetComponent<Camera>();
+        Vector3 screenPos = worldCamera.WorldToScreenPoint(worldPos);
+        screenPos.z = uiRect.position.z;
+        return screenPos;
+    }
+
     #region "Orientation Function"
     //---------"Orientation Function"------------//
 
@@ -228,6 +246,39 @@ public class DataUtility {
 		// Value is in megabytes and comes straight from CLDeviceStorage.
 		int storageAvailable = CLDeviceStorage.storageAvailableMb;
 		return storageAvailable;
+	}
+
+	/// <summary>
+	/// 端末依存情報を取得する
+	/// </summary>
+	/// <returns>AndroidのAPIレベル。Android以外はint.MaxValue(制限なし)</returns>
+	public static int GetAPILevel()
+	{
+		// SystemInfo.operatingSystem is "Android OS 9 / API-28 (...)" on Android.
+		string os = SystemInfo.operatingSystem;
+		int index = os.IndexOf("API-");
+		if (index < 0)
+		{
+			return int.MaxValue;
+		}
+		int end = index + 4;
+		while (end < os.Length && char.IsDigit(os[end]))
+		{
+			end++;
+		}
+		return int.Parse(os.Substring(index + 4, end - index - 4));
+	}
+
+	/// <summary>
+	/// 言語設定のキー(Constants.LANGUAGE_*)からサーバーに送る言語コードを返す。知らないキーは英語。
+	/// </summary>
+	public static string GetLanguageCode(string language)
+	{
+		if (language == Constants.LANGUAGE_JAPANESE) return Constants.LANGUAGE_CODE_JAPANESE;
+		if (language == Constants.LANGUAGE_KOREAN) return Constants.LANGUAGE_CODE_KOREAN;
+		if (language == Constants.LANGUAGE_CHINESE_SI) return Constants.LANGUAGE_CODE_CHINESE_SI;
+		if (language == Constants.LANGUAGE_CHINESE_TR) return Constants.LANGUAGE_CODE_CHINESE_TR;
+		return Constants.LANGUAGE_CODE_ENGLISH;
 	}
 
 	/// <summary>

@@ -56,7 +56,7 @@ public class FeverMovieController : MonoBehaviour {
 	public void playFeverMovie()
 	{
 		//fevertypeがNoneの場合は何もはじめん(改善)
-		if(DataManager.fevertype == DataManager.Feverstatus.None)
+		if(DataManager.fevertype == DataManager.FeverType.None)
 		{
 			return;
 		}

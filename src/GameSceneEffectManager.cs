@@ -211,7 +211,7 @@ public class GameSceneEffectManager : MonoBehaviour
     private void SettingsSingleNoteEffectBySkinType()
     {
         if (FadeSceneManager.s_instance.loadSceneName == SceneNameConstants.TUTORIAL_SCENE) return;
-        if (DataManager.noteSkinType != DataManager.NoteSkinType.NORMAL)
+        if (DataManager.noteSkinType != DataManager.NoteSkinType.DEFAULT)
         {
             for (int i = 0; i < m_singlePerfectEffects.Length; i++)
             {
@@ -266,7 +266,7 @@ public class GameSceneEffectManager : MonoBehaviour
     /// </summary>
     public void PlaySingleEffect(int judgeType, int guidPosition)
     {
-        if (DataManager.effectType == DataManager.EffectType.OFF) return;
+        if (DataManager.effectType == DataManager.EffectType.None) return;
         Animator effect = GetSingleNoteEffect();
         Vector3 effectPos = (GameSceneConstants.notePositions[guidPosition]);
         // Z is set to 0 so the effect draws on the flat effect plane, whatever depth the note
@@ -302,7 +302,7 @@ public class GameSceneEffectManager : MonoBehaviour
 
     public void PlayScratchEffect(int judgeType, int guidPosition)
     {
-        if (DataManager.effectType == DataManager.EffectType.OFF) return;
+        if (DataManager.effectType == DataManager.EffectType.None) return;
         Animator effect = GetScratchNoteEffect();
         Vector3 effectPos = (GameSceneConstants.notePositions[guidPosition]);
         effectPos.z = 0;
@@ -314,7 +314,7 @@ public class GameSceneEffectManager : MonoBehaviour
 
     public void PlayDoubleNoteEffect(int judgeType, int guidPosition)
     {
-        if (DataManager.effectType == DataManager.EffectType.OFF) return;
+        if (DataManager.effectType == DataManager.EffectType.None) return;
         Animator effect = GetDoubleNoteEffect();
         Vector3 effectPos = (GameSceneConstants.notePositions[guidPosition]);
         effectPos.z = 0;
@@ -326,7 +326,7 @@ public class GameSceneEffectManager : MonoBehaviour
 
     public void PlayHoldEffect(int judgeType, int guidPosition)
     {
-        if (DataManager.effectType == DataManager.EffectType.OFF) return;
+        if (DataManager.effectType == DataManager.EffectType.None) return;
         Animator effect = GetHoldNoteTapEffect();
         Vector3 effectPos = (GameSceneConstants.notePositions[guidPosition]);
         effectPos.z = 0;
@@ -457,13 +457,13 @@ public class GameSceneEffectManager : MonoBehaviour
     /// </summary>
     public void PlayRoundNumberAnimation(int score, int arrayNum)
     {
-        if (DataManager.effectType == DataManager.EffectType.OFF) return;
+        if (DataManager.effectType == DataManager.EffectType.None) return;
         m_roundNumberAnimationGameObject.GetComponent<RoundNumberComboEffectController>().PlayRoundNumberComboEffectController(score, m_comboEffectNumberSprites[arrayNum]);
     }
 
     public void PlayFlickNoteEffect(int judgeType, int positionNum, int flickDirectionType)
     {
-        if (DataManager.effectType == DataManager.EffectType.OFF) return;
+        if (DataManager.effectType == DataManager.EffectType.None) return;
         Animator effect = GetFlickNoteEffect();
         Vector3 effectPos = (GameSceneConstants.notePositions[positionNum]);
         effectPos.z = 0;

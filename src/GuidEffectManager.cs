@@ -71,7 +71,7 @@ public class GuidEffectManager : MonoBehaviour
     // タッチした瞬間にパーティクルエフェクトを出す
     public void TouchBeganAction(TouchInfo touch)
     {
-        if(DataManager.effectType == DataManager.EffectType.UNACTIVE)
+        if(DataManager.effectType == DataManager.EffectType.None)
         {
             return;
         }

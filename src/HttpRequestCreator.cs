@@ -575,8 +575,8 @@ public class HttpRequestCreator
 		json.AddField("short_description"	, shortDescription);
 		json.AddField("nickname"			, nickname);
 		request.setPostData(json);
-		// Retry and cancel are turned off for this request. A failed profile change is not offered
-		// again automatically through that path.
+		// A failed profile change shows the retry dialog without cancel, so it is resent until it
+		// goes through.
 		request.SetRetryCancelEnable(false);
 		return request;
 	}

@@ -41,11 +41,20 @@ public class NetworkConstants
     /// <summary>
     /// ローカルテスト用
     /// </summary>
-    public static readonly string LOCAL_HOST_NAME = "http://127.0.0.1:8000/";
+    public static readonly string LOCAL_HOST_NAME = HostFromSetting("http://127.0.0.1:8000/");
     /// <summary>
     /// ホスト名
     /// </summary>
-    public static string HOST_NAME { get { return PRODUCTION_HOST_NAME; } }
+    public static string HOST_NAME { get { return HostFromSetting(PRODUCTION_HOST_NAME); } }
+    /// <summary>
+    /// The GAME_SERVER_URL setting (e.g. "http://127.0.0.1:8765/") when it is set, otherwise ownHost.
+    /// </summary>
+    public static string HostFromSetting(string ownHost)
+    {
+        string url = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+        if (string.IsNullOrEmpty(url)) return ownHost;
+        return url.EndsWith("/") ? url : url + "/";
+    }
     #endregion
 
     #region url ディレクトリ
@@ -194,6 +203,56 @@ public class NetworkConstants
 	/// </summary>
 	public static string DAILY_MISSION_RESULT = HOST_NAME + "api/get_daily_mission_result/";
 
+	#region ST
+	public static readonly string ACCOMPLISH_EACH_TIME_VIDEO_REWARD = HOST_NAME + "api/accomplish_each_time_video_reward/";
+	public static readonly string CALLBACK_DATA_RESTORE = HOST_NAME + "api/callback_data_restore/";
+	public static readonly string CHANGE_CHARACTER = HOST_NAME + "api/change_character/";
+	public static readonly string CHANGE_CHARACTER_SKIN = HOST_NAME + "api/change_character_skin/";
+	public static readonly string CHANGE_EMBLEM = HOST_NAME + "api/change_emblem/";
+	public static readonly string CHANGE_NICKNAME = HOST_NAME + "api/change_nickname/";
+	public static readonly string CHANGE_USER_PROFILE = HOST_NAME + "api/change_user_profile/";
+	public static readonly string CHECK_EACH_TIME_VIDEO_REWARD = HOST_NAME + "api/check_each_time_video_reward/";
+	public static readonly string CHECK_HOME_SCENE_UPDATE_COUNT = HOST_NAME + "api/check_home_scene_update_count/";
+	public static readonly string CHECK_PLAY_REWARD = HOST_NAME + "api/check_play_reward/";
+	public static readonly string COMPLETE_EACH_DAY_MISSION_RUNE = HOST_NAME + "api/complete_each_day_mission_rune/";
+	public static readonly string COMPLETE_EACH_DAY_MISSION_TIME = HOST_NAME + "api/complete_each_day_mission_time/";
+	public static readonly string DATA_RESTORE = HOST_NAME + "api/data_restore/";
+	public static readonly string EXECUTE_EACH_DAY_MISSION = HOST_NAME + "api/execute_each_day_mission/";
+	public static readonly string EXTEND_FRIEND_COUNT = HOST_NAME + "api/extend_friend_count/";
+	public static readonly string FRIEND_APPLY = HOST_NAME + "api/friend_apply/";
+	public static readonly string FRIEND_APPLY_FOR_USER_LIST = HOST_NAME + "api/friend_apply_for_user_list/";
+	public static readonly string FRIEND_APPLY_FROM_USER_LIST = HOST_NAME + "api/friend_apply_from_user_list/";
+	public static readonly string FRIEND_APPROVAL = HOST_NAME + "api/friend_approval/";
+	public static readonly string FRIEND_CANCEL = HOST_NAME + "api/friend_cancel/";
+	public static readonly string FRIEND_CANCEL_APPLY = HOST_NAME + "api/friend_cancel_apply/";
+	public static readonly string FRIEND_DENY = HOST_NAME + "api/friend_deny/";
+	public static readonly string FRIEND_EXPANSION = HOST_NAME + "api/friend_expansion/";
+	public static readonly string FRIEND_GET_APPLAY_COUNT = HOST_NAME + "api/friend_get_apply_count/";
+	public static readonly string FRIEND_GET_FRIEND_LIST = HOST_NAME + "api/friend_get_friend_list/";
+	public static readonly string FRIEND_GET_RANKING = HOST_NAME + "api/friend_get_ranking/";
+	public static readonly string FRIEND_SEARCH = HOST_NAME + "api/friend_search/";
+	public static readonly string GAME_CONTINUE = HOST_NAME + "api/game_continue/";
+	public static readonly string GET_ASSETBUNDLE_VERSIONS = HOST_NAME + "api/get_assetbundle_versions/";
+	public static readonly string GET_DYNAMIC_USER_DATA = HOST_NAME + "api/get_dynamic_user_data/";
+	public static readonly string GET_EACH_DAY_MISSION_LIST = HOST_NAME + "api/get_each_day_mission_list/";
+	public static readonly string GET_MAIL_LIST = HOST_NAME + "api/get_mail_list/";
+	public static readonly string GET_MASTER_DATA_URL = HOST_NAME + "api/get_master_data_url/";
+	public static readonly string GET_PERMANENT_MISSION_LIST = HOST_NAME + "api/get_permanent_mission_list/";
+	public static readonly string GET_POINT_EVENT_DATA = HOST_NAME + "api/get_point_event_data/";
+	public static readonly string GET_USER_EMBLEM_LIST = HOST_NAME + "api/get_user_emblem_list/";
+	public static readonly string GET_USER_HONORARY_TITLE_LIST = HOST_NAME + "api/get_user_honorary_title_list/";
+	public static readonly string PURCHASE_FREE_ITEM = HOST_NAME + "api/purchase_free_item/";
+	public static readonly string PURCHASE_ORB_ITEM = HOST_NAME + "api/purchase_orb_item/";
+	public static readonly string RECEIVE_ALL_MAIL_ITEM = HOST_NAME + "api/receive_all_mail_item/";
+	public static readonly string RECEIVE_EACH_DAY_MISSION_REWARD = HOST_NAME + "api/receive_each_day_mission_reward/";
+	public static readonly string RECEIVE_EACH_TIME_VIDEO_REWARD = HOST_NAME + "api/receive_each_time_video_reward/";
+	public static readonly string RECEIVE_MAIL_ITEM = HOST_NAME + "api/receive_mail_item/";
+	public static readonly string RECEIVE_PERMANENT_MISSION_REWARD = HOST_NAME + "api/receive_permanent_mission_reward/";
+	public static readonly string RECEIVE_PLAY_REWARD = HOST_NAME + "api/receive_play_reward/";
+	public static readonly string SHUFFLE_EACH_DAY_MISSION = HOST_NAME + "api/shuffle_each_day_mission/";
+	public static readonly string USE_CHARACTER_EXP_ITEM = HOST_NAME + "api/use_character_exp_item/";
+	#endregion
+
 	
 
 	#endregion
@@ -328,6 +387,14 @@ public class NetworkConstants
 	/// 共通鍵断定用
 	/// </summary>
 	public static readonly string HAVE_ASSIGNED_KEY = "have_assign_key";
+	/// <summary>
+	/// バックアップ作成済みかどうか
+	/// </summary>
+	public static readonly string BACKUP_CREATED = "backup_created";
+	/// <summary>
+	/// フレンド検索結果のキー
+	/// </summary>
+	public static readonly string FRIEND_SEARCHSTATUS = "friend_search_status";
 	#endregion
 
 	/// <summary>

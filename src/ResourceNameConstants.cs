@@ -150,4 +150,56 @@ public class ResourceNameConstants
 	public static readonly string NAME_SKIN_SQUARE_COLORSCHEMESPRITE = "game_note_colorschemeDither";
 	public static readonly string NAME_SKIN_SQUARE_HOLDEFFECTSPRITE = "game_holdnote_arroweffectDither";
 	#endregion
+
+	#region STシーンのSE
+	public static readonly string RANKSS = "se_achieve_rank_ss";	// ランクSS成功時の音
+	public static readonly string SE_COMMON_POSITIVE = "se_button_positive";
+	public static readonly string SE_COMMON_NEGATIVE = "se_button_negative";
+	public static readonly string SE_GAME_SUCCESS = "se_game_success";
+	public static readonly string SE_GAME_FAIL = "se_game_failed";
+	public static readonly string SE_CHARACTER_LEVEL_UP = "se_character_levelup";
+	public static readonly string SE_CHARACTER_LEVEL_UP_FLARE = "se_character_levelup_flare";
+	public static readonly string SE_PLAYER_LEVEL_UP2 = "se_player_levelup_02";
+	public static readonly string SE_RANDOM_MODE_ROULETTE = "se_random_roulette";
+	public static readonly string SE_TOAST = "se_toast";
+	#endregion
+
+	#region STシーンのアニメーションステート名
+	public static readonly string RESOURCES_FADE_IN_STARTSCENE_TITLE = "FadeInTitle";
+	public static readonly string RESOURCES_FADE_OUT_REMOVE_ANIMATION = "FadeOutRemove";
+	public static readonly string RESOURCES_HOME_PRESENT_ICON_LIST_ENTER_ANIMAITON = "PresentIconListEnter";
+	public static readonly string RESOURCES_HOME_PRESENT_ICON_LIST_EXIT_ANIMAITON = "PresentIconListExit";
+	public static readonly string RESOURCES_LIST_COVER_ENTER_ANIMATION = "CoverEnter";
+	#endregion
+
+	#region STシーンのムービー (StreamingAssetsからの相対パス)
+	public static readonly string RESOURCES_PATH_CLASS_UP_MOVIE = "class_up.usm";
+	public static readonly string RESOURCES_PATH_CLASS_DOWN_MOVIE = "class_down.usm";
+	#endregion
+
+	#region STシーンのスプライト (Resourcesからのパス、フォルダは"/"で終わる)
+	public static readonly string RESOURCES_PATH_COMMON_SPRITES = "UI/Common/Sprites/";
+	public static readonly string RESOURCES_PATH_CLASS_SPRITES = RESOURCES_PATH_COMMON_SPRITES + "Class/";
+	public static readonly string RESOURCES_SPRITE_DIFFICULTY_EASY = "common_difficulty_easy";
+	public static readonly string RESOURCES_SPRITE_DIFFICULTY_NORMAL = "common_difficulty_normal";
+	public static readonly string RESOURCES_SPRITE_DIFFICULTY_HARD = "common_difficulty_hard";
+	public static readonly string RESOURCES_SPRITE_DIFFICULTY_SPECIAL = "common_difficulty_special";
+	/// <summary>
+	/// Item sprites are named by ItemType value: common_item_img0{id} (the "_small" ones beside
+	/// them are used by reward dialogs).
+	/// </summary>
+	public static readonly string ITEM_SPRITE_PATH_ORB = RESOURCES_PATH_COMMON_SPRITES + "items/common_item_img00";
+	public static readonly string ITEM_SPRITE_PATH_RUNE = RESOURCES_PATH_COMMON_SPRITES + "items/common_item_img01";
+	public static readonly string ITEM_SPRITE_PATH_BOOST = RESOURCES_PATH_COMMON_SPRITES + "items/common_item_img02";
+	public static readonly string ITEM_SPRITE_PATH_PLAYER_EXP = RESOURCES_PATH_COMMON_SPRITES + "items/common_item_img03";
+	public static readonly string ITEM_SPRITE_PATH_CHARA_EXP = RESOURCES_PATH_COMMON_SPRITES + "items/common_item_img04";
+	/// <summary>
+	/// カバー画像アセットバンドルの既定の画像名
+	/// </summary>
+	public static readonly string RESOURCES_LIST_COVER_DEFAULT = "cover_default";
+	#endregion
+
+	#region 名前が無い時
+	public static readonly string NAME_UNKNOWN = "Unknown";
+	#endregion
 }

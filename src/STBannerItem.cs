@@ -9,12 +9,13 @@ public class STBannerItem
     public enum CallBackType
     {
         NEWS,                               // ニュース
+        URL_SCHEME,                         // URLスキーム
 
         /// <summary>
         /// Not a real callback type; it holds the count of types, so new entries must go before it
         /// and bump it.
         /// </summary>
-        MAX_CALLBACK_TYPE_COUNT = 1         // とりあえずニュース予定
+        MAX_CALLBACK_TYPE_COUNT = 2
     }
 
     // ID

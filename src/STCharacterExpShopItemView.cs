@@ -36,7 +36,7 @@ public class STCharacterExpShopItemView : STSuperOrbShopView
 		}
 
 		GameObject bodyObj = CLDialogController.Instance.ShowDialog("LOCALIZATION_PURCHASE_ITEM_CONFIRMATION", _dialogBodyPrefab);
-		STPurchaseConfirmationDialogBodyView purchaseConfirmationDialog = bodyObj.GetExtensionData<STPurchaseConfirmationDialogBodyView>();
+		STPurchaseConfirmationDialogBodyView purchaseConfirmationDialog = CLDialogView.GetExtensionData<STPurchaseConfirmationDialogBodyView>(bodyObj);
 
 		// Setup item view
 		STItem item = STModelManager<STItemMaster>.instance.FindItemById(4);

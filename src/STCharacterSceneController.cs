@@ -112,7 +112,7 @@ public class STCharacterSceneController : STSceneController<STCharacterSceneCont
 	/// </summary>
 	public void ShowUserExpItemPanel()
 	{
-        GameObject dialog = CLDialogController.Instance.ShowDialog("LOCALIZATION_EXP", _selectItemCountPrefab, null);
+        GameObject dialog = CLDialogController.Instance.ShowDialog("LOCALIZATION_EXP", _selectItemCountPrefab);
         STCharacterExpDialogBodyView expView = CLDialogView.GetExtensionData<STCharacterExpDialogBodyView>(dialog);
         CLDialogView dialogView = dialog.GetComponent<CLDialogView>();
         dialogView.SetCloseByOutsideTapEnable(false);

@@ -88,8 +88,8 @@ public class STFirstLoginSceneController : STSceneController<STFirstLoginSceneCo
             string.Empty, 
             _nickname);
 
-        // With retry and cancel off, a failed request only reaches the empty OnError and the scene
-        // stays where it is.
+        // A failure shows the retry dialog without cancel, so the nickname is resent until it is
+        // accepted; OnError is not reached.
         request.SetRetryCancelEnable(false);
         request.send();
 
@@ -124,7 +124,7 @@ public class STFirstLoginSceneController : STSceneController<STFirstLoginSceneCo
     public void SetupPlayMusic()
     {
         DataManager.GetInstance().playMode = PlayMode.FREE;
-        DataManager.difficultyType = Difficulty.EASY;
+        DataManager.difficulty = Difficulty.EASY;
 
         // The tutorial song is the music with id 0; without it the only way on is restarting the
         // game.

@@ -94,11 +94,11 @@ public class STGameStartSceneController : STSceneController<STGameStartSceneCont
 	public void OnClickPlayButtonCallBack()
 	{
 		this.PlayGamePlaySe();
-		if (DataManager.difficultyType == Difficulty.NORMAL)
+		if (DataManager.difficulty == Difficulty.NORMAL)
 		{
 			SingletonMonoBehaviour<STAnalyticsController>.Instance.SendFirstTimeExperience(STAnalyticsConstants.FIRST_TIME_EXPERIENCE_MUSIC_PLAY_NORMAL);
 		}
-		else if (DataManager.difficultyType == Difficulty.HARD)
+		else if (DataManager.difficulty == Difficulty.HARD)
 		{
 			SingletonMonoBehaviour<STAnalyticsController>.Instance.SendFirstTimeExperience(STAnalyticsConstants.FIRST_TIME_EXPERIENCE_MUSIC_PLAY_HARD);
 		}
@@ -236,7 +236,7 @@ public class STGameStartSceneController : STSceneController<STGameStartSceneCont
 
 	public void OnClickBoostSettingButton()
 	{
-		GameObject gameObject = CLDialogController.Instance.ShowDialog("LOCALIZATION_ITEM_SETTING", this._boostSettingBodyPrefab, null);
+		GameObject gameObject = CLDialogController.Instance.ShowDialog("LOCALIZATION_ITEM_SETTING", this._boostSettingBodyPrefab);
 		STBoostSettingDialogView extensionData = CLDialogView.GetExtensionData<STBoostSettingDialogView>(gameObject);
 		List<STBoostMagnification> list = new List<STBoostMagnification>(STModelManager<STItemMaster>.instance.boostMagnificationList.Values);
 		extensionData.Setup(list, new UnityAction<int>(this.OnChangedValue));
@@ -290,7 +290,7 @@ public class STGameStartSceneController : STSceneController<STGameStartSceneCont
 
 	public void OnClickPlaySettingButton()
 	{
-		GameObject gameObject = CLDialogController.Instance.ShowDialog("LOCALIZATION_GAME_SETTING", this._playSettingBodyPrefab, null);
+		GameObject gameObject = CLDialogController.Instance.ShowDialog("LOCALIZATION_GAME_SETTING", this._playSettingBodyPrefab);
 		STPlaySettingDialogView extensionData = CLDialogView.GetExtensionData<STPlaySettingDialogView>(gameObject);
 		extensionData.Setup();
 		CLDialogView component = gameObject.GetComponent<CLDialogView>();

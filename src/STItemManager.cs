@@ -50,7 +50,7 @@ public class STItemManager : STModelManager<STItemManager> {
 	/// <param name="itemId">Item identifier.</param>
 	public void AddItemCount(int itemId, int num, bool showToast = false) {
 		//経験値アイテム
-		if (itemId == (int)ItemType.Exp) {
+		if (itemId == (int)ItemType.PLAYER_EXP) {
 			AddPlayerExpItem(num);
 		} else {
 			// An id seen for the first time is stored with num and returns at once, so neither the

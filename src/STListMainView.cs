@@ -109,7 +109,7 @@ public class STListMainView : MonoBehaviour
         STListItemView consumptionItemCountView = GetLiSTConsumptionItemCountViewByCurrntpage(currentPage);
         STMusic musicData = consumptionItemCountView.MusicData;
 
-        SingletonMonoBehaviour<STListSceneController>.Instance.OnSelectionChanged(musicData, DataManager.difficultyType);
+        SingletonMonoBehaviour<STListSceneController>.Instance.OnSelectionChanged(musicData, DataManager.difficulty);
         FocusItem(currentPage);
     }
 
@@ -171,7 +171,7 @@ public class STListMainView : MonoBehaviour
         STMusic musicData = STModelManager<STMusicMaster>.instance.FindMusicById(DataManager.lastPlayMusicId);
         if (null != musicData)
         {
-            SingletonMonoBehaviour<STListSceneController>.Instance.SetMusicInfo(musicData, DataManager.difficultyType);
+            SingletonMonoBehaviour<STListSceneController>.Instance.SetMusicInfo(musicData, DataManager.difficulty);
         }
     }
 

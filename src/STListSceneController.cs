@@ -127,13 +127,13 @@ public class STListSceneController : STSceneController<STListSceneController>
 
         // The normal list cannot hold SPECIAL, so it is built with EASY and its items are switched
         // to the real difficulty later.
-        if (DataManager.difficultyType == Difficulty.SPECIAL)
+        if (DataManager.difficulty == Difficulty.SPECIAL)
         {
             _normalMainView.Setup(Difficulty.EASY);
         }
         else
         {
-            _normalMainView.Setup(DataManager.difficultyType);
+            _normalMainView.Setup(DataManager.difficulty);
         }
 
         _specialMainView.Setup(Difficulty.SPECIAL);
@@ -143,7 +143,7 @@ public class STListSceneController : STSceneController<STListSceneController>
         // list is shown on entry.
         ChangeDifficulty();
 
-        ChangeDifficultSprite(DataManager.difficultyType);
+        ChangeDifficultSprite(DataManager.difficulty);
 
     }
 
@@ -243,7 +243,7 @@ public class STListSceneController : STSceneController<STListSceneController>
 
     public void FocusItem(int musicId)
     {
-        if (DataManager.difficultyType == Difficulty.SPECIAL)
+        if (DataManager.difficulty == Difficulty.SPECIAL)
         {
             _specialMainView.SetFocusedItem(musicId);
         }
@@ -255,7 +255,7 @@ public class STListSceneController : STSceneController<STListSceneController>
 
     public void OnClickMusicListItem(STMusic data)
     {
-        SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveGameStartScene(data.id, DataManager.difficultyType, true);
+        SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveGameStartScene(data.id, DataManager.difficulty, true);
     }
     
 
@@ -334,14 +334,14 @@ public class STListSceneController : STSceneController<STListSceneController>
     public void OnDifficultyButtonClick(int difficulty)
     {
         // Clicking the current difficulty does nothing and keeps the scroll sound state.
-        if (difficulty == (int)DataManager.difficultyType) { return; }
+        if (difficulty == (int)DataManager.difficulty) { return; }
         _cursorSoundFlag = false;
 
         // Ignores clicks while layer 1 is still playing the change animation; the difficulty is
         // only applied when the animation ends.
         if (!_listSceneCanvasAnimator.GetCurrentAnimatorStateInfo(1).IsName("STListChange"))
         {
-            DataManager.difficultyType = (Difficulty)difficulty;
+            DataManager.difficulty = (Difficulty)difficulty;
             PlayChangeAnimation();
             ChangeDifficultSprite((Difficulty)difficulty);
         }
@@ -355,7 +355,7 @@ public class STListSceneController : STSceneController<STListSceneController>
         // Called from Setup and from the end of the change animation.
         SingletonMonoBehaviour<STListSceneController>.Instance.OnSelectionChangeEnd();
 
-        if (DataManager.difficultyType == Difficulty.SPECIAL)
+        if (DataManager.difficulty == Difficulty.SPECIAL)
         {
             _normalMainView.gameObject.SetActive(false);
             _specialMainView.gameObject.SetActive(true);
@@ -368,9 +368,9 @@ public class STListSceneController : STSceneController<STListSceneController>
             _normalMainView.OnVisible();
             // Must follow OnVisible so that the reused list items show the new difficulty's
             // charts.
-            _normalMainView.ChangeDifficulty(DataManager.difficultyType);
+            _normalMainView.ChangeDifficulty(DataManager.difficulty);
         }
 
-        SingletonMonoBehaviour<STListSceneController>.Instance.ChangeCneterFlareByDifficulty(DataManager.difficultyType);
+        SingletonMonoBehaviour<STListSceneController>.Instance.ChangeCneterFlareByDifficulty(DataManager.difficulty);
     }
 }

@@ -24,7 +24,7 @@ public class STModelManager<T> where T : class, new() {
 	}
 
 	// IDから指定したオブジェクトを探す
-	protected TValue FindByKey<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue) {
+	protected TValue FindByKey<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue = default(TValue)) {
 		return dictionary.ContainsKey(key) ? dictionary[key] : defaultValue;
 	}
 

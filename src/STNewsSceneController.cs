@@ -7,7 +7,7 @@ using CLViews;
 /// </summary>
 public class STNewsSceneController : STSceneController<STNewsSceneController> {
 
-	private static readonly string _targetUrl = "http://203.0.113.10/cms/get_news_top/";
+	private static readonly string _targetUrl = NetworkConstants.HostFromSetting("http://203.0.113.10/") + "cms/get_news_top/";
 	UniWebView _webView;
 	bool _isCompletedLoad = false;
 

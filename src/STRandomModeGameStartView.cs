@@ -13,7 +13,7 @@ public class STRandomModeGameStartView : STBaseGameStartView
 		this._selectedMusicData = STModelManager<STMusicMaster>.instance.GetMusicAtRandom();
 		Debug.Log("--- check selected music data : " + this._selectedMusicData.name);
 		// The difficulty enum value indexes the toggles, so their order must match the enum.
-		this._difficultyToggles[(int)DataManager.difficultyType].SetIsOn(true, null);
+		this._difficultyToggles[(int)DataManager.difficulty].SetIsOn(true, null);
 		for (int i = 0; i < this._randomMusics.Length; i++)
 		{
 			this._randomMusics[i] = STModelManager<STMusicMaster>.instance.GetMusicAtRandom();
@@ -34,7 +34,7 @@ public class STRandomModeGameStartView : STBaseGameStartView
 	/// </summary>
 	public override bool OnClickPlayButton()
 	{
-		DataManager.difficultyType = this._selectedDifficulty;
+		DataManager.difficulty = this._selectedDifficulty;
 		bool result = base.OnClickPlayButton();
 		return result;
 	}

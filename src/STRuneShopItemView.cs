@@ -35,7 +35,7 @@ public class STRuneShopItemView : STSuperOrbShopView
 		}
 
 		GameObject bodyObj = CLDialogController.Instance.ShowDialog("LOCALIZATION_PURCHASE_ITEM_CONFIRMATION", _dialogBodyPrefab);
-		STPurchaseConfirmationDialogBodyView purchaseConfirmationDialog = bodyObj.GetExtensionData<STPurchaseConfirmationDialogBodyView>();
+		STPurchaseConfirmationDialogBodyView purchaseConfirmationDialog = CLDialogView.GetExtensionData<STPurchaseConfirmationDialogBodyView>(bodyObj);
 
 		// Setup item view
 		STItem item = STModelManager<STItemMaster>.instance.FindItemById(1);

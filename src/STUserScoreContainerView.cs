@@ -76,7 +76,7 @@ public class STUserScoreContainerView : MonoBehaviour {
         if (_userScore == null) {
             SetupDefaultDisplay(defaultScoreValue);
             return;
-        } else if (_userScore.rank == Rank.NONE) {
+        } else if (_userScore.rank == ScoreRank.NONE) {
             SetupDefaultDisplay(defaultScoreValue);
             return;
         }

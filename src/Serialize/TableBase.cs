@@ -8,7 +8,7 @@ namespace Serialize
 		where Type : KeyAndValue<TKey, TValue>
 	{
 		[UnityEngine.SerializeField]
-		private List<Type> list;
+		private List<Type> list = new List<Type>();
 
 		private Dictionary<TKey, TValue> table;
 

@@ -1,0 +1,161 @@
+// Part of the stand-in for the Unity engine: the player's frame loop, used by the start (host/) and the tests.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public static class EngineHost
+	{
+		public const float DefaultStep = 1f / 60f;
+		/// <summary>Exceptions thrown by messages, coroutines and callbacks (Unity logs them and goes on).</summary>
+		public static readonly List<Exception> Exceptions = new List<Exception>();
+		public static bool Booted { get; private set; }
+		public static bool Paused { get; private set; }
+		public static bool HasQuit { get; private set; }
+		static readonly ConcurrentQueue<Action> mainQueue = new ConcurrentQueue<Action>();
+		static float fixedAccum;
+
+		sealed class MainThreadContext : SynchronizationContext
+		{
+			public override void Post(SendOrPostCallback d, object state) => RunOnMainThread(() => d(state));
+			public override SynchronizationContext CreateCopy() => this;
+		}
+
+		/// <summary>Starts clean, reads the scene list (default: scenes.txt beside the binaries) and loads its first scene (Awake/OnEnable run here; Start on the first Step).</summary>
+		public static void Boot(string scenesFile = null)
+		{
+			Reset();
+			SceneList.Reset(scenesFile);
+			SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
+			Booted = true;
+			if (SceneList.Lines.Count == 0) { Debug.LogError("No scene to load: the scene list is empty or missing"); return; }
+			SceneManager.LoadScene(0);
+			SceneManager.ProcessPending();
+		}
+
+		/// <summary>One frame: main-thread queue, input, scene loads, FixedUpdate, Start, Update, Invoke, coroutines, LateUpdate, end of frame, destroys.</summary>
+		public static void Step(float dt = DefaultStep)
+		{
+			if (HasQuit) return;
+			Time.realtime += dt;
+			if (Paused) return;
+			Time.frames++;
+			Time.unscaledDt = dt; Time.unscaledT += dt;
+			Time.dt = Math.Min(dt, Time.maximumDeltaTime) * Time.timeScale;
+			Time.t += Time.dt;
+			Time.smoothDt = Time.smoothDt + (Time.dt - Time.smoothDt) * 0.2f;
+			while (mainQueue.TryDequeue(out var a)) { try { a(); } catch (Exception e) { Messages.Report(e); } }
+			Input.NextFrame();
+			SceneManager.ProcessPending();
+			Lifecycle.RunStarts();
+			fixedAccum += Time.dt;
+			for (int guard = 0; fixedAccum >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f && guard < 10; guard++)
+			{
+				fixedAccum -= Time.fixedDeltaTime;
+				Time.fixedT += Time.fixedDeltaTime;
+				Time.inFixed = true;
+				try { Lifecycle.Broadcast("FixedUpdate", true); Coroutines.Run(Coroutines.Phase.Fixed); }
+				finally { Time.inFixed = false; }
+			}
+			if (fixedAccum > Time.fixedDeltaTime) fixedAccum = 0f;
+			Lifecycle.RunStarts();
+			Lifecycle.Broadcast("Update", true);
+			Lifecycle.RunInvokes();
+			Coroutines.Run(Coroutines.Phase.Update);
+			Lifecycle.Broadcast("LateUpdate", true);
+			Coroutines.Run(Coroutines.Phase.EndOfFrame);
+			Lifecycle.ProcessDestroys();
+			if (Application.quitRequested) Quit();
+		}
+		public static void RunFrames(int n, float dt = DefaultStep) { for (int i = 0; i < n && !HasQuit; i++) Step(dt); }
+		public static void RunFor(float seconds, float dt = DefaultStep) { for (float t = 0f; t < seconds - 1e-6f && !HasQuit; t += dt) Step(dt); }
+		/// <summary>Steps until cond() holds (checked before each frame) or maxSeconds of frames ran; returns whether cond held.</summary>
+		public static bool RunUntil(Func<bool> cond, float maxSeconds = 10f, float dt = DefaultStep)
+		{
+			for (float t = 0f; ; t += dt)
+			{
+				if (cond()) return true;
+				if (t >= maxSeconds || HasQuit) return false;
+				Step(dt);
+			}
+		}
+
+		/// <summary>App to background (true) or back (false): OnApplicationFocus/OnApplicationPause to every active behaviour; no frames run while paused.</summary>
+		public static void Pause(bool paused)
+		{
+			if (Paused == paused) return;
+			if (paused) { Lifecycle.Broadcast("OnApplicationFocus", false, false); Lifecycle.Broadcast("OnApplicationPause", false, true); Paused = true; }
+			else { Paused = false; Lifecycle.Broadcast("OnApplicationPause", false, false); Lifecycle.Broadcast("OnApplicationFocus", false, true); }
+		}
+		/// <summary>OnApplicationQuit to every active behaviour, then every object is destroyed; further Steps do nothing.</summary>
+		public static void Quit()
+		{
+			if (HasQuit) return;
+			Lifecycle.Broadcast("OnApplicationQuit", false);
+			HasQuit = true;
+			SceneManager.ResetAll();
+		}
+		/// <summary>Destroys every object and scene, clears time, input, queues, caches and Exceptions.</summary>
+		public static void Reset()
+		{
+			SceneManager.ResetAll();
+			foreach (var b in Lifecycle.behaviours.ToArray()) if (!b.destroyed && b.go != null && !b.go.destroyed) Lifecycle.DestroyNow(b.go);
+			Lifecycle.ResetAll();
+			Coroutines.ResetAll();
+			Resources.ResetAll();
+			Input.ResetAll();
+			Time.Reset();
+			while (mainQueue.TryDequeue(out _)) { }
+			lock (Exceptions) Exceptions.Clear();
+			fixedAccum = 0f; Paused = false; HasQuit = false; Booted = false;
+			Application.quitRequested = false;
+		}
+
+		// ---- input ----
+		public static void SetTouch(float x, float y) => Input.InjectTouch(x, y);
+		public static void ReleaseTouch() => Input.InjectRelease();
+		public static void SetKey(KeyCode key, bool down) => Input.InjectKey(key, down);
+		public static void PressKey(KeyCode key) { Input.InjectKey(key, true); Input.InjectKey(key, false); }
+
+		/// <summary>Thread-safe: runs the action on the loop's thread at the start of the next frame.</summary>
+		public static void RunOnMainThread(Action action) { if (action != null) mainQueue.Enqueue(action); }
+
+		// ---- looking at the screen ----
+		/// <summary>Active root objects of the loaded scenes (then DontDestroyOnLoad), in order; walk transform children for the rest.</summary>
+		public static List<GameObject> AllRootObjects() => SceneManager.AllLoaded().SelectMany(s => s.roots.ToArray()).Where(g => !g.destroyed && g.activeInHierarchy).ToList();
+		/// <summary>An active object by hierarchy path from a root ("Root/Child/Leaf"), else by path suffix or name as GameObject.Find does.</summary>
+		public static GameObject FindActive(string pathOrName)
+		{
+			if (string.IsNullOrEmpty(pathOrName)) return null;
+			var parts = pathOrName.Trim('/').Split('/');
+			foreach (var r in AllRootObjects())
+			{
+				if (r.name != parts[0]) continue;
+				var t = parts.Length == 1 ? r.transform : FindActiveChild(r.transform, parts, 1);
+				if (t != null) return t.gameObject;
+			}
+			return Lifecycle.FindActive(pathOrName);
+		}
+		static Transform FindActiveChild(Transform t, string[] parts, int i)
+		{
+			foreach (var c in t.children.ToArray())
+			{
+				if (c.destroyed || c.name != parts[i] || !c.gameObject.activeInHierarchy) continue;
+				var r = i == parts.Length - 1 ? c : FindActiveChild(c, parts, i + 1);
+				if (r != null) return r;
+			}
+			return null;
+		}
+		/// <summary>"Root/Child/Leaf" path of an object.</summary>
+		public static string PathOf(GameObject g)
+		{
+			var names = new List<string>();
+			for (var t = g.transform; t != null; t = t.parent) names.Insert(0, t.name);
+			return string.Join("/", names);
+		}
+	}
+}

@@ -1,0 +1,406 @@
+// Part of the stand-in for the Unity engine: scenes, SceneManager, and the scenes.txt parser that stands for the scene files.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+	internal sealed class SceneData
+	{
+		static int nextHandle;
+		internal readonly int id = ++nextHandle;
+		internal string name, path;
+		internal int buildIndex = -1;
+		internal readonly List<GameObject> roots = new List<GameObject>();
+		internal bool loaded, activated, unloaded;
+		internal SceneManagement.Scene Wrap => new SceneManagement.Scene { data = this };
+	}
+
+	// Reads scenes.txt. Grammar (one scene per line; line order = build index; first scene = start scene):
+	//   line      := '#' comment | sceneName ':' [ root { ';' root } ]
+	//   root      := objectPath [ '=' component { ',' component } ]     objectPath: Name or Parent/Child (parents are created)
+	//   component := TypeName [ '(' assign { ',' assign } ')' ]           TypeName: simple or full name (Game, UnityEngine, Plugins)
+	//   assign    := field '=' value                                       string/number/bool/enum field or property
+	//   value     := '"' text '"' | text up to ',' or ')'
+	// e.g.  Title: Main Camera = Camera; Canvas/StartButton = Button, TitleView(waitSeconds=1.5, mode=Normal)
+	internal static class SceneList
+	{
+		internal static string file;
+		static List<KeyValuePair<string, string>> lines;
+		internal static List<KeyValuePair<string, string>> Lines
+		{
+			get
+			{
+				if (lines != null) return lines;
+				lines = new List<KeyValuePair<string, string>>();
+				string f = file ?? Path.Combine(AppContext.BaseDirectory, "scenes.txt");
+				if (!File.Exists(f)) { Debug.LogError("scenes.txt not found at " + f); return lines; }
+				foreach (var raw in File.ReadAllLines(f))
+				{
+					var l = raw.Trim();
+					if (l.Length == 0 || l.StartsWith("#")) continue;
+					int c = l.IndexOf(':');
+					if (c <= 0) { Debug.LogError("scenes.txt: bad line: " + l); continue; }
+					lines.Add(new KeyValuePair<string, string>(l.Substring(0, c).Trim(), l.Substring(c + 1).Trim()));
+				}
+				return lines;
+			}
+		}
+		internal static void Reset(string f) { file = f; lines = null; }
+		internal static int IndexOf(string name)
+		{
+			var ls = Lines;
+			for (int i = 0; i < ls.Count; i++) if (ls[i].Key == name || "Assets/Scenes/" + ls[i].Key + ".unity" == name) return i;
+			return -1;
+		}
+
+		// splits at sep outside quotes and parentheses
+		internal static List<string> Split(string s, char sep)
+		{
+			var r = new List<string>(); var sb = new StringBuilder(); int depth = 0; bool q = false;
+			foreach (char ch in s)
+			{
+				if (ch == '"') q = !q;
+				else if (!q && ch == '(') depth++;
+				else if (!q && ch == ')') depth--;
+				if (ch == sep && !q && depth == 0) { r.Add(sb.ToString().Trim()); sb.Clear(); }
+				else sb.Append(ch);
+			}
+			if (sb.ToString().Trim().Length > 0) r.Add(sb.ToString().Trim());
+			return r;
+		}
+
+		// builds the scene's root objects and components (no fill, no messages); returns the components in order
+		internal static List<Component> Build(SceneData scene, string spec)
+		{
+			var made = new List<Component>();
+			foreach (var root in Split(spec, ';'))
+			{
+				int eq = root.IndexOf('=');
+				string objPath = (eq < 0 ? root : root.Substring(0, eq)).Trim();
+				if (objPath.Length == 0) continue;
+				GameObject go = null;
+				foreach (var part in objPath.Split('/'))
+				{
+					var existing = go == null ? scene.roots.FirstOrDefault(g => g.name == part) : go.transform.Find(part)?.gameObject;
+					if (existing == null)
+					{
+						existing = Wiring.NewWired(part, scene, go?.transform);
+					}
+					go = existing;
+				}
+				if (eq < 0) continue;
+				foreach (var comp in Split(root.Substring(eq + 1), ','))
+				{
+					int p = comp.IndexOf('(');
+					string typeName = (p < 0 ? comp : comp.Substring(0, p)).Trim();
+					var type = TypeResolver.Find(typeName);
+					if (type == null || !typeof(Component).IsAssignableFrom(type))
+					{
+						Debug.LogError("The referenced script (" + typeName + ") on this Behaviour (Game Object '" + go.name + "') is missing!");
+						continue;
+					}
+					var c = go.FindComponentRaw(type) ?? Lifecycle.AddComponent(go, type, false);
+					if (c == null) continue;
+					if (p >= 0)
+					{
+						string args = comp.Substring(p + 1);
+						int close = args.LastIndexOf(')');
+						if (close >= 0) args = args.Substring(0, close);
+						foreach (var a in Split(args, ','))
+						{
+							int e = a.IndexOf('=');
+							if (e < 0) continue;
+							string v = a.Substring(e + 1).Trim();
+							if (v.Length >= 2 && v[0] == '"' && v[v.Length - 1] == '"') v = v.Substring(1, v.Length - 2);
+							SetMember(c, a.Substring(0, e).Trim(), v);
+						}
+					}
+					made.Add(c);
+				}
+			}
+			return made;
+		}
+
+		internal static void SetMember(object target, string name, string value)
+		{
+			const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			for (var t = target.GetType(); t != null; t = t.BaseType)
+			{
+				var f = t.GetField(name, F | BindingFlags.DeclaredOnly);
+				if (f != null) { f.SetValue(target, Convert(value, f.FieldType)); return; }
+				var p = t.GetProperty(name, F | BindingFlags.DeclaredOnly);
+				if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType)); return; }
+			}
+			Debug.LogError("scenes.txt: " + target.GetType().Name + " has no field " + name);
+		}
+		internal static object Convert(string v, Type t)
+		{
+			var ci = System.Globalization.CultureInfo.InvariantCulture;
+			if (t == typeof(string)) return v;
+			if (t.IsEnum) return Enum.Parse(t, v, true);
+			if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
+			return System.Convert.ChangeType(v, t, ci);
+		}
+	}
+
+	internal static class TypeResolver
+	{
+		static readonly Dictionary<string, Type> cache = new Dictionary<string, Type>();
+		static bool loaded;
+		internal static IEnumerable<Assembly> Assemblies()
+		{
+			if (!loaded)
+			{
+				loaded = true;
+				foreach (var n in new[] { "Game", "Plugins" }) try { Assembly.Load(n); } catch { }
+			}
+			var all = AppDomain.CurrentDomain.GetAssemblies();
+			string Rank(Assembly a) { var n = a.GetName().Name; return n == "Game" ? "0" : n == "Plugins" ? "1" : n == "UnityEngine" ? "2" : "3" + n; }
+			return all.Where(a => !a.IsDynamic).OrderBy(Rank);
+		}
+		internal static Type Find(string name)
+		{
+			if (string.IsNullOrEmpty(name)) return null;
+			lock (cache)
+			{
+				if (cache.TryGetValue(name, out var t)) return t;
+				foreach (var a in Assemblies())
+				{
+					Type[] types;
+					try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+					t = types.FirstOrDefault(x => x.FullName == name) ?? types.FirstOrDefault(x => x.Name == name && !x.IsNested);
+					if (t != null) break;
+				}
+				return cache[name] = t;
+			}
+		}
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public enum LoadSceneMode { Single = 0, Additive = 1 }
+	public enum LocalPhysicsMode { None = 0, Physics2D = 1, Physics3D = 2 }
+	public enum UnloadSceneOptions { None = 0, UnloadAllEmbeddedSceneObjects = 1 }
+	public struct LoadSceneParameters
+	{
+		public LoadSceneMode loadSceneMode;
+		public LocalPhysicsMode localPhysicsMode;
+		public LoadSceneParameters(LoadSceneMode mode) { loadSceneMode = mode; localPhysicsMode = LocalPhysicsMode.None; }
+	}
+
+	public partial struct Scene : IEquatable<Scene>
+	{
+		internal SceneData data;
+		public int handle => data?.id ?? 0;
+		public string name => data?.name;
+		public string path => data?.path;
+		public int buildIndex => data?.buildIndex ?? -1;
+		public bool isLoaded => data != null && data.loaded;
+		public bool isDirty => false;
+		public int rootCount => data?.roots.Count ?? 0;
+		public bool IsValid() => data != null && !data.unloaded;
+		public GameObject[] GetRootGameObjects() => data == null ? new GameObject[0] : data.roots.ToArray();
+		public void GetRootGameObjects(List<GameObject> rootGameObjects) { rootGameObjects.Clear(); rootGameObjects.AddRange(GetRootGameObjects()); }
+		public static bool operator ==(Scene a, Scene b) => a.data == b.data;
+		public static bool operator !=(Scene a, Scene b) => a.data != b.data;
+		public bool Equals(Scene o) => data == o.data;
+		public override bool Equals(object o) => o is Scene s && Equals(s);
+		public override int GetHashCode() => handle;
+		public override string ToString() => name ?? "(invalid scene)";
+	}
+
+	public static partial class SceneManager
+	{
+		internal static readonly List<SceneData> scenes = new List<SceneData>();   // loaded and loading, in load order
+		internal static SceneData ddol, active;
+		sealed class Pending { public SceneData data; public LoadSceneMode mode; public AsyncOperation op; public bool unload; }
+		static readonly List<Pending> pending = new List<Pending>();
+
+		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+		public static event UnityAction<Scene> sceneUnloaded;
+		public static event UnityAction<Scene, Scene> activeSceneChanged;
+
+		public static int sceneCount => scenes.Count;
+		public static int loadedSceneCount => scenes.Count(s => s.loaded);
+		public static int sceneCountInBuildSettings => SceneList.Lines.Count;
+
+		internal static SceneData ActiveData()
+		{
+			if (active != null && !active.unloaded) return active;
+			active = scenes.FirstOrDefault(s => s.loaded);
+			if (active == null)
+			{
+				active = new SceneData { name = "Untitled", path = "", loaded = true, activated = true };
+				scenes.Add(active);
+			}
+			return active;
+		}
+		internal static IEnumerable<SceneData> AllLoaded()
+		{
+			foreach (var s in scenes.ToArray()) if (s.loaded) yield return s;
+			if (ddol != null) yield return ddol;
+		}
+		internal static void MoveToDontDestroy(GameObject root)
+		{
+			if (ddol == null) ddol = new SceneData { name = "DontDestroyOnLoad", path = "", loaded = true, activated = true };
+			if (root.rootScene == ddol || root.rootScene == null) return;
+			root.rootScene.roots.Remove(root);
+			root.rootScene = ddol;
+			ddol.roots.Add(root);
+		}
+
+		public static Scene GetActiveScene() => ActiveData().Wrap;
+		public static bool SetActiveScene(Scene scene)
+		{
+			if (!scene.IsValid() || !scene.isLoaded) { Debug.LogError("SceneManager.SetActiveScene failed; scene '" + scene.name + "' is not loaded and therefore cannot be set active"); return false; }
+			SetActive(scene.data);
+			return true;
+		}
+		static void SetActive(SceneData s)
+		{
+			var old = active;
+			if (old == s) return;
+			active = s;
+			Raise(() => activeSceneChanged?.Invoke(old == null ? default : old.Wrap, s.Wrap));
+		}
+		public static Scene GetSceneAt(int index) => scenes[index].Wrap;
+		public static Scene GetSceneByName(string name) => scenes.FirstOrDefault(s => s.name == name || s.path == name)?.Wrap ?? default;
+		public static Scene GetSceneByPath(string scenePath) => GetSceneByName(scenePath);
+		public static Scene GetSceneByBuildIndex(int buildIndex) => scenes.FirstOrDefault(s => s.buildIndex == buildIndex)?.Wrap ?? default;
+		public static Scene CreateScene(string sceneName)
+		{
+			var s = new SceneData { name = sceneName, path = "", loaded = true, activated = true };
+			scenes.Add(s);
+			return s.Wrap;
+		}
+		public static void MoveGameObjectToScene(GameObject go, Scene scene)
+		{
+			if (go == null || !scene.IsValid() || go.transform.parent != null) return;
+			go.rootScene?.roots.Remove(go);
+			go.rootScene = scene.data; scene.data.roots.Add(go);
+			Lifecycle.RefreshActivation(go);
+		}
+		public static void MergeScenes(Scene source, Scene destination) { foreach (var g in source.GetRootGameObjects()) MoveGameObjectToScene(g, destination); UnloadNow(source.data); }
+
+		public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+		public static void LoadScene(int sceneBuildIndex) => LoadScene(sceneBuildIndex, LoadSceneMode.Single);
+		public static void LoadScene(string sceneName, LoadSceneMode mode) => Request(SceneList.IndexOf(sceneName), sceneName, mode, false);
+		public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => Request(sceneBuildIndex, "#" + sceneBuildIndex, mode, false);
+		public static Scene LoadScene(string sceneName, LoadSceneParameters parameters) => Request(SceneList.IndexOf(sceneName), sceneName, parameters.loadSceneMode, false)?.data.Wrap ?? default;
+		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => LoadSceneAsync(sceneBuildIndex, LoadSceneMode.Single);
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) => Request(SceneList.IndexOf(sceneName), sceneName, mode, true)?.op;
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) => Request(sceneBuildIndex, "#" + sceneBuildIndex, mode, true)?.op;
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneParameters parameters) => LoadSceneAsync(sceneName, parameters.loadSceneMode);
+
+		static Pending Request(int index, string asked, LoadSceneMode mode, bool async)
+		{
+			var lines = SceneList.Lines;
+			if (index < 0 || index >= lines.Count)
+			{
+				Debug.LogError("Scene '" + asked + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.\nTo add a scene to the build settings use the menu File->Build Settings...");
+				return null;
+			}
+			var name = lines[index].Key;
+			var data = new SceneData { name = name, path = "Assets/Scenes/" + name + ".unity", buildIndex = index };
+			scenes.Add(data);
+			var p = new Pending { data = data, mode = mode, op = new AsyncOperation() };
+			if (!async) p.op.allowSceneActivation = true;
+			pending.Add(p);
+			return p;
+		}
+
+		public static AsyncOperation UnloadSceneAsync(string sceneName) => UnloadSceneAsync(GetSceneByName(sceneName));
+		public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => UnloadSceneAsync(GetSceneByBuildIndex(sceneBuildIndex));
+		public static AsyncOperation UnloadSceneAsync(Scene scene) => UnloadSceneAsync(scene, UnloadSceneOptions.None);
+		public static AsyncOperation UnloadSceneAsync(Scene scene, UnloadSceneOptions options)
+		{
+			if (!scene.IsValid() || scenes.Count(s => s.loaded && !s.unloaded) <= 1 && scene.isLoaded)
+			{
+				if (scene.IsValid()) Debug.LogWarning("Unloading the last loaded scene " + scene.path + "(" + scene.name + "), is not supported. Please use SceneManager.LoadScene()/EditorSceneManager.OpenScene() to switch to another scene.");
+				else Debug.LogError("Scene to unload is invalid");
+				return null;
+			}
+			var p = new Pending { data = scene.data, unload = true, op = new AsyncOperation() };
+			pending.Add(p);
+			return p.op;
+		}
+		[Obsolete] public static bool UnloadScene(string sceneName) { var s = GetSceneByName(sceneName); if (!s.IsValid()) return false; UnloadNow(s.data); return true; }
+		[Obsolete] public static bool UnloadScene(Scene scene) { if (!scene.IsValid()) return false; UnloadNow(scene.data); return true; }
+
+		// called once per frame by the loop (and by Boot): carries out the loads/unloads asked for since
+		internal static void ProcessPending()
+		{
+			while (pending.Count > 0)
+			{
+				var p = pending[0];
+				if (p.unload) { pending.RemoveAt(0); UnloadNow(p.data); p.op.SetDone(); continue; }
+				if (p.data.unloaded) { pending.RemoveAt(0); continue; }
+				if (!p.op.allowSceneActivation) { p.op.SetProgress(0.9f); return; }
+				pending.RemoveAt(0);
+				LoadNow(p.data, p.mode);
+				p.op.SetDone();
+			}
+		}
+
+		internal static void LoadNow(SceneData data, LoadSceneMode mode)
+		{
+			if (!scenes.Contains(data)) scenes.Add(data);
+			if (mode == LoadSceneMode.Single)
+				foreach (var s in scenes.ToArray()) if (s != data && s.loaded) UnloadNow(s);
+			foreach (var s in scenes.ToArray()) if (s != data && !s.loaded && !pending.Any(p => p.data == s)) scenes.Remove(s);
+			Lifecycle.buildingScene = data;
+			try
+			{
+				SceneList.Build(data, SceneList.Lines[data.buildIndex].Value);
+				foreach (var r in data.roots.ToArray())
+					foreach (var t in r.transform.AllDescendants(true).ToList())
+						foreach (var c in t.gameObject.components.ToArray()) if (!c.destroyed) Wiring.Fill(c);
+			}
+			finally { Lifecycle.buildingScene = null; }
+			data.loaded = true;
+			data.activated = true;
+			if (mode == LoadSceneMode.Single)
+			{
+				Time.sinceLevelLoadBase = Time.t;
+				var old = active; active = data;
+				foreach (var r in data.roots.ToArray()) Lifecycle.RefreshActivation(r);
+				if (old != data) Raise(() => activeSceneChanged?.Invoke(old == null || old.unloaded ? default : old.Wrap, data.Wrap));
+			}
+			else foreach (var r in data.roots.ToArray()) Lifecycle.RefreshActivation(r);
+			Raise(() => sceneLoaded?.Invoke(data.Wrap, mode));
+		}
+
+		internal static void UnloadNow(SceneData s)
+		{
+			if (s == null || s.unloaded) return;
+			foreach (var r in s.roots.ToArray()) if (!r.destroyed) Lifecycle.DestroyNow(r);
+			s.roots.Clear();
+			s.loaded = false; s.unloaded = true;
+			scenes.Remove(s);
+			if (active == s)
+			{
+				active = null;
+				var next = scenes.FirstOrDefault(x => x.loaded);
+				if (next != null) SetActive(next);
+			}
+			Raise(() => sceneUnloaded?.Invoke(s.Wrap));
+		}
+
+		static void Raise(Action a) { try { a(); } catch (Exception e) { Messages.Report(e); } }
+
+		internal static void ResetAll()
+		{
+			foreach (var s in scenes.ToArray()) foreach (var r in s.roots.ToArray()) if (!r.destroyed) Lifecycle.DestroyNow(r);
+			if (ddol != null) foreach (var r in ddol.roots.ToArray()) if (!r.destroyed) Lifecycle.DestroyNow(r);
+			scenes.Clear(); pending.Clear(); ddol = null; active = null;
+			sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null;
+		}
+	}
+}

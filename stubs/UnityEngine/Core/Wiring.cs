@@ -1,0 +1,111 @@
+// Part of the stand-in for the Unity engine: fills the serialized references of designer-wired objects as a wired scene/prefab would have them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+	internal static class Wiring
+	{
+		internal static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins";
+		internal static bool IsSerializedField(FieldInfo f) =>
+			!f.IsStatic && !f.IsInitOnly && !f.IsLiteral && (f.Attributes & FieldAttributes.NotSerialized) == 0 &&
+			(f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField" || a.GetType().Name == "SerializeReference"));
+
+		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
+		// serialized fields declared by the game's own classes (not by engine or plugin stand-ins), base classes included
+		internal static FieldInfo[] GameFields(Type type)
+		{
+			lock (fieldCache)
+			{
+				if (fieldCache.TryGetValue(type, out var r)) return r;
+				var l = new List<FieldInfo>();
+				for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+					if (!IsEngineType(t))
+						l.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(IsSerializedField));
+				return fieldCache[type] = l.ToArray();
+			}
+		}
+
+		// a new object standing for a designer-made one (RectTransform, answers GetComponent by adding)
+		internal static GameObject NewWired(string name, SceneData scene, Transform parent)
+		{
+			var g = new GameObject(name, true) { wired = true };
+			var t = new RectTransform();
+			g.AttachRaw(t); t.awoken = true;
+			if (parent != null) Lifecycle.Reparent(t, parent, -1);
+			else if (scene != null) { g.rootScene = scene; scene.roots.Add(g); }
+			else g.isTemplate = true;
+			g.activeState = Lifecycle.IsActiveInHierarchy(g);
+			return g;
+		}
+
+		internal static void Fill(Component c)
+		{
+			if (c == null || c.destroyed || c.go == null) return;
+			var scene = c.go.transform.root.gameObject.rootScene;
+			foreach (var f in GameFields(c.GetType()))
+			{
+				if (f.GetValue(c) != null) continue;
+				object v;
+				try { v = Make(f.FieldType, f.Name, c, scene); }
+				catch (Exception e) { Messages.Report(e); continue; }
+				if (v != null && !c.destroyed) f.SetValue(c, v);
+			}
+		}
+
+		static object Make(Type ft, string fname, Component owner, SceneData scene)
+		{
+			if (ft == typeof(string)) return "";
+			if (ft.IsArray) return ft.GetArrayRank() == 1 ? Array.CreateInstance(ft.GetElementType(), 0) : null;
+			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+			if (ft == typeof(GameObject)) return NewWired(fname, null, owner.transform);
+			if (ft == typeof(Transform) || ft == typeof(RectTransform)) return NewWired(fname, null, owner.transform).transform;
+			if (typeof(Component).IsAssignableFrom(ft))
+			{
+				if (ft.IsAbstract || ft.IsInterface) return null;
+				if (IsEngineType(ft)) return Lifecycle.AddComponent(NewWired(fname, null, owner.transform), ft);
+				if (scene == null) return TreeInstance(owner.transform.root, ft) ?? Lifecycle.AddComponent(NewWired(fname, null, owner.transform), ft);
+				return SceneInstance(scene, ft);
+			}
+			if (typeof(Object).IsAssignableFrom(ft))
+			{
+				if (ft.IsAbstract) return null;
+				if (typeof(ScriptableObject).IsAssignableFrom(ft)) { var so = ScriptableObject.CreateInstance(ft); so.name = fname; return so; }
+				return Placeholder(ft, fname);
+			}
+			if (ft.IsClass && !ft.IsAbstract && !IsEngineType(ft) && ft.IsDefined(typeof(SerializableAttribute), false)
+				&& !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+				return Activator.CreateInstance(ft);
+			return null;
+		}
+
+		// in a prefab (no scene): the tree's own object of the type, if it has one
+		static Component TreeInstance(Transform root, Type ft)
+		{
+			foreach (var t in root.AllDescendants(true)) { var c = t.gameObject.FindComponentRaw(ft); if (c != null) return c; }
+			return null;
+		}
+
+		// that scene's object of the type: reuse one, else a new root object carrying it (attached before its own fields are filled)
+		internal static Component SceneInstance(SceneData scene, Type ft)
+		{
+			foreach (var r in scene.roots.ToArray())
+				foreach (var t in r.transform.AllDescendants(true)) { var c = t.gameObject.FindComponentRaw(ft); if (c != null) return c; }
+			return Lifecycle.AddComponent(NewWired(ft.Name, scene, null), ft);
+		}
+
+		// a blank asset (Sprite, Texture2D, AudioClip, Material, Font, TextAsset...) named after its path or field
+		internal static Object Placeholder(Type t, string name)
+		{
+			Object o;
+			if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+				o = (Object)Activator.CreateInstance(t, true);
+			else o = (Object)RuntimeHelpers.GetUninitializedObject(t);
+			o.objName = name;
+			return o;
+		}
+	}
+}

@@ -1,0 +1,79 @@
+// Part of the stand-in for the Unity engine: Animator (parameters and the state last played), animator controllers, AnimationClip (AnimationCurve/Keyframe are in Values/).
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class RuntimeAnimatorController : Object { }
+	public class AnimatorOverrideController : RuntimeAnimatorController { }
+	public class AnimationClip : Object { }
+
+	public struct AnimatorStateInfo
+	{
+		internal int nameHash, pathHash;
+		internal float time;
+		// Clip lengths are not known here: every state counts as one second long.
+		public bool IsName(string name) { int h = Animator.StringToHash(name); return h == nameHash || h == pathHash; }
+		public float length { get { return 1f; } }
+		public float normalizedTime { get { return time; } }
+	}
+
+	public class Animator : Behaviour
+	{
+		// The state a layer is in: set by Play; its clock runs with Time.
+		class LayerState { public int hash; public string name; public float start, startNormalized; }
+
+		readonly Dictionary<int, LayerState> layers = new Dictionary<int, LayerState>();
+		readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
+
+		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+
+		public static int StringToHash(string name)
+		{
+			// CRC-32 of the UTF-8 name, as the engine hashes state and parameter names.
+			uint crc = 0xFFFFFFFFu;
+			foreach (byte b in Encoding.UTF8.GetBytes(name ?? ""))
+			{
+				crc ^= b;
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+			}
+			return (int)~crc;
+		}
+
+		public void Play(string stateName) { Play(stateName, -1, float.NegativeInfinity); }
+		public void Play(string stateName, int layer) { Play(stateName, layer, float.NegativeInfinity); }
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			string shortName = stateName ?? "";
+			int dot = shortName.LastIndexOf('.');
+			if (dot >= 0) shortName = shortName.Substring(dot + 1);
+			SetState(StringToHash(shortName), stateName, layer, normalizedTime);
+		}
+		public void Play(int stateNameHash) { Play(stateNameHash, -1, float.NegativeInfinity); }
+		public void Play(int stateNameHash, int layer) { Play(stateNameHash, layer, float.NegativeInfinity); }
+		public void Play(int stateNameHash, int layer, float normalizedTime) { SetState(stateNameHash, null, layer, normalizedTime); }
+
+		void SetState(int hash, string name, int layer, float normalizedTime)
+		{
+			int l = layer < 0 ? 0 : layer;
+			LayerState s;
+			bool same = layers.TryGetValue(l, out s) && s.hash == hash;
+			if (same && float.IsNegativeInfinity(normalizedTime)) return;
+			layers[l] = new LayerState { hash = hash, name = name, start = Time.time, startNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime };
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			LayerState s;
+			if (!layers.TryGetValue(layerIndex, out s)) return new AnimatorStateInfo();
+			string layerName = layerIndex == 0 ? "Base Layer" : "Layer" + layerIndex;
+			int path = s.name == null ? s.hash : s.name.Contains(".") ? StringToHash(s.name) : StringToHash(layerName + "." + s.name);
+			return new AnimatorStateInfo { nameHash = s.hash, pathHash = path, time = s.startNormalized + (Time.time - s.start) };
+		}
+
+		public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; }
+		public void SetBool(int id, bool value) { bools[id] = value; }
+		public bool GetBool(string name) { bool v; bools.TryGetValue(StringToHash(name), out v); return v; }
+	}
+}
