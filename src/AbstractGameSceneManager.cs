@@ -100,7 +100,7 @@ public class AbstractGameSceneManager : MonoBehaviour {
 								MusicPlayer.Instance.PlayClap(gameSceneSeModel.FLICK_PERFECT_RIGHT, DataManager.ClapSoundVolume);
 								break;
 							case 1:
-								MusicPlayer.Instance.PlayClap(gameSceneSeModel.FLICK_PERFECT_RIGHT, DataManager.ClapSoundVolume);
+								MusicPlayer.Instance.PlayClap(gameSceneSeModel.FLICK_PERFECT_LEFT, DataManager.ClapSoundVolume);
 								break;
 						}
 						break;

@@ -242,7 +242,7 @@ public class CLDialogView : CLUIComponentView
     /// <param name="buttonText"></param>
     /// <param name="listener"></param>
     /// <param name="buttonType"></param>
-    public void AddButton(string buttonText, UnityAction listener,CLDialogButtonType buttonType = CLDialogButtonType.NORMAL)
+    public void AddButton(string buttonText, UnityAction listener = null,CLDialogButtonType buttonType = CLDialogButtonType.NORMAL)
     {
         // Unknown button types fall back to the normal button prefab.
         var buttonPrefab = Instantiate(GetButtonPrefab(buttonType));

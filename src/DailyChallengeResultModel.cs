@@ -16,6 +16,10 @@ public class DailyChallengeResultModel
 	[SerializeField]
 	private string datetime = "2017/02/06";
 
+	// 結果のID (デイリーミッションID)
+	[SerializeField]
+	private int daily_mission_id = -1;
+
 	public DailyChallengeResultModel()
 	{
 	}
@@ -26,10 +30,23 @@ public class DailyChallengeResultModel
 		dateTime = data.dateTime;
 	}
 
+	public int id
+	{
+		get {
+			return daily_mission_id;
+		}
+		set {
+			daily_mission_id = value;
+		}
+	}
+
 	public int userScore
 	{
 		get {
 			return score;
+		}
+		set {
+			score = value;
 		}
 	}
 
@@ -37,6 +54,9 @@ public class DailyChallengeResultModel
 	{
 		get {
 			return ranking;
+		}
+		set {
+			ranking = value;
 		}
 	}
 

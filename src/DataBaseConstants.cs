@@ -27,6 +27,7 @@ public class DataBaseConstants : MonoBehaviour {
 	public static readonly string GAMEINDEX = "GameIndex";
 	public static readonly string SCOREID = "scoreID"; 
 	public static readonly string TEMPO = "tempo"; 
-	public static readonly string LOCALDBKEY = "YOUR_LOCAL_DB_KEY";  
+	public static readonly string LOCALDBKEY = "YOUR_LOCAL_DB_KEY";
+	public static readonly string CREATE_EVENT_SCORE_TABLE = "CREATE TABLE IF NOT EXISTS event_score_table (id INTEGER PRIMARY KEY, music INTEGER, difficulty TEXT, level INTEGER, event_music INTEGER)";  
 	public static readonly string DECRYPT_SCORE_KEY = "YOUR_DECRYPT_SCORE_KEY";  
 }

@@ -87,6 +87,15 @@ public class DataUtility {
         GameSceneConstants.gameSceneSecondsPerFrame = 60.0f / (playMusic.bpm * 24);
     }
 
+    /// <summary>
+    /// ハイスピードにしたがって、数値を再計算する (ST)
+    /// </summary>
+    public static void SettingConstantsData(STMusic playMusic) {
+        float highSpeed = DataManager.HiSpeed;
+        GameSceneConstants.noteMovingTime = 0.062f * highSpeed * highSpeed - 1.37f * highSpeed + 8.3f;
+        GameSceneConstants.gameSceneSecondsPerFrame = 60.0f / (playMusic.bpm * 24);
+    }
+
     #endregion
     #region "Analytics Function"
     //---------"Analytics Function"------------//

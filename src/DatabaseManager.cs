@@ -448,7 +448,7 @@ public class DatabaseManager
         _myDataBase.BeginTransaction();
         try
         {
-            _myDataBase.ExecuteQueryExec(SQLiteDB.CREATE_EVENT_SCORE_TABLE);
+            _myDataBase.ExecuteQueryExec(DataBaseConstants.CREATE_EVENT_SCORE_TABLE);
             _myDataBase.CommitTransaction();
         }
         catch (Exception ex)

@@ -74,7 +74,8 @@ public static class GameSceneConstants
 		PERFECT,
 		GREAT,
 		MISS,
-		NOT_JUDGE
+		NOT_JUDGE,
+		BAD
 	}
 
 	/// <summary>

@@ -13,6 +13,12 @@ public class GameSceneManager : AbstractGameSceneManager
     [SerializeField]
     private GameSceneEndManager m_gameSceneEndManager;
 
+    // HP (STのゲーム画面)
+    public STGameHpManager hpManager;
+
+    // HPが尽きて失敗したか (STのゲーム画面)
+    public bool isGameOver = false;
+
     public static GameSceneManager Instance
     {
         get { return (GameSceneManager)s_instance; }
@@ -114,6 +120,53 @@ public class GameSceneManager : AbstractGameSceneManager
         Instance.canPushPauseButton = false;
         GameSceneScoreManager.s_instance.CreatePlayData();
         FadeSceneManager.s_instance.LoadScene(SceneNameConstants.RESULT_SCENE, 0.5f);
+    }
+
+    /// <summary>
+    /// 失敗演出が終わった時 (ST): ゲームオーバーのプレイとして結果へ
+    /// </summary>
+    public void EndGameOnFailed()
+    {
+        isGameOver = true;
+        STPlayDataManager.instance.currentPlayData.isGameOver = true;
+        MoveToResult();
+    }
+
+    /// <summary>
+    /// 成功演出が終わった時 (ST): 判定の集計をSTのプレイデータに移してSTResultSceneへ
+    /// </summary>
+    public void MoveToResult()
+    {
+        Instance.canPushPauseButton = false;
+        GameSceneScoreManager.s_instance.CreatePlayData();
+        PlayData playData = DataManager.GetInstance().playData;
+        STPlayData stPlayData = STPlayDataManager.instance.currentPlayData;
+        stPlayData.playScore = playData.playScore;
+        stPlayData.perfectCount = playData.perfectCount;
+        stPlayData.greatCount = playData.greatCount;
+        stPlayData.missCount = playData.missCount;
+        stPlayData.comboCount = playData.comboCount;
+        stPlayData.SetIsFullCombo(playData.GetIsFullCombo());
+        stPlayData.SetIsAllPerfect(playData.GetIsAllPerfect());
+        SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveResultScene();
+    }
+
+    /// <summary>
+    /// チャレンジのリタイア (ST): スコア0を送ってホームへ (強制終了と同じ扱い)
+    /// </summary>
+    public void SendChallengeData()
+    {
+        Instance.canPushPauseButton = false;
+        CLHttpRequest request = HttpRequestCreator.SendDailyMissionScoreRequest(
+            STModelManager<STChallengeManager>.instance.dailyChallengeData.dailyMissionID,
+            0,
+            (jd) => {
+                SingletonMonoBehaviour<STRootSceneManager>.Instance.BackFromGameScene();
+            },
+            (req, res) => {
+                SingletonMonoBehaviour<STRootSceneManager>.Instance.BackFromGameScene();
+            });
+        request.send();
     }
 
     void FullComboAnimation()

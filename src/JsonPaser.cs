@@ -8,13 +8,40 @@ public class JsonPaser
 	/// <summary> プレイするmusicScoreのNotesListを作る </summary>
 	public static bool AddNotesListWithScore(Score score)
 	{
-		// Initialize NotesList
-		var notesList = new List<NoteVariables>();
+		var readText = ReadScoreText(score.GetScoreJsonFileName(), string.Empty);
+		if (readText == null) {
+			return false;
+		}
 
-		var filename = score.GetScoreJsonFileName();
+		// strings -> notesList
+		DataManager.GetInstance ().playData.NotesList = ParseScoreData (readText);
+		DataManager.GetInstance ().playData.SongLatency = ParseSongLatency (readText);
 
+		return true;
+	}
+
+	/// <summary> STのプレイデータにscoreのNotesListを作る。folderPathが空なら既定のServerDatabaseから読む </summary>
+	public static bool AddNotesListWithScore(STPlayData playData, STScore score, string folderPath)
+	{
+		var readText = ReadScoreText(score.GetScoreJsonFileName(), folderPath);
+		if (readText == null) {
+			return false;
+		}
+
+		playData.NotesList = ParseScoreData (readText);
+		playData.SongLatency = ParseSongLatency (readText);
+
+		return true;
+	}
+
+	/// <summary> 譜面ファイルを読んで復号した文字列を返す。無ければnull </summary>
+	private static string ReadScoreText(string filename, string folderPath)
+	{
 		var fileCachedPath = Application.persistentDataPath + "/ServerDatabase/" + filename;
 		var fileStreamingPath = Application.streamingAssetsPath + "/ServerDatabase/" + filename;
+		if (!string.IsNullOrEmpty (folderPath)) {
+			fileCachedPath = fileStreamingPath = folderPath + filename;
+		}
 
 		// キャッシュファイルが有ったらそれを読み込む、無かったらレガシーモードで読み込む
 		if (!File.Exists (fileCachedPath)) 
@@ -24,7 +51,7 @@ public class JsonPaser
 				// ローカルファイルに存在しなかったら終了
 				if (!File.Exists (fileCachedPath)) {
 					Debug.Log (fileCachedPath + "がありません。");
-					return false;
+					return null;
 				}
 			}
 		}
@@ -37,7 +64,7 @@ public class JsonPaser
 				while(!www.isDone){ }
 				if (string.IsNullOrEmpty (www.text)) {
 					Debug.Log (fileCachedPath + "がありません。");
-					return false;
+					return null;
 				}
 				readText = www.text;
 			}
@@ -61,11 +88,7 @@ public class JsonPaser
 		
 		Debug.Log("jsonText = " + readText);
 
-		// strings -> notesList
-		DataManager.GetInstance ().playData.NotesList = ParseScoreData (readText);
-		DataManager.GetInstance ().playData.SongLatency = ParseSongLatency (readText);
-
-		return true;
+		return readText;
 	}
 	
 	/// <summary> jsonをパースしてNotesListを作る </summary>

@@ -1,3 +1,6 @@
+using System;
+using System.Globalization;
+using System.IO;
 using LitJson;
 using UnityEngine;
 
@@ -92,4 +95,410 @@ public class NetworkDataParser{
 		UserModel.GetUserData (true);
 	}
 
+	/*****************
+	* ST
+	****************/
+
+	// ダウンロードしたマスターデータの保存先 (persistentDataPath直下)
+	public static readonly string MASTER_DATA_FILE_NAME = "master_data.json";
+
+	// マスターデータのJSONを端末に保存する
+	public static bool SaveMasterDataJson(string json)
+	{
+		if (string.IsNullOrEmpty(json)) {
+			return false;
+		}
+		try {
+			File.WriteAllText(Path.Combine(Application.persistentDataPath, MASTER_DATA_FILE_NAME), json);
+		} catch (Exception e) {
+			Debug.LogError(e);
+			return false;
+		}
+		return true;
+	}
+
+	// フレンド一覧 (friend_list) と上限数 (friend_max_count)
+	public static void ParseFriendListData(JsonData jd)
+	{
+		foreach (JsonData data in GetList(jd, "friend_list")) {
+			STModelManager<STFriendManager>.instance.RegisterFriend(CreateFriend(data), true);
+		}
+		if (jd.Keys.Contains("friend_max_count")) {
+			STPlayer.instance.maxFriendCount = (int)jd["friend_max_count"];
+		}
+	}
+
+	// 自分が申請中のユーザー一覧 (friend_apply_for_list) と申請の上限数 (friend_apply_for_max_count)
+	public static void ParseFriendApplyForUserListData(JsonData jd)
+	{
+		foreach (JsonData data in GetList(jd, "friend_apply_for_list")) {
+			STModelManager<STFriendManager>.instance.RegisterFriendApplyForUser(CreateFriend(data), true);
+		}
+		if (jd.Keys.Contains("friend_apply_for_max_count")) {
+			STPlayer.instance.applyForFriendCount = (int)jd["friend_apply_for_max_count"];
+		}
+	}
+
+	// 自分に申請してきたユーザー一覧 (friend_apply_from_list)
+	public static void ParseFriendApplyFromUserListData(JsonData jd)
+	{
+		foreach (JsonData data in GetList(jd, "friend_apply_from_list")) {
+			STModelManager<STFriendManager>.instance.RegisterFriendApplyFromUser(CreateFriend(data), true);
+		}
+	}
+
+	// フレンドランキング (ranking_list、自分も含む)
+	public static void ParseFriendRankingListData(JsonData jd)
+	{
+		foreach (JsonData data in GetList(jd, "ranking_list")) {
+			STFriendRanking friend = new STFriendRanking(
+				STJsonHelper.getInt(data, "friend_id"),
+				STJsonHelper.getString(data, "username"),
+				STJsonHelper.getString(data, "nickname"),
+				STJsonHelper.getInt(data, "rank"),
+				GetLong(data, "total_score"),
+				GetBool(data, "is_favorite"),
+				GetDateTime(data, "last_login"),
+				STJsonHelper.getInt(data, "honorary_id"),
+				STJsonHelper.getInt(data, "icon_id"),
+				STJsonHelper.getInt(data, "rating"),
+				STJsonHelper.getInt(data, "ranking"),
+				GetBool(data, "user_flag"));
+			STModelManager<STFriendManager>.instance.RegisterFriendRanking(friend, true);
+		}
+	}
+
+	// フレンド検索の結果 (user)
+	public static void ParseFriendSearchRequest(JsonData jd)
+	{
+		STModelManager<STFriendManager>.instance.SetFriendSearchData(CreateFriend(jd["user"]));
+	}
+
+	// 今日のデイリーチャレンジ
+	public static void ParseDailyChallengeData(string json)
+	{
+		STModelManager<STChallengeManager>.instance.RegisterDailyChallenge(DailyChallengeModel.Deserialize(json));
+	}
+
+	// デイリーチャレンジの結果一覧 (calendar_list)。読めなければ結果一覧をnullにする
+	public static void ParseUserDailyChallengeResultData(string json)
+	{
+		STChallengeManager manager = STModelManager<STChallengeManager>.instance;
+		DailyChallengeResultListModel resultList = null;
+		try {
+			resultList = DailyChallengeResultListModel.Deserialize(json);
+		} catch (Exception e) {
+			Debug.LogError(e);
+		}
+		if (resultList == null || resultList.calendarList == null) {
+			manager.userDailyChallengeResultData = null;
+			return;
+		}
+		manager.userDailyChallengeResultData = new System.Collections.Generic.Dictionary<int, DailyChallengeResultModel>();
+		foreach (DailyChallengeResultModel result in resultList.calendarList) {
+			manager.RegisterUserDailyChallengeResultList(result, true);
+		}
+	}
+
+	// ポイントイベントのランキング (event_id のイベントへ)
+	public static void ParseRankingData(JsonData jd)
+	{
+		STPointEvent pointEvent = STModelManager<STEventMaster>.instance.FindPointEventById(STJsonHelper.getInt(jd, "event_id", -1));
+		if (pointEvent == null) {
+			return;
+		}
+		pointEvent.Clear();
+		pointEvent.currentUserPoint = STJsonHelper.getInt(jd, "point");
+		if (jd.Keys.Contains("status")) {
+			pointEvent.UpdateEventStatus((STEventContent.STEventStatus)(int)jd["status"]);
+		}
+		foreach (JsonData data in GetList(jd, "top_ranking_list")) {
+			pointEvent.AddTopRankingDataList(CreateRankingData(data));
+		}
+		foreach (JsonData data in GetList(jd, "user_ranking_list")) {
+			pointEvent.AddUserRankingDataList(CreateRankingData(data));
+		}
+	}
+
+	// ホームのバッジ数
+	public static void ParseHomeSceneUpdateCount(JsonData jd, STHomeBadgeController badgeController)
+	{
+		int playRewardCount = STJsonHelper.getInt(jd, "play_reward_count");
+		int videoRewardCount = STJsonHelper.getInt(jd, "video_reward_count");
+		badgeController.SetNewsBadgeCount(STJsonHelper.getInt(jd, "news_count"));
+		badgeController.SetMailBadgeCount(STJsonHelper.getInt(jd, "mail_count"));
+		badgeController.SetMissionBadgeCount(STJsonHelper.getInt(jd, "mission_count"));
+		badgeController.SetLoginRewardBadgeCount(STJsonHelper.getInt(jd, "login_reward_count"));
+		badgeController.SetPlayRewardBadgeCount(playRewardCount);
+		badgeController.SetVideoBadgeCount(videoRewardCount);
+		badgeController.SetRewardBadgeCount(playRewardCount + videoRewardCount);
+	}
+
+	// 未受け取りのメール (mail_list) と受け取り済みのメール (received_mail_list)
+	public static bool ParseMailList(JsonData jd)
+	{
+		if (!jd.Keys.Contains("mail_list") || !jd["mail_list"].IsArray) {
+			return false;
+		}
+		STMailManager manager = STModelManager<STMailManager>.instance;
+		manager.Clear();
+		foreach (JsonData data in jd["mail_list"]) {
+			manager.AddMail(CreateMail(data));
+		}
+		foreach (JsonData data in GetList(jd, "received_mail_list")) {
+			manager.AddReceivedLog(CreateMail(data));
+		}
+		return true;
+	}
+
+	// 通常ミッションのグループ一覧 (permanent_mission_list)
+	public static void ParseUserNormalMissionListData(JsonData jd)
+	{
+		foreach (JsonData data in GetList(jd, "permanent_mission_list")) {
+			STUserNormalMissionGroup group = new STUserNormalMissionGroup(
+				STJsonHelper.getInt(data, "mission_group_id"),
+				STJsonHelper.getInt(data, "clear_count"),
+				STJsonHelper.getInt(data, "complete_progress_count"),
+				STJsonHelper.getInt(data, "received_progress_count"));
+			STModelManager<STUserNormalMissionManager>.instance.RegisterUserNormalMissionGroup(group);
+		}
+	}
+
+	// デイリーミッション一覧 (each_day_mission_list)、残り実行数、シャッフル回数。
+	// 受け取り済みのミッションは持たない (ChangeStateと同じ)
+	public static void ParseUserDailyMissionListData(JsonData jd)
+	{
+		STUserDailyMissionManager manager = STModelManager<STUserDailyMissionManager>.instance;
+		foreach (JsonData data in GetList(jd, "each_day_mission_list")) {
+			MissionState status = (MissionState)STJsonHelper.getInt(data, "status");
+			if (status == MissionState.RECIEVED) {
+				continue;
+			}
+			manager.RegisterUserDailyMission(new STUserDailyMission(
+				STJsonHelper.getInt(data, "mission_id"),
+				STJsonHelper.getInt(data, "count_for_clear"),
+				status,
+				GetDateTime(data, "start_date_time"),
+				GetDateTime(data, "time_to_complete")));
+		}
+		if (jd.Keys.Contains("can_execute_count")) {
+			manager.canExecuteCount = (int)jd["can_execute_count"];
+		}
+		if (jd.Keys.Contains("shuffle_count")) {
+			manager.dailyMissionShuffleCount = (int)jd["shuffle_count"];
+		}
+	}
+
+	// プレイ回数報酬 (user_play_reward_list) とプレイ回数 (play_count)
+	public static bool ParseUserPlayRewardData(JsonData jd)
+	{
+		if (!jd.Keys.Contains("user_play_reward_list") || !jd["user_play_reward_list"].IsArray) {
+			return false;
+		}
+		foreach (JsonData data in jd["user_play_reward_list"]) {
+			STUserPlayReward reward = new STUserPlayReward(
+				STJsonHelper.getInt(data, "play_reward_id"),
+				GetBool(data, "is_received"),
+				GetBool(data, "can_receive"));
+			STModelManager<STUserRewardManager>.instance.RegisterUserPlayRewardData(reward, true);
+		}
+		if (jd.Keys.Contains("play_count")) {
+			STPlayer.instance.dailyPlayCount = (int)jd["play_count"];
+		}
+		return true;
+	}
+
+	// 定時(動画)報酬 (user_video_reward_list)。報酬アイテムはマスターの定時報酬から
+	public static bool ParseUserVideoRewardData(JsonData jd)
+	{
+		if (!jd.Keys.Contains("user_video_reward_list") || !jd["user_video_reward_list"].IsArray) {
+			return false;
+		}
+		foreach (JsonData data in jd["user_video_reward_list"]) {
+			STUserVideoReward reward = new STUserVideoReward(
+				STJsonHelper.getInt(data, "video_reward_id"),
+				GetBool(data, "is_received"),
+				GetBool(data, "can_receive"));
+			STVideoReward master = STModelManager<STRewardMaster>.instance.FindVideoReward(reward.videoRewardId);
+			if (master != null) {
+				foreach (int itemCountId in master.itemCountIdList) {
+					reward.AddItemCountId(itemCountId);
+				}
+			}
+			STModelManager<STUserRewardManager>.instance.RegisterUserVideoRewardData(reward, true);
+		}
+		return true;
+	}
+
+	// 報酬マスター (プレイ回数・ログイン・定時報酬)。item_count_id_list はその報酬のアイテム個数ID
+	public static void ParseRewardMasterData(JsonData allData)
+	{
+		STRewardMaster master = STModelManager<STRewardMaster>.instance;
+		master.InitRewardList();
+		foreach (JsonData data in GetList(allData, STPlayReward.TABLE_NAME)) {
+			STPlayReward reward = new STPlayReward(STJsonHelper.getInt(data, "id"), STJsonHelper.getInt(data, "count"));
+			AddItemCountIds(reward, data);
+			master.RegisterReward(reward, true);
+		}
+		foreach (JsonData data in GetList(allData, STLoginReward.TABLE_NAME)) {
+			STLoginReward reward = new STLoginReward(STJsonHelper.getInt(data, "id"), STJsonHelper.getInt(data, "day"));
+			AddItemCountIds(reward, data);
+			master.RegisterReward(reward, true);
+		}
+		foreach (JsonData data in GetList(allData, STVideoReward.TABLE_NAME)) {
+			STVideoReward reward = new STVideoReward(STJsonHelper.getInt(data, "id"), STJsonHelper.getInt(data, "time"));
+			AddItemCountIds(reward, data);
+			master.RegisterReward(reward, true);
+		}
+	}
+
+	// ミッション達成条件マスター (条件の対応表と、種類ごとの条件)
+	public static void ParseMissionConditionMasterData(JsonData allData)
+	{
+		STMissionMaster master = STModelManager<STMissionMaster>.instance;
+		master.InitConditionList();
+		master.ClearMissionConditions();
+		foreach (JsonData d in GetList(allData, STMissionCondition.TABLE_NAME)) {
+			master.RegisterMissionCondition(new STMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "management_id"),
+				STJsonHelper.getInt(d, "condition_type"), STJsonHelper.getInt(d, "condition_id")), true);
+		}
+		foreach (JsonData d in GetList(allData, STMusicScoreMissionCondition.TABLE_NAME)) {
+			master.RegisterMusicScoreMissionCondition(new STMusicScoreMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "difficulty"),
+				STJsonHelper.getInt(d, "score_rank"), STJsonHelper.getInt(d, "clear_count"), GetBool(d, "is_just_difficulty")), true);
+		}
+		foreach (JsonData d in GetList(allData, STNotesMissionCondition.TABLE_NAME)) {
+			master.RegisterNotesMissionCondition(new STNotesMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "note_type"),
+				STJsonHelper.getInt(d, "judgement"), STJsonHelper.getInt(d, "count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STComboMissionCondition.TABLE_NAME)) {
+			master.RegisterComboMissionCondition(new STComboMissionCondition(STJsonHelper.getInt(d, "id"), GetBool(d, "is_one_time"),
+				STJsonHelper.getInt(d, "required_combo_count"), STJsonHelper.getInt(d, "count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STFeverMissionCondition.TABLE_NAME)) {
+			master.RegisterFeverMissionCondition(new STFeverMissionCondition(STJsonHelper.getInt(d, "id"), GetBool(d, "need_clear"),
+				STJsonHelper.getInt(d, "fever_count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STScoreMissionCondition.TABLE_NAME)) {
+			master.RegisterScoreMissionCondition(new STScoreMissionCondition(STJsonHelper.getInt(d, "id"), GetBool(d, "is_one_time"),
+				STJsonHelper.getInt(d, "required_score_count"), GetLong(d, "required_score")), true);
+		}
+		foreach (JsonData d in GetList(allData, STAcquiringItemMissionCondition.TABLE_NAME)) {
+			master.RegisterPossessionMissionCondition(new STAcquiringItemMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "item_id"),
+				STJsonHelper.getInt(d, "count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STConsumptionMissionCondition.TABLE_NAME)) {
+			master.RegisterConsumptionMissionCondition(new STConsumptionMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "item_id"),
+				STJsonHelper.getInt(d, "count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STCharacterMissionCondition.TABLE_NAME)) {
+			master.RegisterCharacterMissionCondition(new STCharacterMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "character_id"),
+				STJsonHelper.getInt(d, "count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STVideoRewardMissionCondition.TABLE_NAME)) {
+			master.RegisterVideoRewardMissionCondition(new STVideoRewardMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STDailyChallengePlayMissionCondition.TABLE_NAME)) {
+			master.RegisterDailyChallengePlayMissionCondition(new STDailyChallengePlayMissionCondition(STJsonHelper.getInt(d, "id"),
+				STJsonHelper.getInt(d, "clear_count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STDailyChallengeRankingMissionCondition.TABLE_NAME)) {
+			master.RegisterDailyChallengeRankingMissionCondition(new STDailyChallengeRankingMissionCondition(STJsonHelper.getInt(d, "id"),
+				STJsonHelper.getInt(d, "clear_count"), STJsonHelper.getInt(d, "ranking")), true);
+		}
+		foreach (JsonData d in GetList(allData, STPlayerRankMissionCondition.TABLE_NAME)) {
+			master.RegisterPlayerRankMissionCondition(new STPlayerRankMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "level")), true);
+		}
+		foreach (JsonData d in GetList(allData, STClassMissionCondition.TABLE_NAME)) {
+			master.RegisterClassMissionCondition(new STClassMissionCondition(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "rank")), true);
+		}
+	}
+
+	private static void AddItemCountIds(STSuperReward reward, JsonData data)
+	{
+		foreach (JsonData id in GetList(data, "item_count_id_list")) {
+			reward.AddToItemCountIdList((int)id);
+		}
+	}
+
+	private static STFriend CreateFriend(JsonData data)
+	{
+		return new STFriend(
+			STJsonHelper.getInt(data, "friend_id"),
+			STJsonHelper.getString(data, "username"),
+			STJsonHelper.getString(data, "nickname"),
+			STJsonHelper.getInt(data, "rank"),
+			GetLong(data, "total_score"),
+			GetBool(data, "is_favorite"),
+			GetDateTime(data, "last_login"),
+			STJsonHelper.getInt(data, "honorary_id"),
+			STJsonHelper.getInt(data, "icon_id"),
+			STJsonHelper.getInt(data, "rating"));
+	}
+
+	private static STRankingData CreateRankingData(JsonData data)
+	{
+		return new STRankingData(
+			STJsonHelper.getString(data, "username"),
+			STJsonHelper.getString(data, "nickname"),
+			STJsonHelper.getInt(data, "rank"),
+			STJsonHelper.getInt(data, "point"),
+			STJsonHelper.getString(data, "description"),
+			STJsonHelper.getInt(data, "icon_id"),
+			STJsonHelper.getInt(data, "honorary_title_id"),
+			STJsonHelper.getInt(data, "player_rank", 1));
+	}
+
+	private static STMail CreateMail(JsonData data)
+	{
+		return new STMail(
+			STJsonHelper.getInt(data, "mail_id"),
+			GetDateTime(data, "limit_time"),
+			STJsonHelper.getString(data, "title"),
+			(STItemKind)STJsonHelper.getInt(data, "item_kind"),
+			STJsonHelper.getInt(data, "item_id"),
+			STJsonHelper.getString(data, "description"));
+	}
+
+	// 配列 (無ければ空)
+	private static JsonData GetList(JsonData jd, string key)
+	{
+		if (jd.Keys.Contains(key) && jd[key] != null && jd[key].IsArray) {
+			return jd[key];
+		}
+		JsonData empty = new JsonData();
+		empty.SetJsonType(JsonType.Array);
+		return empty;
+	}
+
+	// true/false と 1/0 の両方を読む
+	private static bool GetBool(JsonData data, string key)
+	{
+		if (!data.Keys.Contains(key) || data[key] == null) {
+			return false;
+		}
+		JsonData value = data[key];
+		if (value.IsBoolean) {
+			return (bool)value;
+		}
+		return value.IsInt && DataUtility.ConvertIntToBool((int)value);
+	}
+
+	private static long GetLong(JsonData data, string key)
+	{
+		if (!data.Keys.Contains(key) || data[key] == null) {
+			return 0;
+		}
+		JsonData value = data[key];
+		return value.IsInt ? (int)value : (long)value;
+	}
+
+	// "yyyy-MM-dd HH:mm:ss"。空ならDateTime.MinValue
+	private static DateTime GetDateTime(JsonData data, string key)
+	{
+		string text = STJsonHelper.getString(data, key, string.Empty);
+		if (string.IsNullOrEmpty(text)) {
+			return DateTime.MinValue;
+		}
+		return DateTime.Parse(text, CultureInfo.InvariantCulture);
+	}
 }

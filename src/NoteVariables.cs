@@ -42,7 +42,8 @@ public struct NoteVariables
         HOLDEND,
         SWIPE,
         FLICK,
-        SCRATCH
+        SCRATCH,
+        Miss,               // ミス音の設定用 (STClapSelector)
     }
 
     //譜面データのノートの種類

@@ -61,7 +61,7 @@ public class ProfileSideMenuView : MonoBehaviour
                 STProfileSceneController.Instance.SendChangeNickNameRequest(text);
             },
             Constants.MAX_NICKNAME_LENGTH,
-            type : 1
+            min : 1
         );
     }
 
@@ -186,7 +186,7 @@ public class ProfileSideMenuView : MonoBehaviour
                 STProfileSceneController.Instance.SendChangeShortDescriptionRequest( text );
             },
             Constants.MAX_SHORT_DESCRIPTION_LENGTH,
-            type : -1
+            min : -1
         );
 	}
 

@@ -105,6 +105,16 @@ public class ResultSceneController
 		return string.Empty;
 	}
 
+	public static void SendAnalyseResultData (STPlayData data)
+	{
+		try {
+			DataUtility.GoogleAnalyticsLogEvent (SceneNameConstants.RESULT_SCENE, "Play", data.music.name, 1);
+			DataUtility.GoogleAnalyticsLogEvent (SceneNameConstants.RESULT_SCENE, data.music.name + Score.GetDifficulty (data.score.GetDifficultyChar ()), "Score:" + data.playScore, 1);
+		} catch (Exception) {
+			// アナリティクス情報の取得に失敗
+		}
+	}
+
 	public static string GetSNSShareText (int score)
 	{
 

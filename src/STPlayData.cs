@@ -243,7 +243,7 @@ public class STPlayData
     private string GetDefaultShareText()
     {
         System.Text.StringBuilder shareTextBuilder = new System.Text.StringBuilder();
-        shareTextBuilder.AppendLine(ResultSceneController.GetSNSShareText(score));
+        shareTextBuilder.AppendLine(ResultSceneController.GetSNSShareText(playScore));
         shareTextBuilder.AppendLine();
         // The score is zero-padded to seven digits, so 12345 becomes 0012345.
         shareTextBuilder.AppendFormat("{0} - {1} {2}", music.name, score.GetDifficultyChar(), playScore.ToString("D7")).AppendLine();

@@ -133,7 +133,7 @@ public class STPlayerActivityManager
 	/// <summary>
 	/// Sends the check player activity result request.
 	/// </summary>
-	public void SendCheckPlayerActivityResultRequest(UnityAction<JsonData> onSuccess, UnityAction onError)
+	public void SendCheckPlayerActivityResultRequest(UnityAction<JsonData> onSuccess, UnityAction onError = null)
 	{
 		if (STPlayer.instance.isGuestUser)
 		{

@@ -16,8 +16,8 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     //----------------------------------------------------
 
     // ゲッター
-    public Dictionary<int, STSuperReward> loginRewardMap { get { return _rewardList[(int)STRewardConstants.RewardType.Login]; } }
-    public Dictionary<int, STSuperReward> videoRewardMap { get { return _rewardList[(int)STRewardConstants.RewardType.Video]; } }
+    public Dictionary<int, STSuperReward> loginRewardMap { get { return _rewardList[(int)STRewardConstants.RewardType.LOGIN]; } }
+    public Dictionary<int, STSuperReward> videoRewardMap { get { return _rewardList[(int)STRewardConstants.RewardType.VIDEO]; } }
 
     //----------------------------------------------------
     // Method
@@ -38,7 +38,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
         // Creates buckets 0 to Num - 1, which assumes the RewardType values are consecutive from
         // 0.
         _rewardList.Clear();
-        for (int i = 0; i < (int)STRewardConstants.RewardType.Num; ++i)
+        for (int i = 0; i < (int)STRewardConstants.RewardType.MAX_REWARD_TYPE; ++i)
         {
             _rewardList.Add(i, new Dictionary<int, STSuperReward>());
         }
@@ -52,7 +52,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     {
         // Each overload writes only to its own type's bucket. The typed Find methods rely on this
         // when they cast.
-        return Register(_rewardList[(int)STRewardConstants.RewardType.Play], reward.id, reward, isOverride);
+        return Register(_rewardList[(int)STRewardConstants.RewardType.PLAY], reward.id, reward, isOverride);
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     /// <returns></returns>
     public bool RegisterReward(STLoginReward reward, bool isOverride)
     {
-        return Register(_rewardList[(int)STRewardConstants.RewardType.Login], reward.id, reward, isOverride);
+        return Register(_rewardList[(int)STRewardConstants.RewardType.LOGIN], reward.id, reward, isOverride);
     }
 
     /// <summary>
@@ -70,7 +70,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     /// <returns></returns>
     public bool RegisterReward(STVideoReward reward, bool isOverride)
     {
-        return Register(_rewardList[(int)STRewardConstants.RewardType.Video], reward.id, reward, isOverride);
+        return Register(_rewardList[(int)STRewardConstants.RewardType.VIDEO], reward.id, reward, isOverride);
     }
 
     /// <summary>
@@ -80,7 +80,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     /// <returns></returns>
     public STPlayReward FindPlayReward(int id)
     {
-        return (STPlayReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.Play], id);
+        return (STPlayReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.PLAY], id);
     }
 
     /// <summary>
@@ -90,7 +90,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     /// <returns></returns>
     public STPlayReward FindLoginReward(int id)
     {
-        return (STPlayReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.Login], id);
+        return (STPlayReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.LOGIN], id);
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     /// <returns></returns>
     public STVideoReward FindVideoReward(int id)
     {
-        return (STVideoReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.Video], id);
+        return (STVideoReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.VIDEO], id);
     }
 
     /// <summary>
@@ -115,7 +115,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
         // Guards against InitRewardList never having run. Once the buckets exist, an empty video
         // table still returns null.
         if (_rewardList.Count == 0) { return null; }
-        foreach (STVideoReward video in _rewardList[(int)STRewardConstants.RewardType.Video].Values)
+        foreach (STVideoReward video in _rewardList[(int)STRewardConstants.RewardType.VIDEO].Values)
         {
             if (rememberMin == null || rememberMin.time > video.time)
             {
@@ -161,7 +161,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     public STLoginReward FindLoginRewardByDay(int day)
     {
         // Linear scan that returns the first login reward whose day matches, or null if none does.
-        foreach (STLoginReward reward in _rewardList[(int)STRewardConstants.RewardType.Login].Values)
+        foreach (STLoginReward reward in _rewardList[(int)STRewardConstants.RewardType.LOGIN].Values)
         {
             if (day == reward.day)
             {

@@ -304,7 +304,7 @@ public class STSceneLoader : SingletonMonoBehaviour<STSceneLoader>
 	{
 		if (intent.onUnloaded != null)
 		{
-			intent.onUnloaded(intent);
+			intent.onUnloaded.Invoke(intent);
 		}
 
 		StartSceneChanging();

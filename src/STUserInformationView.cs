@@ -30,7 +30,7 @@ public class STUserInformationView : STUserDetailView {
 			return;
 		}
 
-		base.Setup(playerData, playerData.GetCurrentIcon());
+		base.Setup(playerData, playerData.GetCurrentIcon(), STModelManager<STHonoraryMaster>.instance.FindHonoraryById(playerData.honoraryId));
 		
 		if (_expGauge) {
 			int necessaryExp = STModelManager<STUserMaster>.instance.GetNecessaryExp(playerData.rank);

@@ -381,7 +381,7 @@ public class SetUpUserController : MonoBehaviour {
 	}
 
 	public void InstantiateGetMasterDataInternal() {
-		StartCoroutine(this.InstantiateObjectsInternal());
+		StartCoroutine(this.GetMasterDataInternal());
 	}
 
 	/// <summary>
@@ -614,7 +614,7 @@ public class SetUpUserController : MonoBehaviour {
 		_instance = null;
 	}
 
-	void Start() {
+	public void StartSetup() {
 		this.MaintenanceRequest();
 	}
 
@@ -653,7 +653,7 @@ public class SetUpUserController : MonoBehaviour {
 
 	private IEnumerator FinishedDelay(float delay) {
 		yield return new WaitForSeconds(delay);
-		FadeSceneManager.s_instance.LoadScene(SceneNameConstants.LIST_SCENE,0.5f);
+		SingletonMonoBehaviour<STNetworkConnectionSceneManager>.Instance.OnSetupUserFinished();
 	}
 
 	private void SetUserStatus(int status) {

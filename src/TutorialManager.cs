@@ -106,6 +106,17 @@ public class TutorialManager : AbstractGameSceneManager {
 	}
 
 
+	/*チュートリアルを終える (ポーズのスキップから) ST: 初回は初回ログイン画面へ、それ以外は元の画面へ*/
+	public void FinishTutorial() {
+		canPushPauseButton = false;
+		Time.timeScale = 1.0f;
+		if (_isFirstTutorial) {
+			SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveFirstLoginScene ();
+		} else {
+			SingletonMonoBehaviour<STRootSceneManager>.Instance.OnClickBackButton ();
+		}
+	}
+
 	/*チュートリアルを正常に終了したときに再生されるアニメーション再生メソッド*/
 	IEnumerator PlaySuccessAnimation() {
 		

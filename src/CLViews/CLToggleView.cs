@@ -197,10 +197,11 @@ namespace CLViews {
     /// オンオフ設定
     /// </summary>
     /// <param name="isOn"></param>
-    public void SetIsOn ( bool isOn ) {
+    public void SetIsOn ( bool isOn, UnityAction onSet = null ) {
       // Toggle's isOn setter fires onValueChanged when the value actually changes, so listeners
       // run for code-driven changes too.
       _toggle.isOn = isOn;
+      if (onSet != null) onSet();
     }
 
     /// <summary>

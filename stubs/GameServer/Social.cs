@@ -50,7 +50,7 @@ public partial class Server
 				else u.AppliedTo.Add(other.Id);
 				return Status(FS, "FR200", new JsonObject { ["friend_id"] = other.Id });
 			case "api/friend_apply_for_user_list":
-				return Status(FS, "FR200", new JsonObject { ["friend_apply_for_list"] = FriendList(u.AppliedTo.Select(i => Store.Users[i]), u) });
+				return Status(FS, "FR200", new JsonObject { ["friend_apply_for_list"] = FriendList(u.AppliedTo.Select(i => Store.Users[i]), u), ["friend_apply_for_max_count"] = Config("friend_apply_for_max_count", 50) });
 			case "api/friend_apply_from_user_list":
 				return Status(FS, "FR200", new JsonObject { ["friend_apply_from_list"] = FriendList(Applicants(u), u) });
 			case "api/friend_approval":
@@ -347,7 +347,7 @@ public partial class Server
 				return Answer.Ok(new JsonObject
 				{
 					["calendar_list"] = new JsonArray(u.Challenges.Where(x => x.Score >= 0).Select(x => (JsonNode)new JsonObject
-					{ ["score"] = x.Score, ["ranking"] = ChallengeRank(x), ["common_score_id"] = x.CommonScoreId, ["datetime"] = x.Date }).ToArray()),
+					{ ["daily_mission_id"] = x.DailyMissionId, ["score"] = x.Score, ["ranking"] = ChallengeRank(x), ["common_score_id"] = x.CommonScoreId, ["datetime"] = x.Date }).ToArray()),
 				});
 		}
 		return null;

@@ -13,9 +13,7 @@ namespace UnityEngine.Advertisements
 	public static class Advertisement
 	{
 		public static bool isInitialized { get; private set; }
-		public static bool testMode { get; set; }
-		public static void Initialize(string gameId, bool testMode) { isInitialized = true; Advertisement.testMode = testMode; }
-		public static bool IsReady() { return true; }
+		public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
 		public static bool IsReady(string placementId) { return true; }
 		public static void Show(string placementId, ShowOptions showOptions)
 		{

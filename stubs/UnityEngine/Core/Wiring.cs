@@ -32,7 +32,7 @@ namespace UnityEngine
 		// a new object standing for a designer-made one (RectTransform, answers GetComponent by adding)
 		internal static GameObject NewWired(string name, SceneData scene, Transform parent)
 		{
-			var g = new GameObject(name, true) { wired = true };
+			var g = new GameObject(name, true) { wired = true, prefab = parent != null ? parent.gameObject.prefab : scene == null };
 			var t = new RectTransform();
 			g.AttachRaw(t); t.awoken = true;
 			if (parent != null) Lifecycle.Reparent(t, parent, -1);
@@ -65,10 +65,15 @@ namespace UnityEngine
 			if (ft == typeof(Transform) || ft == typeof(RectTransform)) return NewWired(fname, null, owner.transform).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
 			{
-				if (ft.IsAbstract || ft.IsInterface) return null;
+				if (!Lifecycle.CanAutoAdd(ft)) return null;
 				if (IsEngineType(ft)) return Lifecycle.AddComponent(NewWired(fname, null, owner.transform), ft);
-				if (scene == null) return TreeInstance(owner.transform.root, ft) ?? Lifecycle.AddComponent(NewWired(fname, null, owner.transform), ft);
-				return SceneInstance(scene, ft);
+				if (owner.go.prefab || scene == null)
+				{
+					var top = owner.transform;
+					while (top.parentT != null && top.parentT.gameObject.prefab) top = top.parentT;
+					return TreeInstance(top, ft) ?? Lifecycle.AddComponent(NewWired(fname, null, owner.transform), ft);
+				}
+				return TreeInstance(owner.transform.root, ft) ?? SceneInstance(scene, ft);
 			}
 			if (typeof(Object).IsAssignableFrom(ft))
 			{

@@ -117,7 +117,7 @@ namespace UnityEngine.EventSystems
 			foreach (var h in handlers)
 			{
 				try { functor(h, eventData); }
-				catch (Exception e) { Debug.LogException(e); }
+				catch (Exception e) { Messages.Report(e); }
 			}
 			return handlers.Count > 0;
 		}

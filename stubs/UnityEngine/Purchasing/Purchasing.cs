@@ -26,9 +26,7 @@ namespace UnityEngine.Purchasing
 	{
 		ProductCollection products { get; }
 		void InitiatePurchase(Product product, string payload);
-		void InitiatePurchase(string productId, string payload);
 		void InitiatePurchase(Product product);
-		void InitiatePurchase(string productId);
 		void ConfirmPendingPurchase(Product product);
 	}
 
@@ -52,7 +50,6 @@ namespace UnityEngine.Purchasing
 	public class ProductDefinition
 	{
 		public ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
-		public ProductDefinition(string id, ProductType type) : this(id, id, type) { }
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
 		public ProductType type { get; private set; }
@@ -85,9 +82,7 @@ namespace UnityEngine.Purchasing
 		readonly List<Product> list;
 		internal ProductCollection(List<Product> list) { this.list = list; }
 		public Product[] all { get { return list.ToArray(); } }
-		public HashSet<Product> set { get { return new HashSet<Product>(list); } }
 		public Product WithID(string id) { return list.FirstOrDefault(p => p.definition.id == id); }
-		public Product WithStoreSpecificID(string id) { return list.FirstOrDefault(p => p.definition.storeSpecificId == id); }
 	}
 
 	public class PurchaseEventArgs
@@ -107,9 +102,7 @@ namespace UnityEngine.Purchasing
 		sealed class GoogleConfig : IGooglePlayConfiguration { public void SetPublicKey(string key) { } }
 		internal readonly List<ProductDefinition> definitions = new List<ProductDefinition>();
 		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) { return new ConfigurationBuilder(); }
-		public HashSet<ProductDefinition> products { get { return new HashSet<ProductDefinition>(definitions); } }
 		public T Configure<T>() where T : IStoreConfiguration { return typeof(T) == typeof(IGooglePlayConfiguration) ? (T)(object)new GoogleConfig() : default(T); }
-		public ConfigurationBuilder AddProduct(string id, ProductType type) { return AddProduct(id, type, null); }
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{
 			string storeId = id;
@@ -154,8 +147,6 @@ namespace UnityEngine.Purchasing
 			public ProductCollection products { get { return collection; } }
 			public T GetExtension<T>() where T : IStoreExtension { return default(T); }
 			public void InitiatePurchase(Product product) { InitiatePurchase(product, null); }
-			public void InitiatePurchase(string productId) { InitiatePurchase(collection.WithID(productId), null); }
-			public void InitiatePurchase(string productId, string payload) { InitiatePurchase(collection.WithID(productId), payload); }
 			public void InitiatePurchase(Product product, string payload)
 			{
 				if (product == null) return;
