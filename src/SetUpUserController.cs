@@ -216,7 +216,7 @@ public class SetUpUserController : MonoBehaviour {
 	}
 
 	public void SetEventScoreToEventMusic(){
-		List<EventMusicModel> eventMusics = EventMusicModel.GetDataList ();
+		List<EventMusicModel> eventMusics = new List<EventMusicModel> (EventMusicModel.GetDataList ());
 		foreach (EventMusicModel eventModel in eventMusics) {
 			// Each event gets a fresh dictionary, so scores from an earlier call are not kept. The
 			// progress bar moves one step per event and one step per score.
@@ -224,7 +224,7 @@ public class SetUpUserController : MonoBehaviour {
 			ProgressManager.s_instance.NextProgress ();
 		}
 
-		List<EventScore> eventScores = EventScore.GetDataList ();
+		List<EventScore> eventScores = new List<EventScore> (EventScore.GetDataList ());
 		foreach (EventScore eventScore in eventScores) {
 			EventMusicModel eventMusic = EventMusicModel.GetDataWithId (eventScore.eventMusic);
 			// Scores whose event is not in the current event list are skipped. Add throws if two
