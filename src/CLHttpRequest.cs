@@ -188,12 +188,12 @@ public class CLHttpRequest
 			max_try_count--;
 			send ();
 		} else {
-			onRequestFailed (originalRequest, response);
+			onFinallyFailed (originalRequest, response);
 		}
 	}
 
 	// 最終的に失敗した時: ST画面(CLDialogControllerあり)ではリトライダイアログ、それ以外はエラーハンドラ
-	private void onRequestFailed (HTTPRequest originalRequest, HTTPResponse response)
+	private void onFinallyFailed (HTTPRequest originalRequest, HTTPResponse response)
 	{
 		if (!isRetry || CLDialogController.Instance == null) {
 			if (customErrorHandler != null) {

@@ -61,6 +61,17 @@ namespace UnityEngine
 			if (ft == typeof(string)) return "";
 			if (ft.IsArray) return ft.GetArrayRank() == 1 ? Array.CreateInstance(ft.GetElementType(), 0) : null;
 			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+			if (typeof(Component).IsAssignableFrom(ft) || ft == typeof(GameObject))
+			{
+				var named = FindNamed(owner, fname, scene);
+				if (named != null)
+				{
+					if (ft == typeof(GameObject)) return named.gameObject;
+					if (ft == typeof(Transform)) return named;
+					var c = named.gameObject.wired ? named.gameObject.GetComponent(ft) : named.gameObject.FindComponentRaw(ft);
+					if (c != null) return c;
+				}
+			}
 			if (ft == typeof(GameObject)) return NewWired(fname, null, owner.transform);
 			if (ft == typeof(Transform) || ft == typeof(RectTransform)) return NewWired(fname, null, owner.transform).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
@@ -86,6 +97,27 @@ namespace UnityEngine
 				return Activator.CreateInstance(ft);
 			return null;
 		}
+
+		// the designer object a field stands for, found by name ("_openingMovie", "m_OpeningMovie" -> "OpeningMovie", "Opening Movie"):
+		// under the owner, then in the owner's tree (its prefab, for prefab objects), then in the owner's scene
+		static Transform FindNamed(Component owner, string field, SceneData scene)
+		{
+			string key = Norm(field.StartsWith("m_") ? field.Substring(2) : field);
+			if (key.Length == 0) return null;
+			var top = owner.transform;
+			if (owner.go.prefab) while (top.parentT != null && top.parentT.gameObject.prefab) top = top.parentT;
+			else top = top.root;
+			IEnumerable<Transform> Where()
+			{
+				foreach (var t in owner.transform.AllDescendants(true)) yield return t;
+				foreach (var t in top.AllDescendants(true)) yield return t;
+				if (!owner.go.prefab && scene != null)
+					foreach (var r in scene.roots.ToArray()) foreach (var t in r.transform.AllDescendants(true)) yield return t;
+			}
+			foreach (var t in Where()) if (t != owner.transform && Norm(t.name) == key) return t;
+			return null;
+		}
+		static string Norm(string n) => new string(n.Where(ch => ch != '_' && ch != ' ').Select(char.ToLowerInvariant).ToArray());
 
 		// in a prefab (no scene): the tree's own object of the type, if it has one
 		static Component TreeInstance(Transform root, Type ft)
