@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		static GameObject BuildTree(GameObject src, Dictionary<object, object> map)
 		{
-			var g = new GameObject(src.name, true) { wired = src.wired, prefab = src.prefab, activeSelfFlag = src.activeSelfFlag, layer = src.layer, tag = src.tag, isStatic = src.isStatic };
+			var g = new GameObject(src.name, true) { wired = src.wired, prefab = src.prefab, autoMade = src.autoMade, activeSelfFlag = src.activeSelfFlag, layer = src.layer, tag = src.tag, isStatic = src.isStatic };
 			map[src] = g;
 			var st = src.transform;
 			var t = (Transform)Activator.CreateInstance(st.GetType(), true);

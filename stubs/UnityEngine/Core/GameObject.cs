@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal bool wired;          // stands for a designer-wired object: GetComponent<T>() adds T when absent
 		internal SceneData rootScene; // set on root objects only (null: template / not in any scene)
 		internal bool isTemplate;     // a Resources prefab: never active
+		internal bool autoMade;       // made by the wiring for a field (not named in scenes.txt): never bound by name
 		internal bool prefab;         // part of a Resources prefab or a clone of one: missing references resolve inside its own tree
 		internal bool activeState;    // last activation state the messages were sent for
 		string tagName = "Untagged";

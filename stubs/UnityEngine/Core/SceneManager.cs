@@ -397,7 +397,7 @@ namespace UnityEngine.SceneManagement
 
 		internal static void ResetAll()
 		{
-			foreach (var s in scenes.ToArray()) foreach (var r in s.roots.ToArray()) if (!r.destroyed) Lifecycle.DestroyNow(r);
+			foreach (var s in scenes.ToArray().Reverse()) foreach (var r in s.roots.ToArray()) if (!r.destroyed) Lifecycle.DestroyNow(r);
 			if (ddol != null) foreach (var r in ddol.roots.ToArray()) if (!r.destroyed) Lifecycle.DestroyNow(r);
 			scenes.Clear(); pending.Clear(); ddol = null; active = null;
 			sceneLoaded = null; sceneUnloaded = null; activeSceneChanged = null;

@@ -30,9 +30,9 @@ namespace UnityEngine
 		}
 
 		// a new object standing for a designer-made one (RectTransform, answers GetComponent by adding)
-		internal static GameObject NewWired(string name, SceneData scene, Transform parent)
+		internal static GameObject NewWired(string name, SceneData scene, Transform parent, bool auto = false)
 		{
-			var g = new GameObject(name, true) { wired = true, prefab = parent != null ? parent.gameObject.prefab : scene == null };
+			var g = new GameObject(name, true) { wired = true, autoMade = auto, prefab = parent != null ? parent.gameObject.prefab : scene == null };
 			var t = new RectTransform();
 			g.AttachRaw(t); t.awoken = true;
 			if (parent != null) Lifecycle.Reparent(t, parent, -1);
@@ -72,17 +72,17 @@ namespace UnityEngine
 					if (c != null) return c;
 				}
 			}
-			if (ft == typeof(GameObject)) return NewWired(fname, null, owner.transform);
-			if (ft == typeof(Transform) || ft == typeof(RectTransform)) return NewWired(fname, null, owner.transform).transform;
+			if (ft == typeof(GameObject)) return NewWired(fname, null, owner.transform, true);
+			if (ft == typeof(Transform) || ft == typeof(RectTransform)) return NewWired(fname, null, owner.transform, true).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
 			{
 				if (!Lifecycle.CanAutoAdd(ft)) return null;
-				if (IsEngineType(ft)) return Lifecycle.AddComponent(NewWired(fname, null, owner.transform), ft);
+				if (IsEngineType(ft)) return Lifecycle.AddComponent(NewWired(fname, null, owner.transform, true), ft);
 				if (owner.go.prefab || scene == null)
 				{
 					var top = owner.transform;
 					while (top.parentT != null && top.parentT.gameObject.prefab) top = top.parentT;
-					return TreeInstance(top, ft) ?? Lifecycle.AddComponent(NewWired(fname, null, owner.transform), ft);
+					return TreeInstance(top, ft) ?? Lifecycle.AddComponent(NewWired(fname, null, owner.transform, true), ft);
 				}
 				return TreeInstance(owner.transform.root, ft) ?? SceneInstance(scene, ft);
 			}
@@ -114,7 +114,7 @@ namespace UnityEngine
 				if (!owner.go.prefab && scene != null)
 					foreach (var r in scene.roots.ToArray()) foreach (var t in r.transform.AllDescendants(true)) yield return t;
 			}
-			foreach (var t in Where()) if (t != owner.transform && Norm(t.name) == key) return t;
+			foreach (var t in Where()) if (t != owner.transform && !t.gameObject.autoMade && Norm(t.name) == key) return t;
 			return null;
 		}
 		static string Norm(string n) => new string(n.Where(ch => ch != '_' && ch != ' ').Select(char.ToLowerInvariant).ToArray());
@@ -131,7 +131,7 @@ namespace UnityEngine
 		{
 			foreach (var r in scene.roots.ToArray())
 				foreach (var t in r.transform.AllDescendants(true)) { var c = t.gameObject.FindComponentRaw(ft); if (c != null) return c; }
-			return Lifecycle.AddComponent(NewWired(ft.Name, scene, null), ft);
+			return Lifecycle.AddComponent(NewWired(ft.Name, scene, null, true), ft);
 		}
 
 		// a blank asset (Sprite, Texture2D, AudioClip, Material, Font, TextAsset...) named after its path or field
