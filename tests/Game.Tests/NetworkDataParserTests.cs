@@ -229,6 +229,34 @@ public class NetworkDataParserTests
 		Assert.Equal(900000L, missions.FindMissionCondition((MissionConditionType)scoreRow.conditionType, scoreRow.conditionId).clearCount);
 	}
 
+	// ---- home badges ----
+
+	[Fact]
+	public void HomeBadgesTakeTheCountsAndTheRewardBadgeIsPlayPlusVideo()
+	{
+		var badges = new UnityEngine.GameObject("badges").AddComponent<STHomeBadgeController>();
+		var views = new Dictionary<string, CLViews.CLBadgeView>();
+		foreach (var f in typeof(STHomeBadgeController).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic))
+		{
+			if (f.FieldType != typeof(CLViews.CLBadgeView)) continue;
+			var view = new UnityEngine.GameObject(f.Name).AddComponent<CLViews.CLBadgeView>();
+			f.SetValue(badges, view);
+			views[f.Name] = view;
+		}
+
+		NetworkDataParser.ParseHomeSceneUpdateCount(Json("{'mail_count':2,'mission_count':3,'play_reward_count':1,'video_reward_count':2," +
+			"'login_reward_count':0,'news_count':4,'friend_apply_count':1}"), badges);
+
+		Assert.Equal(2, views["_mailBadge"].GetCount());
+		Assert.Equal(3, views["_missionBadge"].GetCount());
+		Assert.Equal(4, views["_newsBadge"].GetCount());
+		Assert.Equal(1, views["_playRewardBadge"].GetCount());
+		Assert.Equal(2, views["_videoRewardBadge"].GetCount());
+		Assert.Equal(3, views["_rewardBadge"].GetCount());
+		Assert.False(views["_loginRewardBadge"].gameObject.activeSelf); // no count hides the badge
+		UnityEngine.EngineHost.Reset();
+	}
+
 	// ---- daily challenge ----
 
 	[Fact]
