@@ -38,6 +38,7 @@ namespace UnityEngine
 				if (lines != null) return lines;
 				lines = new List<KeyValuePair<string, string>>();
 				string f = file ?? Path.Combine(AppContext.BaseDirectory, "scenes.txt");
+				if (!File.Exists(f) && !Path.IsPathRooted(f)) f = Path.Combine(AppContext.BaseDirectory, f);
 				if (!File.Exists(f)) { Debug.LogError("scenes.txt not found at " + f); return lines; }
 				foreach (var raw in File.ReadAllLines(f))
 				{
