@@ -6,6 +6,7 @@ using UnityEngine;
 /// </summary>
 public class STBannerItem
 {
+    public static readonly string TABLE_NAME = "banner_table";
     public enum CallBackType
     {
         NEWS,                               // ニュース

@@ -5,6 +5,7 @@ using UnityEngine;
  */
 public class STBoostMagnification : STSuperMasterDataModel
 {
+	public static readonly string TABLE_NAME = "boost_magnification_table";
 	/// <summary>
 	/// The defaults are consuming nothing and a multiplier of 1, but the constructor overwrites
 	/// both.

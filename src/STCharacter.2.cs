@@ -116,6 +116,7 @@ public class STBaseParameter : STSuperMasterDataModel
 /// </summary>
 public class STCharacterParameter : STBaseParameter
 {
+    public static readonly string TABLE_NAME = "character_parameter_table";
     public STCharacterParameter(int id, int level, int energy, int soul, int mind, int single,
     int doubleTap, int scratch, int flick, int hold, int tension, int luck, int critical, 
     int judgeCorrection, int cure) : base(id, level, energy, soul, mind, single, doubleTap, 

@@ -6,6 +6,7 @@ using UnityEngine;
  */
 public class STCharacter : STCategorizedModel
 {
+	public static readonly string TABLE_NAME = "character_table";
 	private string _name = string.Empty;                                                                                                // キャラ名
 	private Dictionary<int, STCharacterSkin> _characterSkinDict = new Dictionary<int, STCharacterSkin>();                               // キャラスキン辞書　<スキンID, スキンモデル>
 	private Dictionary<int, STCharacterParameter> _characterParameterTable = new Dictionary<int, STCharacterParameter>();                // レベル毎の各パラメータ数値 <レベル, パラメータ数値>

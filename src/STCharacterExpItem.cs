@@ -5,6 +5,7 @@ using UnityEngine;
  */
 public class STCharacterExpItem
 {
+	public static readonly string TABLE_NAME = "character_exp_item_table";
 	/**
 	 * キャラ経験消費アイテムタイプ
 	 * !!! マスタデータと合わせること !!!

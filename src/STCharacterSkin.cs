@@ -5,6 +5,7 @@ using UnityEngine;
  */
 public class STCharacterSkin : STDrawableModel
 {
+	public static readonly string TABLE_NAME = "character_skin_table";
 	private string _name = string.Empty; // キャラクタスキン名
 	/// <summary>
 	/// A lower order means a higher priority when the default skin is chosen.

@@ -5,6 +5,7 @@ using UnityEngine;
  */
 public class STEventPointReward : STBaseEventReward
 {
+	public static readonly string TABLE_NAME = "event_point_reward_table";
 	/// <summary>
 	/// The number of points needed to earn this tier's items.
 	/// </summary>

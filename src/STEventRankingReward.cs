@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class STEventRankingReward : STBaseEventReward
 {
+	public static readonly string TABLE_NAME = "event_ranking_reward_table";
 	private int _minRank; // 順位下限
 	private int _maxRank; // 順位上限
 

@@ -5,6 +5,7 @@ using UnityEngine;
  */
 public class STHonorary : STSuperItem
 {
+	public static readonly string TABLE_NAME = "honorary_title_table";
 	/// <summary>
 	/// Used for sorting when titles are shown in a list.
 	/// </summary>

@@ -5,6 +5,7 @@ using UnityEngine;
  */
 public class STIcon : STSuperItem
 {
+	public static readonly string TABLE_NAME = "icon_table";
 	private int _sortOrder = 0;
 
 	public STIcon(int id, string name, string spriteName, int sortOrder) : base(id, name, spriteName)

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class STItem : STSuperItem
 {
+	public static readonly string TABLE_NAME = "item_table";
 	public override string name
 	{
 		// The stored name is a localization key, turned into text for the current language on

@@ -6,6 +6,7 @@ using UnityEngine;
  */
 public class STPointEvent : STRankingEvent
 {
+	public static readonly string TABLE_NAME = "point_event_table";
 	/// <summary>
 	/// The reward lists are stored as passed in, not copied, so changes made by the caller show up
 	/// here, and a null list stays null.

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class STTips : STSuperMasterDataModel {
+	public static readonly string TABLE_NAME = "tips_table";
 
 	//データ要素
 	private List<STTipsContent> _contentList;

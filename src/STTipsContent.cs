@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public class STTipsContent : STDrawableModel {
+	public static readonly string TABLE_NAME = "tips_content_table";
 
 	//データ要素
 	private int _order = 0;

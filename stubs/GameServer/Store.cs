@@ -1,5 +1,6 @@
 // Stand-in for the game's server: the state it keeps (users, sessions, csrf tokens, and each user's data), in memory and optionally in a JSON file.
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using System.Text.Json.Nodes;
 
 namespace GameServer;
@@ -16,7 +17,13 @@ public class User
 	public string Password = "", AssignKey = "", DeviceName = "", DeviceOs = "", DeviceToken = "", ClientVersion = "", Language = "";
 	public bool IsStaff, IsTest;
 	public string Nickname = "", ShortDescription = "";
-	public int FavoriteMusic = -1, Rank = 1, Exp, Rating, PlayCount, FullComboCount, CurrentCharacterId = 1, IconId = 1, TitleId = 1, FriendMax = 20;
+	public int FavoriteMusic = -1, Rank = 1, Exp, Rating, FullComboCount, CurrentCharacterId = 1, IconId = 1, TitleId = 1, FriendMax = 20;
+	// All plays; each rise is also counted for the day it happens (play rewards count the day's plays).
+	[JsonIgnore] public int PlayCount { get => TotalPlays; set { string d = Day; DayPlays = PlaysOn(d) + Math.Max(0, value - TotalPlays); PlayDay = d; TotalPlays = value; } }
+	public int TotalPlays, DayPlays;
+	public string PlayDay = "";
+	public int PlaysOn(string day) => PlayDay == day ? DayPlays : 0;
+	public static string Day => DateTime.Now.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture);
 	public long TotalScore;
 	public double MasterVersion, ScoreVersion;
 	public DateTime LastLogin;
@@ -30,8 +37,9 @@ public class User
 	public Dictionary<int, int> MissionReceived = new();
 	public List<DailyMission> Daily = new();
 	public string DailyDay = "";
-	public int ShufflesToday;
+	public int ShufflesToday, ExecutedToday;
 	public HashSet<int> PlayRewardsReceived = new(), VideoRewardsReceived = new();
+	public string PlayRewardDay = "";
 	public int VideosToday;
 	public string VideoDay = "", FreeItemDay = "";
 	public Dictionary<int, int> EventPoints = new();

@@ -41,7 +41,15 @@ namespace UnityEngine
 			}
 			w.WriteEndObject();
 		}
-		static bool Supported(Type t) => !typeof(Delegate).IsAssignableFrom(t) && !typeof(IDictionary).IsAssignableFrom(t) && !t.IsInterface;
+		// what Unity's serializer takes: primitives, strings, enums, arrays/List<T> of those, [Serializable] user classes/structs, engine values
+		static bool Supported(Type t)
+		{
+			if (t.IsPrimitive || t == typeof(string) || t.IsEnum || t == typeof(decimal)) return true;
+			var et = ElementType(t);
+			if (et != null) return (!t.IsArray || t.GetArrayRank() == 1) && ElementType(et) == null && Supported(et);
+			if (typeof(Delegate).IsAssignableFrom(t) || t.IsInterface || t.IsAbstract && !typeof(Object).IsAssignableFrom(t)) return false;
+			return t.Assembly != typeof(object).Assembly && (typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false) || t.Assembly == typeof(Object).Assembly);
+		}
 		static void WriteValue(Utf8JsonWriter w, object v, Type t, int depth)
 		{
 			if (t == typeof(string)) { w.WriteStringValue((string)v ?? ""); return; }

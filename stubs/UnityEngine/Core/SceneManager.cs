@@ -24,9 +24,12 @@ namespace UnityEngine
 	//   line      := '#' comment | sceneName ':' [ root { ';' root } ]
 	//   root      := objectPath [ '=' component { ',' component } ]     objectPath: Name or Parent/Child (parents are created)
 	//   component := TypeName [ '(' assign { ',' assign } ')' ]           TypeName: simple or full name (Game, UnityEngine, Plugins)
-	//   assign    := field '=' value                                       string/number/bool/enum field or property
+	//   assign    := field '=' value                                       string/number/bool/enum field or property;
+	//                                                                      for an array/List field a number N = N designer objects (slots wired)
 	//   value     := '"' text '"' | text up to ',' or ')'
-	// e.g.  Title: Main Camera = Camera; Canvas/StartButton = Button, TitleView(waitSeconds=1.5, mode=Normal)
+	// e.g.  Title: Main Camera = Camera; Canvas/StartButton = Button, TitleView(waitSeconds=1.5, mode=Normal, _icons=3)
+	// Wiring binds a still-unset reference field to the object named like the field ("_startButton", "m_StartButton" ->
+	// "StartButton", case and '_'/' ' ignored) under the owner, in its tree or in its scene, before falling back to type rules.
 	internal static class SceneList
 	{
 		internal static string file;
@@ -143,6 +146,14 @@ namespace UnityEngine
 		{
 			var ci = System.Globalization.CultureInfo.InvariantCulture;
 			if (t == typeof(string)) return v;
+			if ((t.IsArray || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) && int.TryParse(v, out int n))
+			{
+				// a designer-sized array or list: n empty slots, which the wiring fills
+				if (t.IsArray) return Array.CreateInstance(t.GetElementType(), n);
+				var l = (System.Collections.IList)Activator.CreateInstance(t);
+				for (int i = 0; i < n; i++) l.Add(t.GetGenericArguments()[0].IsValueType ? Activator.CreateInstance(t.GetGenericArguments()[0]) : null);
+				return l;
+			}
 			if (t.IsEnum) return Enum.Parse(t, v, true);
 			if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
 			return System.Convert.ChangeType(v, t, ci);

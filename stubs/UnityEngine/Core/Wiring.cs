@@ -1,5 +1,6 @@
 // Part of the stand-in for the Unity engine: fills the serialized references of designer-wired objects as a wired scene/prefab would have them.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -48,7 +49,17 @@ namespace UnityEngine
 			var scene = c.go.transform.root.gameObject.rootScene;
 			foreach (var f in GameFields(c.GetType()))
 			{
-				if (f.GetValue(c) != null) continue;
+				var cur = f.GetValue(c);
+				if (cur is IList list && !(cur is string))
+				{
+					// a designer-sized array/list ("_particles=2" in scenes.txt): each empty slot gets its object
+					var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : null;
+					if (et == null || !(typeof(Object).IsAssignableFrom(et) || et == typeof(string))) continue;
+					for (int i = 0; i < list.Count; i++)
+						if (list[i] == null) { try { list[i] = Make(et, f.Name + i, c, scene); } catch (Exception e) { Messages.Report(e); } }
+					continue;
+				}
+				if (cur != null) continue;
 				object v;
 				try { v = Make(f.FieldType, f.Name, c, scene); }
 				catch (Exception e) { Messages.Report(e); continue; }
