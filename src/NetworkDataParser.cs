@@ -117,6 +117,242 @@ public class NetworkDataParser{
 		return true;
 	}
 
+	// 保存したマスターデータのJSON (無ければnull)
+	public static string LoadMasterDataJson()
+	{
+		string path = Path.Combine(Application.persistentDataPath, MASTER_DATA_FILE_NAME);
+		return File.Exists(path) ? File.ReadAllText(path) : null;
+	}
+
+	// マスターデータを各STマスターとサーバー設定に登録する (テーブル名は各モデルのTABLE_NAME)
+	public static void ParseMasterData(JsonData allData)
+	{
+		foreach (JsonData d in GetList(allData, STAuthor.TABLE_NAME)) {
+			STModelManager<STAuthorMaster>.instance.RegisterAuthor(new STAuthor(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "name")), true);
+		}
+		foreach (JsonData d in GetList(allData, STChapter.TABLE_NAME)) {
+			STModelManager<STChapterMaster>.instance.RegisterChapter(new STChapter(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "name")), true);
+		}
+		foreach (JsonData d in GetList(allData, STSubChapter.TABLE_NAME)) {
+			STModelManager<STChapterMaster>.instance.RegisterSubChapter(new STSubChapter(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "chapter"),
+				STJsonHelper.getString(d, "name"), GetBool(d, "is_pay"), STJsonHelper.getString(d, "product_id")));
+		}
+		STMusicMaster musicMaster = STModelManager<STMusicMaster>.instance;
+		foreach (JsonData d in GetList(allData, STMusic.TABLE_NAME)) {
+			musicMaster.RegisterMusic(new STMusic(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "subchapter"), STJsonHelper.getString(d, "name"),
+				STJsonHelper.getInt(d, "author"), STJsonHelper.getString(d, "filename"), STJsonHelper.getDouble(d, "length"), STJsonHelper.getDouble(d, "bpm"),
+				STJsonHelper.getDouble(d, "preview_start"), STJsonHelper.getDouble(d, "preview_end"), STJsonHelper.getString(d, "cover_image"),
+				STJsonHelper.getInt(d, "order"), STJsonHelper.getDouble(d, "beat"), STJsonHelper.getDouble(d, "display_bpm"),
+				STJsonHelper.getDouble(d, "chorus_start_time"), STJsonHelper.getDouble(d, "chorus_finish_time")), true);
+		}
+		foreach (JsonData d in GetList(allData, RegularScore.TABLE_NAME)) {
+			musicMaster.RegisterScore(new STRegularScore(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "music"), STJsonHelper.getString(d, "difficulty"),
+				STJsonHelper.getInt(d, "level"), STJsonHelper.getInt(d, "recommend_power")));
+		}
+		foreach (JsonData d in GetList(allData, STEventScore.TABLE_NAME)) {
+			musicMaster.RegisterEventScore(new STEventScore(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "music"), STJsonHelper.getString(d, "difficulty"),
+				STJsonHelper.getInt(d, "level"), STJsonHelper.getInt(d, "recommend_power")));
+		}
+
+		STItemMaster itemMaster = STModelManager<STItemMaster>.instance;
+		foreach (JsonData d in GetList(allData, STItem.TABLE_NAME)) {
+			itemMaster.RegisterItem(new STItem(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "name"), STJsonHelper.getString(d, "sprite_name")), true);
+		}
+		foreach (JsonData d in GetList(allData, STConsumptionItemCount.TABLE_NAME)) {
+			itemMaster.RegisterConsumptionItemCount(new STConsumptionItemCount(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "item_id"),
+				STJsonHelper.getInt(d, "item_count")), true);
+		}
+		foreach (JsonData d in GetList(allData, STBoostMagnification.TABLE_NAME)) {
+			itemMaster.RegisterBoostMagnification(new STBoostMagnification(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "consume_count"),
+				STJsonHelper.getInt(d, "magnification")), true);
+		}
+		foreach (JsonData d in GetList(allData, STCharacterExpItem.TABLE_NAME)) {
+			itemMaster.RegisterCharacterExpItem(new STCharacterExpItem(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "cost"),
+				STJsonHelper.getInt(d, "increment")), true);
+		}
+
+		STCharacterMaster characterMaster = STModelManager<STCharacterMaster>.instance;
+		foreach (JsonData d in GetList(allData, STCharacter.TABLE_NAME)) {
+			characterMaster.RegisterCharacter(new STCharacter(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "name"),
+				STJsonHelper.getInt(d, "growth_type"), STJsonHelper.getString(d, "color_hex")), true);
+		}
+		foreach (JsonData d in GetList(allData, STCharacterParameter.TABLE_NAME)) {
+			characterMaster.RegisterCharacterParameter(STJsonHelper.getInt(d, "character_id"), STJsonHelper.getInt(d, "level"), new STCharacterParameter(
+				STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "level"), STJsonHelper.getInt(d, "energy"), STJsonHelper.getInt(d, "soul"),
+				STJsonHelper.getInt(d, "mind"), STJsonHelper.getInt(d, "single"), STJsonHelper.getInt(d, "double_tap"), STJsonHelper.getInt(d, "scratch"),
+				STJsonHelper.getInt(d, "flick"), STJsonHelper.getInt(d, "hold"), STJsonHelper.getInt(d, "tension"), STJsonHelper.getInt(d, "luck"),
+				STJsonHelper.getInt(d, "critical"), STJsonHelper.getInt(d, "judge_correction"), STJsonHelper.getInt(d, "cure")));
+		}
+		// 成長タイプごとの最大レベルと、レベルごとの必要経験値 (growth_type, level, exp)
+		JsonData levels = GetList(allData, STCharacterMaster.CHARACTER_LEVEL_TABLE_NAME);
+		int growthTypeCount = 0;
+		foreach (JsonData d in levels) {
+			growthTypeCount = Math.Max(growthTypeCount, STJsonHelper.getInt(d, "growth_type") + 1);
+		}
+		characterMaster.maxLevelTable = new int[growthTypeCount];
+		characterMaster.expTable = new int[growthTypeCount][];
+		foreach (JsonData d in levels) {
+			int growthType = STJsonHelper.getInt(d, "growth_type");
+			characterMaster.maxLevelTable[growthType] = Math.Max(characterMaster.maxLevelTable[growthType], STJsonHelper.getInt(d, "level"));
+		}
+		for (int i = 0; i < growthTypeCount; i++) {
+			characterMaster.expTable[i] = new int[characterMaster.maxLevelTable[i] + 1];
+		}
+		foreach (JsonData d in levels) {
+			characterMaster.expTable[STJsonHelper.getInt(d, "growth_type")][STJsonHelper.getInt(d, "level")] = STJsonHelper.getInt(d, "exp");
+		}
+		foreach (JsonData d in GetList(allData, STCharacterSkin.TABLE_NAME)) {
+			STCharacterSkin skin = new STCharacterSkin(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "name"), STJsonHelper.getInt(d, "order"),
+				STJsonHelper.getString(d, "image_file_name"), STJsonHelper.getString(d, "thumbnail_image_name"));
+			STModelManager<STSkinMaster>.instance.RegisterCharacterSkin(skin, true);
+			STModelManager<STCharacterSkinMaster>.instance.RegisterCharacterSkin(skin, true);
+			STCharacter skinCharacter = characterMaster.FindCharacterById(STJsonHelper.getInt(d, "character"));
+			if (skinCharacter != null) {
+				skinCharacter.RegisterCharacterSkin(skin);
+			}
+		}
+
+		foreach (JsonData d in GetList(allData, STClass.TABLE_NAME)) {
+			STModelManager<STClassMaster>.instance.RegisterClass(new STClass(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "image_key"),
+				STJsonHelper.getString(d, "name"), STJsonHelper.getInt(d, "rating"), STJsonHelper.getInt(d, "order")), true);
+		}
+		foreach (JsonData d in GetList(allData, STIcon.TABLE_NAME)) {
+			STModelManager<STIconMaster>.instance.RegisterIcon(new STIcon(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "name"),
+				STJsonHelper.getString(d, "sprite_name"), STJsonHelper.getInt(d, "sort_order")), true);
+		}
+		foreach (JsonData d in GetList(allData, STHonorary.TABLE_NAME)) {
+			STModelManager<STHonoraryMaster>.instance.RegisterHonorary(new STHonorary(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "name"),
+				STJsonHelper.getString(d, "sprite_name"), STJsonHelper.getInt(d, "sort_order")), true);
+		}
+
+		// ランク (id) ごとの次のランクまでの必要経験値
+		STUserMaster userMaster = STModelManager<STUserMaster>.instance;
+		JsonData userLevels = GetList(allData, STUserMaster.USER_LEVEL_TABLE_NAME);
+		int maxRank = 0;
+		foreach (JsonData d in userLevels) {
+			maxRank = Math.Max(maxRank, STJsonHelper.getInt(d, "id"));
+		}
+		userMaster.maxRank = maxRank;
+		userMaster.userLevelTable = new int[maxRank + 1];
+		foreach (JsonData d in userLevels) {
+			userMaster.userLevelTable[STJsonHelper.getInt(d, "id")] = STJsonHelper.getInt(d, "exp");
+		}
+		foreach (JsonData d in GetList(allData, STBannerItem.TABLE_NAME)) {
+			userMaster.RegisterBanner(new STBannerItem(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "url"), STJsonHelper.getInt(d, "call_back_type"),
+				STJsonHelper.getString(d, "json"), STJsonHelper.getString(d, "start_date"), STJsonHelper.getString(d, "end_date")));
+		}
+
+		// ポイントイベント (報酬と注意事項は event / tips の列で紐づく)
+		foreach (JsonData d in GetList(allData, STPointEvent.TABLE_NAME)) {
+			int eventId = STJsonHelper.getInt(d, "id");
+			System.Collections.Generic.List<STEventPointReward> pointRewards = new System.Collections.Generic.List<STEventPointReward>();
+			foreach (JsonData r in GetList(allData, STEventPointReward.TABLE_NAME)) {
+				if (STJsonHelper.getInt(r, "event") != eventId) continue;
+				STEventPointReward reward = new STEventPointReward(STJsonHelper.getInt(r, "required_point"));
+				reward.RegisterItem((STItemKind)STJsonHelper.getInt(r, "item_kind"), STJsonHelper.getInt(r, "item_id"));
+				pointRewards.Add(reward);
+			}
+			System.Collections.Generic.List<STEventRankingReward> rankingRewards = new System.Collections.Generic.List<STEventRankingReward>();
+			foreach (JsonData r in GetList(allData, STEventRankingReward.TABLE_NAME)) {
+				if (STJsonHelper.getInt(r, "event") != eventId) continue;
+				STEventRankingReward reward = new STEventRankingReward(STJsonHelper.getInt(r, "min_rank"), STJsonHelper.getInt(r, "max_rank"));
+				reward.RegisterItem((STItemKind)STJsonHelper.getInt(r, "item_kind"), STJsonHelper.getInt(r, "item_id"));
+				rankingRewards.Add(reward);
+			}
+			STTips tips = null;
+			int tipsId = STJsonHelper.getInt(d, "tips", -1);
+			foreach (JsonData t in GetList(allData, STTips.TABLE_NAME)) {
+				if (STJsonHelper.getInt(t, "id") != tipsId) continue;
+				System.Collections.Generic.List<STTipsContent> contents = new System.Collections.Generic.List<STTipsContent>();
+				foreach (JsonData c in GetList(allData, STTipsContent.TABLE_NAME)) {
+					if (STJsonHelper.getInt(c, "tips") != tipsId) continue;
+					contents.Add(new STTipsContent(STJsonHelper.getInt(c, "id"), STJsonHelper.getString(c, "title"), STJsonHelper.getString(c, "body"),
+						STJsonHelper.getString(c, "image_file_name"), STJsonHelper.getInt(c, "order")));
+				}
+				contents.Sort((a, b) => a.order.CompareTo(b.order));
+				tips = new STTips(tipsId, contents);
+			}
+			STModelManager<STEventMaster>.instance.RegisterPointEvent(new STPointEvent(eventId, STJsonHelper.getString(d, "title"),
+				GetDateTime(d, "start_date"), GetDateTime(d, "finish_date"), STJsonHelper.getString(d, "button_image_name"),
+				GetDateTime(d, "result_hide_date"), (STEventContent.STEventStatus)STJsonHelper.getInt(d, "status"),
+				pointRewards, rankingRewards, tips, STJsonHelper.getString(d, "point_file_image_name")), true);
+		}
+
+		STShopMaster shopMaster = STModelManager<STShopMaster>.instance;
+		foreach (JsonData d in GetList(allData, STOrbShop.TABLE_NAME)) {
+			shopMaster.RegisterOrbShopData(new STOrbShop(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "price_ios"), STJsonHelper.getInt(d, "price_android"),
+				STJsonHelper.getInt(d, "order"), STJsonHelper.getInt(d, "count"), STJsonHelper.getString(d, "description"),
+				STJsonHelper.getString(d, "bundle_id"), STJsonHelper.getString(d, "image_file_name")), true);
+		}
+		foreach (JsonData d in GetList(allData, STOrbStoreItem.TABLE_NAME)) {
+			shopMaster.RegisterOrbStoreItemData(new STOrbStoreItem(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "item_id"), STJsonHelper.getInt(d, "count"),
+				STJsonHelper.getInt(d, "value"), STJsonHelper.getString(d, "image_file_name"), STJsonHelper.getString(d, "description")), true);
+		}
+		foreach (JsonData d in GetList(allData, STFreeStoreItem.TABLE_NAME)) {
+			shopMaster.RegisterFreeStoreItemData(new STFreeStoreItem(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "item_id"), STJsonHelper.getInt(d, "count"),
+				STJsonHelper.getInt(d, "value"), STJsonHelper.getString(d, "image_file_name"), STJsonHelper.getString(d, "description")), true);
+		}
+
+		ParseRewardMasterData(allData);
+		ParseMissionConditionMasterData(allData);
+
+		// サーバー設定 (key, value)
+		STServerConfigManager config = STServerConfigManager.instance;
+		foreach (JsonData d in GetList(allData, STServerConfigManager.ST_SERVER_CONFIG_INT)) {
+			config.SetInt(STJsonHelper.getString(d, "key"), STJsonHelper.getInt(d, "value"));
+		}
+		foreach (JsonData d in GetList(allData, STServerConfigManager.ST_SERVER_CONFIG_FLOAT)) {
+			config.SetFloat(STJsonHelper.getString(d, "key"), STJsonHelper.getFloat(d, "value"));
+		}
+		foreach (JsonData d in GetList(allData, STServerConfigManager.ST_SERVER_CONFIG_STRING)) {
+			config.SetString(STJsonHelper.getString(d, "key"), STJsonHelper.getString(d, "value"));
+		}
+		foreach (JsonData d in GetList(allData, STServerConfigManager.ST_SERVER_CONFIG_BOOL)) {
+			config.SetBool(STJsonHelper.getString(d, "key"), GetBool(d, "value"));
+		}
+	}
+
+	// ログインしたユーザーのデータ (user_table、スコア、アイテム、キャラクター、スキン、アイコン、称号)
+	public static void ParseDynamicUserData(JsonData jd)
+	{
+		STPlayer player = STPlayer.instance;
+		foreach (JsonData d in GetList(jd, STPlayerData.TABLE_NAME)) {
+			STPlayerData playerData = new STPlayerData(STJsonHelper.getString(d, "username"), STJsonHelper.getString(d, "nickname"),
+				STJsonHelper.getInt(d, "rank"), STJsonHelper.getInt(d, "favorite_music"), STJsonHelper.getInt(d, "rating"),
+				STJsonHelper.getString(d, "short_description"), STJsonHelper.getInt(d, "playcount"), STJsonHelper.getInt(d, "exp"),
+				STJsonHelper.getInt(d, "current_character_id"));
+			playerData.ChangeIconId(STJsonHelper.getInt(d, "icon_id"));
+			playerData.ChangeHonoraryId(STJsonHelper.getInt(d, "honorary_id"));
+			player.playerData = playerData;
+			player.isGuestUser = false;
+			player.maxFriendCount = STJsonHelper.getInt(d, "friend_max_count", player.maxFriendCount);
+		}
+		foreach (JsonData d in GetList(jd, UserScore.TABLE_NAME)) {
+			ScoreRank rank = ScoreRank.NONE;
+			System.Enum.TryParse(STJsonHelper.getString(d, "high_rank"), out rank);
+			STModelManager<STUserScoreManager>.instance.RegisterUserScore(new STUserScore(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "high_score"),
+				rank, GetBool(d, "is_fullcombo"), GetBool(d, "is_allperfect")));
+		}
+		foreach (JsonData d in GetList(jd, "user_item_list")) {
+			STModelManager<STItemManager>.instance.SetItemCount(STJsonHelper.getInt(d, "item_id"), STJsonHelper.getInt(d, "count"));
+		}
+		foreach (JsonData d in GetList(jd, "user_character_list")) {
+			STUserCharacter character = new STUserCharacter(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "character_id"),
+				STJsonHelper.getInt(d, "level"), STJsonHelper.getInt(d, "exp"));
+			STModelManager<STCharacterManager>.instance.RegisterCharacter(character);
+			STModelManager<STCharacterManager>.instance.SetCharacterCurrentSkin(character.characterId, STJsonHelper.getInt(d, "skin_id"));
+		}
+		foreach (JsonData d in GetList(jd, "user_skin_list")) {
+			STModelManager<STUserSkinManager>.instance.AddUserCharacterSkin(STJsonHelper.getInt(d, "id"));
+		}
+		foreach (JsonData d in GetList(jd, "user_icon_list")) {
+			player.RegisterUserIcon(STJsonHelper.getInt(d, "id"));
+		}
+		foreach (JsonData d in GetList(jd, "user_honorary_list")) {
+			player.RegisterUserHonorary(STJsonHelper.getInt(d, "id"));
+		}
+	}
+
 	// フレンド一覧 (friend_list) と上限数 (friend_max_count)
 	public static void ParseFriendListData(JsonData jd)
 	{

@@ -5,6 +5,7 @@ using UnityEngine;
 /// Character data keyed by id, plus per-growth-type level caps and experience tables.
 /// </summary>
 public class STCharacterMaster : STModelManager<STCharacterMaster> {
+	public static readonly string CHARACTER_LEVEL_TABLE_NAME = "character_level_table";
 	private Dictionary<int, STCharacter> _dataMap = new Dictionary<int, STCharacter>();
 
 	//キャラクター情報

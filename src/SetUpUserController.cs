@@ -338,6 +338,10 @@ public class SetUpUserController : MonoBehaviour {
 			{
 				NetworkConstants._encAssignKey = keystore_obj.Call<string>("ClGetString", NetworkConstants.USER_ASSIGNED_KEY);
 			}
+			string masterDataJson = NetworkDataParser.LoadMasterDataJson ();
+			if (masterDataJson != null) {
+				NetworkDataParser.ParseMasterData (JsonMapper.ToObject (masterDataJson));
+			}
 			// ローカルデータのDB登録処理
 			this.m_isFinishThread = false;
 			// SetAllData runs off the main thread so the loading screen keeps rendering. Its only
@@ -345,7 +349,6 @@ public class SetUpUserController : MonoBehaviour {
 			this.m_thread = new Thread (() => {	
 				DatabaseManager.GetInstance ().SetAllData ();
 				this.m_isFinishThread = true;
-				this.m_thread.Abort ();
 				this.m_thread = null;
 			});
 			this.m_thread.Start();
@@ -353,8 +356,8 @@ public class SetUpUserController : MonoBehaviour {
 			InstantiateObjects();
 		} else {
 			Debug.Log ("pass here SendRequestMasterData");
-			CLHttpRequest request = HttpRequestConnector.RequestMasterData (this.GetMasterData,this.GetMasterDataError);
-			request.send ();
+			STMasterDataDownloader downloader = new STMasterDataDownloader ();
+			downloader.Download (() => this.GetMasterData (downloader.downloadedMasterData), () => this.GetMasterDataError (null, null));
 		}
 	}
 		
@@ -365,13 +368,13 @@ public class SetUpUserController : MonoBehaviour {
 		// stops during the worker run, the next start treats master data as current.
 		this.new_client_ver =  PlayerPrefs.GetFloat(NetworkConstants.SERVER_MASTERDATA_VERSION,0);
 		PlayerPrefs.SetFloat(NetworkConstants.CLIENT_MASTERDATA_VERSION,new_client_ver);
+		NetworkDataParser.ParseMasterData (jd);
 		this.m_isFinishThread = false;
 		string data = JsonMapper.ToJson(jd);
 		this.m_thread = new Thread(() => {
 			NetworkDataParser.ParseStaticData (data);
 			DatabaseManager.GetInstance().SetAllData ();
 			this.m_isFinishThread = true;
-			this.m_thread.Abort ();
 			this.m_thread = null;
 			Debug.Log ("here");
 		});
@@ -426,7 +429,6 @@ public class SetUpUserController : MonoBehaviour {
 		this.m_thread = new Thread(() => {
 			DatabaseManager.GetInstance().SetAllData ();
 			this.m_isFinishThread = true;
-			this.m_thread.Abort ();
 			this.m_thread = null;
 		});
 		this.m_thread.Start();
@@ -441,7 +443,6 @@ public class SetUpUserController : MonoBehaviour {
 		this.m_thread = new Thread(() => {
 			DatabaseManager.GetInstance().SetAllData ();
 			this.m_isFinishThread = true;
-			this.m_thread.Abort ();
 			this.m_thread = null;
 		});
 		this.m_thread.Start();
@@ -636,6 +637,14 @@ public class SetUpUserController : MonoBehaviour {
 	/// </summary>
 	public void Finished(){
 		Debug.Log ("Finished");
+		CLHttpRequest request = HttpRequestCreator.RequestDynamicUserData ((jd) => {
+			NetworkDataParser.ParseDynamicUserData (jd);
+			this.FinishedWithUserData ();
+		}, (req, res) => this.FinishedWithUserData ());
+		request.send ();
+	}
+
+	private void FinishedWithUserData(){
 		float delay = 5f;
 
 		if (IAPManager.s_instance == null) {

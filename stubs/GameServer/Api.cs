@@ -8,8 +8,8 @@ namespace GameServer;
 
 public partial class Server
 {
-	// Item ids of the shipped master data (item_table) and the item kinds of mails and rewards.
-	const int ORB = 1, BOOST = 2, RUNE = 3, EXP_ITEM = 4;
+	// Item ids of the shipped master data (item_table), as the client's ItemType numbers them (EXP_ITEM: the character exp item), and the item kinds of mails and rewards.
+	const int ORB = 0, RUNE = 1, BOOST = 2, EXP_ITEM = 4;
 	const int KIND_ITEM = 0, KIND_ICON = 1, KIND_TITLE = 2, KIND_CHARACTER = 3, KIND_SKIN = 4;
 	// Daily mission states, in the order of the client's MissionState names.
 	const int NOTHING = 0, EXECUTING = 2, COMPLETED = 3, ENFORCED_COMPLETED = 4, RECIEVED = 5;
@@ -236,7 +236,7 @@ public partial class Server
 	{
 		["username"] = u.Id.ToString(), ["nickname"] = u.Nickname, ["rank"] = u.Rank, ["favorite_music"] = u.FavoriteMusic, ["rating"] = u.Rating,
 		["short_description"] = u.ShortDescription, ["playcount"] = u.PlayCount, ["exp"] = u.Exp, ["current_character_id"] = u.CurrentCharacterId,
-		["select_emblem_id"] = u.IconId, ["select_title_id"] = u.TitleId, ["total_score"] = u.TotalScore, ["friend_max_count"] = u.FriendMax,
+		["icon_id"] = u.IconId, ["honorary_id"] = u.TitleId, ["total_score"] = u.TotalScore, ["friend_max_count"] = u.FriendMax,
 		["email"] = "", ["is_firstplay"] = u.PlayCount == 0 ? 1 : 0, ["is_payed_ads_hide"] = 0,
 	};
 
@@ -250,7 +250,7 @@ public partial class Server
 			["user_table"] = new JsonArray(PlayerJson(u)), ["user_score_table"] = scores, ["user_payment_table"] = new JsonArray(),
 			["user_item_list"] = new JsonArray(u.Items.Select(kv => (JsonNode)new JsonObject { ["item_id"] = kv.Key, ["count"] = kv.Value }).ToArray()),
 			["user_character_list"] = new JsonArray(u.Characters.Select(kv => (JsonNode)CharacterJson(kv.Key, kv.Value)).ToArray()),
-			["user_skin_list"] = Ids(u.Skins), ["user_emblem_list"] = Ids(u.Icons), ["user_honorary_title_list"] = Ids(u.Titles),
+			["user_skin_list"] = Ids(u.Skins), ["user_icon_list"] = Ids(u.Icons), ["user_honorary_list"] = Ids(u.Titles),
 		};
 	}
 
@@ -305,7 +305,8 @@ public partial class Server
 		}
 		if (addExp == 0) return Answer.Ok(new JsonObject { ["change_rate_status"] = "CR400" });
 		u.Exp += addExp;
-		u.Rank = Rows("user_level_table").Where(x => I(x, "id") >= 1 && u.Exp >= I(x, "exp")).Select(x => I(x, "id")).DefaultIfEmpty(1).Max();
+		// user_level_table: exp needed from rank id to the next; the exp restarts at 0 on each rank up, as the client counts it.
+		for (int need; (need = I(Row("user_level_table", u.Rank), "exp")) > 0 && u.Exp >= need; u.Rank++) u.Exp -= need;
 		u.TotalScore = u.Scores.Values.Sum(x => (long)x.HighScore);
 		u.Rating = (int)(u.Scores.Values.Select(x => (long)x.HighScore).OrderByDescending(x => x).Take(5).Sum() / 5000);
 		return Answer.Ok(new JsonObject

@@ -20,6 +20,38 @@ public partial class Server
 
 	JsonArray FriendList(IEnumerable<User> users, User me) => new JsonArray(users.Select(x => (JsonNode)FriendJson(x, me)).ToArray());
 
+	// The client's STItemKind (mails, event rewards) and MissionState (daily mission status) numbering.
+	const int ST_ICONS = 0, ST_HONORARY_TITLES = 1, ST_CONSUMPTION_ITEMS = 2, ST_SKIN = 3, ST_SUPER = 5;
+	static class Daily { public const int SELECT = 0, NOTHING = 1, EXECUTING = 2, COMPLETED = 3, CANCEL = 4, RECIEVED = 5, ENFORCED_COMPLETED = 6; }
+	// The mission screen shows "n / 10" daily executions.
+	const int DAILY_EXECUTE_MAX = 10;
+
+	/// <summary>The consumption_item_count_table row id giving count of item, or -1.</summary>
+	int CountId(int item, int count) => I(Rows("consumption_item_count_table").FirstOrDefault(x => I(x, "item_id") == item && I(x, "item_count") == count), "id", -1);
+
+	/// <summary>What a master row gives: its item_count_id_list (consumption_item_count_table ids) or its item_id/item_count.</summary>
+	List<(int Item, int Count)> RewardItems(JsonNode row)
+	{
+		if (row?["item_count_id_list"] is JsonArray ids)
+			return ids.Select(i => Row("consumption_item_count_table", (int)i)).Where(x => x != null).Select(x => (I(x, "item_id"), I(x, "item_count"))).ToList();
+		return row == null ? new() : new() { (I(row, "item_id"), I(row, "item_count")) };
+	}
+
+	void GiveRewards(User u, JsonNode row) { foreach (var (item, count) in RewardItems(row)) u.AddItem(item, count); }
+
+	/// <summary>A mail as STMail reads it: item_kind in STItemKind; a consumption item's item_id is its consumption_item_count id.
+	/// A character (no STItemKind) or an item with no count row goes as SUPER, which the client shows and grants nothing for.</summary>
+	JsonObject MailJson(Mail m)
+	{
+		int kind = ST_SUPER, id = m.ItemId;
+		if (m.ItemKind == KIND_ICON) kind = ST_ICONS;
+		else if (m.ItemKind == KIND_TITLE) kind = ST_HONORARY_TITLES;
+		else if (m.ItemKind == KIND_SKIN) kind = ST_SKIN;
+		else if (m.ItemKind == KIND_ITEM && (id = CountId(m.ItemId, m.ItemCount)) >= 0) kind = ST_CONSUMPTION_ITEMS;
+		if (kind == ST_SUPER) id = m.ItemId;
+		return new JsonObject { ["mail_id"] = m.Id, ["title"] = m.Title, ["description"] = m.Description, ["item_kind"] = kind, ["item_id"] = id, ["limit_time"] = Fmt(m.Limit) };
+	}
+
 	static Answer Status(string key, string code, JsonObject more = null)
 	{
 		var f = more ?? new JsonObject();
@@ -85,11 +117,12 @@ public partial class Server
 			case "api/friend_expansion":
 			case "api/extend_friend_count":
 				{
+					// As STFriendListView: max_friend_increase_count is the ceiling of the limit, each orb adds friend_add_count_per_orb;
+					// EF401 = ceiling reached, EF402 = not enough orbs.
 					int orbs = r.Path == "api/friend_expansion" ? r.Int("use_orb_count") : Config("friend_expansion_cost", 1);
 					int add = orbs * Config("friend_add_count_per_orb", 1);
-					int max = Config("default_friend_max_count", 20) + Config("max_friend_increase_count", 50);
-					if (orbs <= 0 || u.Item(ORB) < orbs) return Status("extend_friend_count_status", "EF401");
-					if (u.FriendMax + add > max) return Status("extend_friend_count_status", "EF402");
+					if (orbs <= 0 || u.FriendMax + add > Config("max_friend_increase_count", 50)) return Status("extend_friend_count_status", "EF401");
+					if (u.Item(ORB) < orbs) return Status("extend_friend_count_status", "EF402");
 					u.AddItem(ORB, -orbs); u.FriendMax += add;
 					return Status("extend_friend_count_status", "EF200", new JsonObject { ["friend_max_count"] = u.FriendMax, ["item_count"] = u.Item(ORB) });
 				}
@@ -97,11 +130,8 @@ public partial class Server
 			case "api/get_mail_list":
 				return Answer.Ok(new JsonObject
 				{
-					["mail_list"] = new JsonArray(OpenMails(u).Select(m => (JsonNode)new JsonObject
-					{
-						["mail_id"] = m.Id, ["id"] = m.Id, ["title"] = m.Title, ["description"] = m.Description, ["item_kind"] = m.ItemKind,
-						["item_id"] = m.ItemId, ["item_count"] = m.ItemCount, ["limit_time"] = Fmt(m.Limit),
-					}).ToArray()),
+					["mail_list"] = new JsonArray(OpenMails(u).Select(m => (JsonNode)MailJson(m)).ToArray()),
+					["received_mail_list"] = new JsonArray(u.Mails.Where(m => m.Received).Select(m => (JsonNode)MailJson(m)).ToArray()),
 				});
 			case "api/receive_mail_item":
 				{
@@ -109,7 +139,7 @@ public partial class Server
 					if (m == null) return Status("receive_mail_item_status", "UM400");
 					if (m.Received || m.Limit <= DateTime.Now) return Status("receive_mail_item_status", "UM401");
 					m.Received = true; Grant(u, m.ItemKind, m.ItemId, m.ItemCount);
-					return Status("receive_mail_item_status", "UM200", new JsonObject { ["mail_id"] = m.Id, ["item_kind"] = m.ItemKind, ["item_id"] = m.ItemId, ["item_count"] = m.ItemCount });
+					return Status("receive_mail_item_status", "UM200", MailJson(m));
 				}
 			case "api/receive_all_mail_item":
 				{
@@ -117,9 +147,9 @@ public partial class Server
 					foreach (var m in OpenMails(u).ToList())
 					{
 						m.Received = true; Grant(u, m.ItemKind, m.ItemId, m.ItemCount);
-						got.Add(new JsonObject { ["mail_id"] = m.Id, ["item_kind"] = m.ItemKind, ["item_id"] = m.ItemId, ["item_count"] = m.ItemCount });
+						got.Add(MailJson(m));
 					}
-					return Status("receive_mail_item_status", got.Count > 0 ? "UM200" : "UM400", new JsonObject { ["received_list"] = got });
+					return Status("receive_mail_item_status", got.Count > 0 ? "UM200" : "UM400", new JsonObject { ["received_mail_list"] = got });
 				}
 
 			case "api/change_user_profile":
@@ -190,27 +220,33 @@ public partial class Server
 	int Completed(User u, int group) => Steps(group).Count(x => Progress(u, group) >= I(x, "required_count"));
 	int ReceivableSteps(User u) => Rows("permanent_mission_group_table").Sum(g => Completed(u, I(g, "id")) - u.MissionReceived.GetValueOrDefault(I(g, "id")));
 
+	// complete_ / received_progress_count are step numbers (STUserNormalMissionGroup compares them with the steps).
 	JsonArray PermanentList(User u) => new JsonArray(Rows("permanent_mission_group_table").Select(g => (JsonNode)new JsonObject
 	{
 		["mission_group_id"] = I(g, "id"), ["clear_count"] = Progress(u, I(g, "id")), ["complete_progress_count"] = Completed(u, I(g, "id")),
 		["received_progress_count"] = u.MissionReceived.GetValueOrDefault(I(g, "id")),
 	}).ToArray());
 
-	/// <summary>Gives the day's three daily missions (chosen from the date) and resets the shuffle count.</summary>
+	/// <summary>A new day gives three SELECT missions (chosen from the date) and resets the shuffle and execute counts;
+	/// an EXECUTING mission whose time is up becomes COMPLETED.</summary>
 	void RefreshDaily(User u)
 	{
-		if (u.DailyDay == Today) return;
-		u.DailyDay = Today; u.ShufflesToday = 0;
-		u.Daily = PickDaily(DateTime.Now.DayOfYear, new HashSet<int>()).Select(id => new DailyMission { MissionId = id }).ToList();
+		if (u.DailyDay != Today)
+		{
+			u.DailyDay = Today; u.ShufflesToday = 0; u.ExecutedToday = 0;
+			u.Daily = PickDaily(DateTime.Now.DayOfYear, new HashSet<int>()).Select(id => new DailyMission { MissionId = id, Status = Daily.SELECT }).ToList();
+		}
+		foreach (var d in u.Daily.Where(x => x.Status == Daily.EXECUTING && x.Complete <= DateTime.Now)) d.Status = Daily.COMPLETED;
 	}
 
-	List<int> PickDaily(int seed, HashSet<int> avoid)
+	List<int> PickDaily(int seed, HashSet<int> avoid, int n = 3)
 	{
 		var ids = Rows("each_day_mission_table").Select(x => I(x, "id")).Where(i => !avoid.Contains(i)).ToList();
-		if (ids.Count < 3) ids = Rows("each_day_mission_table").Select(x => I(x, "id")).ToList();
-		return Enumerable.Range(0, Math.Min(3, ids.Count)).Select(k => ids[(seed + k * 2) % ids.Count]).Distinct().ToList();
+		if (ids.Count < n) ids = Rows("each_day_mission_table").Select(x => I(x, "id")).ToList();
+		return Enumerable.Range(0, Math.Min(n, ids.Count)).Select(k => ids[(seed + k * 2) % ids.Count]).Distinct().ToList();
 	}
 
+	/// <summary>The daily list as ParseUserDailyMissionListData reads it: status in MissionState numbering, the day's remaining executions, shuffles made today.</summary>
 	JsonObject DailyList(User u, JsonObject f = null)
 	{
 		f ??= new JsonObject();
@@ -219,37 +255,47 @@ public partial class Server
 			["mission_id"] = d.MissionId, ["count_for_clear"] = 1, ["status"] = d.Status,
 			["start_date_time"] = d.Start == default ? "" : Fmt(d.Start), ["time_to_complete"] = d.Complete == default ? "" : Fmt(d.Complete),
 		}).ToArray());
+		f["can_execute_count"] = Math.Max(0, DAILY_EXECUTE_MAX - u.ExecutedToday);
 		f["shuffle_count"] = u.ShufflesToday;
-		f["free_shuffle_count"] = Math.Max(0, Config("each_day_mission_free_shuffle", 1) - u.ShufflesToday);
 		return f;
 	}
 
-	int MissionTime(int missionId, string field) => I(Row("each_day_mission_enforce_complete_cost_table", I(Row("each_day_mission_table", missionId), "level", 1)), field);
+	int MissionTime(int missionId, string field) =>
+		I(Rows("each_day_mission_enforce_complete_cost_table").FirstOrDefault(x => I(x, "mission_level") == I(Row("each_day_mission_table", missionId), "level", 1)), field);
 
+	/// <summary>Video rewards: the current slot (latest `time` hour reached today, as STUserRewardManager.FindCurrentVideoReward) can be received, once a day.</summary>
 	JsonArray VideoRewards(User u)
 	{
 		if (u.VideoDay != Today) { u.VideoDay = Today; u.VideosToday = 0; u.VideoRewardsReceived.Clear(); }
 		var rows = Rows("each_time_video_reward_table").OrderBy(x => I(x, "time")).ToList();
-		return new JsonArray(rows.Select((x, i) => (JsonNode)new JsonObject
+		int current = rows.Select(x => I(x, "time")).Where(t => t <= DateTime.Now.Hour).DefaultIfEmpty(-1).Max();
+		return new JsonArray(rows.Select(x => (JsonNode)new JsonObject
 		{
-			["video_reward_id"] = I(x, "id"), ["is_received"] = u.VideoRewardsReceived.Contains(I(x, "id")) ? 1 : 0, ["can_receive"] = u.VideosToday > i ? 1 : 0,
+			["video_reward_id"] = I(x, "id"), ["is_received"] = u.VideoRewardsReceived.Contains(I(x, "id")) ? 1 : 0, ["can_receive"] = I(x, "time") == current ? 1 : 0,
 		}).ToArray());
+	}
+
+	/// <summary>Play rewards count the day's plays; what was received is kept for the day.</summary>
+	int DayPlays(User u)
+	{
+		if (u.PlayRewardDay != Today) { u.PlayRewardDay = Today; u.PlayRewardsReceived.Clear(); }
+		return u.PlaysOn(User.Day);
 	}
 
 	JsonArray PlayRewards(User u) => new JsonArray(Rows("play_reward_table").Select(x => (JsonNode)new JsonObject
 	{
-		["play_reward_id"] = I(x, "id"), ["is_received"] = u.PlayRewardsReceived.Contains(I(x, "id")) ? 1 : 0, ["can_receive"] = u.PlayCount >= I(x, "count") ? 1 : 0,
+		["play_reward_id"] = I(x, "id"), ["is_received"] = u.PlayRewardsReceived.Contains(I(x, "id")) ? 1 : 0, ["can_receive"] = DayPlays(u) >= I(x, "count") ? 1 : 0,
 	}).ToArray());
 
 	Answer Progress(Req r, User u)
 	{
-		const string MS = "get_mission_status";
+		const string GS = "get_mission_status";
 		RefreshDaily(u);
 		DailyMission dm = u.Daily.FirstOrDefault(x => x.MissionId == r.Int("mission_id", -1));
 		switch (r.Path)
 		{
-			case "api/get_permanent_mission_list": return Status(MS, "MI200", new JsonObject { ["permanent_mission_list"] = PermanentList(u) });
-			case "api/get_each_day_mission_list": return Status(MS, "MI200", DailyList(u));
+			case "api/get_permanent_mission_list": return Status(GS, "MI200", new JsonObject { ["permanent_mission_list"] = PermanentList(u) });
+			case "api/get_each_day_mission_list": return Status(GS, "MI200", DailyList(u));
 			case "api/receive_permanent_mission_reward":
 				{
 					const string RS = "receive_mission_reward_status";
@@ -257,76 +303,90 @@ public partial class Server
 					var row = Steps(g).FirstOrDefault(x => I(x, "step") == step);
 					if (row == null) return Status(RS, "MI400");
 					if (step != got + 1 || step > Completed(u, g)) return Status(RS, "MI401");
-					u.MissionReceived[g] = step; u.AddItem(I(row, "item_id"), I(row, "item_count"));
-					var next = Steps(g).FirstOrDefault(x => I(x, "step") == step + 1);
+					u.MissionReceived[g] = step; GiveRewards(u, row);
+					bool last = !Steps(g).Any(x => I(x, "step") > step);
+					// The client sets its received step to cleared_progress_count; a negative next_progress_count means the last step is received.
 					return Status(RS, "MI200", new JsonObject
 					{
-						["mission_group_id"] = g, ["cleared_progress_count"] = I(row, "required_count"), ["next_progress_count"] = next == null ? -1 : I(next, "required_count"),
-						["item_id"] = I(row, "item_id"), ["item_count"] = I(row, "item_count"), ["permanent_mission_list"] = PermanentList(u),
+						["mission_group_id"] = g, ["cleared_progress_count"] = step, ["next_progress_count"] = last ? -1 : step + 1, ["permanent_mission_list"] = PermanentList(u),
 					});
 				}
 			case "api/execute_each_day_mission":
-				if (dm == null) return Status("execute_each_day_mission_status", "MI400");
-				if (dm.Status != NOTHING && dm.Status != 1 || u.Daily.Any(x => x.Status == EXECUTING)) return Status("execute_each_day_mission_status", "MI401");
-				dm.Status = EXECUTING; dm.Start = DateTime.Now; dm.Complete = dm.Start.AddMinutes(MissionTime(dm.MissionId, "time"));
-				return Status("execute_each_day_mission_status", "MI200", DailyList(u, new JsonObject { ["mission_id"] = dm.MissionId, ["start_execute_date_time"] = Fmt(dm.Start), ["time_to_complete"] = Fmt(dm.Complete) }));
+				{
+					const string ES = "execute_each_day_mission_status";
+					if (dm == null) return Status(ES, "MI400");
+					if ((dm.Status != Daily.SELECT && dm.Status != Daily.NOTHING) || u.ExecutedToday >= DAILY_EXECUTE_MAX) return Status(ES, "MI401");
+					dm.Status = Daily.EXECUTING; dm.Start = DateTime.Now; dm.Complete = dm.Start.AddMinutes(MissionTime(dm.MissionId, "time")); u.ExecutedToday++;
+					return Status(ES, "MI200", DailyList(u, new JsonObject { ["mission_id"] = dm.MissionId, ["start_execute_date_time"] = Fmt(dm.Start), ["time_to_complete"] = Fmt(dm.Complete) }));
+				}
 			case "api/complete_each_day_mission_time":
 				{
-					var due = u.Daily.Where(x => x.Status == EXECUTING && x.Complete <= DateTime.Now).ToList();
-					due.ForEach(x => x.Status = COMPLETED);
-					return Status("complete_mission_reward_status", due.Count > 0 ? "MI200" : "MI403", DailyList(u, new JsonObject { ["mission_id"] = due.Count > 0 ? due[0].MissionId : -1 }));
+					var done = u.Daily.FirstOrDefault(x => x.Status == Daily.COMPLETED);
+					return Status("complete_mission_reward_status", done != null ? "MI200" : "MI403", DailyList(u, new JsonObject { ["mission_id"] = done?.MissionId ?? -1 }));
 				}
 			case "api/complete_each_day_mission_rune":
 				{
+					// MI401 = not started, MI402 = not enough runes, MI403 = its time is already up (completed).
 					const string CS = "complete_mission_reward_status";
 					if (dm == null) return Status(CS, "MI400");
-					if (dm.Status != EXECUTING) return Status(CS, "MI401");
+					if (dm.Status == Daily.COMPLETED) return Status(CS, "MI403");
+					if (dm.Status != Daily.EXECUTING) return Status(CS, "MI401");
 					int cost = MissionTime(dm.MissionId, "cost");
 					if (u.Item(RUNE) < cost) return Status(CS, "MI402");
-					u.AddItem(RUNE, -cost); dm.Status = ENFORCED_COMPLETED;
+					u.AddItem(RUNE, -cost); dm.Status = Daily.ENFORCED_COMPLETED;
 					return Status(CS, "MI200", DailyList(u, new JsonObject { ["mission_id"] = dm.MissionId, ["item_count"] = u.Item(RUNE) }));
 				}
 			case "api/receive_each_day_mission_reward":
 				{
+					// The received mission leaves the list; a new SELECT mission takes its place.
 					const string RS = "receive_mission_reward_status";
 					if (dm == null) return Status(RS, "MI400");
-					if (dm.Status != COMPLETED && dm.Status != ENFORCED_COMPLETED) return Status(RS, "MI401");
-					var row = Row("each_day_mission_table", dm.MissionId);
-					dm.Status = RECIEVED; u.AddItem(I(row, "item_id"), I(row, "item_count"));
-					return Status(RS, "MI200", DailyList(u, new JsonObject { ["mission_id"] = dm.MissionId, ["item_id"] = I(row, "item_id"), ["item_count"] = I(row, "item_count") }));
+					if (dm.Status != Daily.COMPLETED && dm.Status != Daily.ENFORCED_COMPLETED) return Status(RS, "MI401");
+					GiveRewards(u, Row("each_day_mission_table", dm.MissionId));
+					int at = u.Daily.IndexOf(dm);
+					u.Daily.RemoveAt(at);
+					var next = PickDaily(DateTime.Now.DayOfYear + u.ExecutedToday * 5, u.Daily.Select(x => x.MissionId).Append(dm.MissionId).ToHashSet(), 1);
+					if (next.Count > 0 && u.Daily.All(x => x.MissionId != next[0])) u.Daily.Insert(at, new DailyMission { MissionId = next[0], Status = Daily.SELECT });
+					return Status(RS, "MI200", DailyList(u, new JsonObject { ["mission_id"] = dm.MissionId }));
 				}
 			case "api/shuffle_each_day_mission":
 				{
+					// Replaces the SELECT missions; free shuffles first, then each costs runes.
 					const string SS = "shuffle_each_day_mission_status";
-					if (u.Daily.Any(x => x.Status == EXECUTING)) return Status(SS, "MI401");
+					var keep = u.Daily.Where(x => x.Status != Daily.SELECT).ToList();
+					if (keep.Count == u.Daily.Count) return Status(SS, "MI401");
 					int cost = u.ShufflesToday < Config("each_day_mission_free_shuffle", 1) ? 0 : Config("each_day_mission_shuffle_cost", 3);
-					if (u.Item(ORB) < cost) return Status(SS, "MI402");
-					u.AddItem(ORB, -cost); u.ShufflesToday++;
-					var keep = u.Daily.Where(x => x.Status != NOTHING).ToList();
-					var fresh = PickDaily(DateTime.Now.DayOfYear + u.ShufflesToday * 3, u.Daily.Select(x => x.MissionId).ToHashSet());
-					u.Daily = keep.Concat(fresh.Where(id => keep.All(k => k.MissionId != id)).Take(3 - keep.Count).Select(id => new DailyMission { MissionId = id })).ToList();
+					if (u.Item(RUNE) < cost) return Status(SS, "MI402");
+					u.AddItem(RUNE, -cost); u.ShufflesToday++;
+					var fresh = PickDaily(DateTime.Now.DayOfYear + u.ShufflesToday * 3, u.Daily.Select(x => x.MissionId).ToHashSet(), u.Daily.Count - keep.Count);
+					u.Daily = keep.Concat(fresh.Where(id => keep.All(k => k.MissionId != id)).Select(id => new DailyMission { MissionId = id, Status = Daily.SELECT })).ToList();
 					return Status(SS, "MI200", DailyList(u));
 				}
 
-			case "api/check_play_reward": return Status("check_reward_status", "RE200", new JsonObject { ["user_play_reward_list"] = PlayRewards(u), ["play_count"] = u.PlayCount });
-			case "api/check_each_time_video_reward": return Status("check_reward_status", "RE200", new JsonObject { ["user_video_reward_list"] = VideoRewards(u), ["watched_count"] = u.VideosToday });
+			case "api/check_play_reward": return Status("check_reward_status", "RE200", new JsonObject { ["user_play_reward_list"] = PlayRewards(u), ["play_count"] = DayPlays(u) });
+			case "api/check_each_time_video_reward": return Status("check_reward_status", "RE200", new JsonObject { ["user_video_reward_list"] = VideoRewards(u) });
 			case "api/accomplish_each_time_video_reward":
 				VideoRewards(u); u.VideosToday++;
 				return Status("accomplish_reward_status", "RE200", new JsonObject { ["user_video_reward_list"] = VideoRewards(u), ["watched_count"] = u.VideosToday });
 			case "api/receive_play_reward":
 				{
+					// The client sends the highest reward it can take and marks every reward reached as received: all of them are given.
 					var row = Row("play_reward_table", r.Int("reward_id", -1));
-					if (row == null || u.PlayCount < I(row, "count") || !u.PlayRewardsReceived.Add(I(row, "id"))) return Status("receive_reward_status", "RE400");
-					u.AddItem(I(row, "item_id"), I(row, "item_count"));
-					return Status("receive_reward_status", "RE200", new JsonObject { ["reward_id"] = I(row, "id"), ["item_id"] = I(row, "item_id"), ["item_count"] = I(row, "item_count"), ["user_play_reward_list"] = PlayRewards(u) });
+					int plays = DayPlays(u);
+					if (row == null || plays < I(row, "count") || u.PlayRewardsReceived.Contains(I(row, "id"))) return Status("receive_reward_status", "RE400");
+					foreach (var x in Rows("play_reward_table").Where(x => I(x, "count") <= plays && !u.PlayRewardsReceived.Contains(I(x, "id"))).ToList())
+					{
+						u.PlayRewardsReceived.Add(I(x, "id")); GiveRewards(u, x);
+					}
+					return Status("receive_reward_status", "RE200", new JsonObject { ["reward_id"] = I(row, "id"), ["user_play_reward_list"] = PlayRewards(u), ["play_count"] = plays });
 				}
 			case "api/receive_each_time_video_reward":
 				{
 					var row = Row("each_time_video_reward_table", r.Int("reward_id", -1));
 					var mine = VideoRewards(u).FirstOrDefault(x => I(x, "video_reward_id") == r.Int("reward_id", -1));
 					if (row == null || I(mine, "can_receive") != 1 || !u.VideoRewardsReceived.Add(I(row, "id"))) return Status("receive_reward_status", "RE400");
-					u.AddItem(I(row, "item_id"), I(row, "item_count"));
-					return Status("receive_reward_status", "RE200", new JsonObject { ["reward_id"] = I(row, "id"), ["item_id"] = I(row, "item_id"), ["item_count"] = I(row, "item_count"), ["user_video_reward_list"] = VideoRewards(u) });
+					GiveRewards(u, row);
+					return Status("receive_reward_status", "RE200", new JsonObject { ["reward_id"] = I(row, "id"), ["user_video_reward_list"] = VideoRewards(u) });
 				}
 
 			case "api/get_daily_mission_information":
@@ -351,6 +411,44 @@ public partial class Server
 				});
 		}
 		return null;
+	}
+
+	/// <summary>api/get_point_event_data as ParseRankingData reads it: status (STEventStatus: 0 in session until finish_date, then 2 showing the results),
+	/// the top 100 and the ten around the user (the user's own row gives its rank on the event screen).</summary>
+	Answer EventRanking(Req r, User u)
+	{
+		int id = r.Int("event_id", -1);
+		var ev = Row("point_event_table", id);
+		if (ev == null) return Answer.Fail(400, "no such event");
+		var ranked = Store.Users.Values.Where(x => x.EventPoints.GetValueOrDefault(id) > 0).OrderByDescending(x => x.EventPoints[id]).ThenBy(x => x.Id).ToList();
+		JsonArray Rank(IEnumerable<(User x, int i)> rows) => new JsonArray(rows.Select(p => (JsonNode)new JsonObject
+		{
+			["username"] = p.x.Id.ToString(), ["nickname"] = p.x.Nickname, ["rank"] = p.i + 1, ["point"] = p.x.EventPoints[id], ["description"] = p.x.ShortDescription,
+			["icon_id"] = p.x.IconId, ["honorary_title_id"] = p.x.TitleId, ["player_rank"] = p.x.Rank,
+		}).ToArray());
+		int mine = ranked.IndexOf(u);
+		var all = ranked.Select((x, i) => (x, i)).ToList();
+		bool over = DateTime.TryParse(S(ev, "finish_date"), CultureInfo.InvariantCulture, out var finish) && DateTime.Now > finish;
+		return Answer.Ok(new JsonObject
+		{
+			["event_id"] = id, ["point"] = u.EventPoints.GetValueOrDefault(id), ["status"] = over ? 2 : 0,
+			["top_ranking_list"] = Rank(all.Take(100)), ["user_ranking_list"] = Rank(mine < 0 ? all.Take(0) : all.Skip(Math.Max(0, mine - 5)).Take(11)),
+		});
+	}
+
+	/// <summary>api/check_home_scene_update_count as ParseHomeSceneUpdateCount reads it.</summary>
+	Answer HomeBadges(User u)
+	{
+		RefreshDaily(u);
+		int plays = DayPlays(u);
+		return Answer.Ok(new JsonObject
+		{
+			["mail_count"] = OpenMails(u).Count(), ["news_count"] = Rows("information_table").Count, ["login_reward_count"] = 0,
+			["mission_count"] = Rows("permanent_mission_group_table").Count(g => Completed(u, I(g, "id")) > u.MissionReceived.GetValueOrDefault(I(g, "id")))
+				+ u.Daily.Count(x => x.Status == Daily.COMPLETED || x.Status == Daily.ENFORCED_COMPLETED),
+			["play_reward_count"] = Rows("play_reward_table").Count(x => plays >= I(x, "count") && !u.PlayRewardsReceived.Contains(I(x, "id"))),
+			["video_reward_count"] = VideoRewards(u).Count(x => I(x, "can_receive") == 1 && I(x, "is_received") == 0),
+		});
 	}
 
 	int ChallengeRank(ChallengeRec rec) => 1 + Store.Users.Values.SelectMany(x => x.Challenges).Count(x => x.DailyMissionId == rec.DailyMissionId && x.Score > rec.Score);

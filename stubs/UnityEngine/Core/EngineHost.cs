@@ -30,7 +30,8 @@ namespace UnityEngine
 		{
 			Reset();
 			SceneList.Reset(scenesFile);
-			SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
+			// awaits resume on the loop (as under Unity's context); a test runner's own context is left alone
+			if (SynchronizationContext.Current == null) SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
 			Booted = true;
 			if (SceneList.Lines.Count == 0) { Debug.LogError("No scene to load: the scene list is empty or missing"); return; }
 			SceneManager.LoadScene(0);

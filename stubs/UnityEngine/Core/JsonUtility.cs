@@ -18,7 +18,7 @@ namespace UnityEngine
 		{
 			var chain = new List<Type>();
 			for (var t = type; t != null && t != typeof(object) && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(ScriptableObject) && t != typeof(ValueType); t = t.BaseType) chain.Insert(0, t);
-			return chain.SelectMany(t => t.GetFields(F)).Where(f => !f.IsStatic && !f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && (f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")));
+			return chain.SelectMany(t => t.GetFields(F)).Where(f => !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")));
 		}
 
 		public static string ToJson(object obj) => ToJson(obj, false);

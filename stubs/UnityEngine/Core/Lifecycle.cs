@@ -118,13 +118,16 @@ namespace UnityEngine
 			foreach (var req in RequiredTypes(type))
 				if (go.FindComponentRaw(req) == null && CanAutoAdd(req) || req == typeof(RectTransform) && !(go.transform is RectTransform)) AddComponent(go, req, fill);
 			var c = AddComponentRaw(go, type);
+			if (c == null) return null;
 			if (go.wired && fill) Wiring.Fill(c);
 			if (go.activeState && !c.destroyed) Activate(c);
 			return c;
 		}
 		internal static Component AddComponentRaw(GameObject go, Type type)
 		{
-			var c = (Component)Activator.CreateInstance(type, true);
+			Component c;
+			try { c = (Component)Activator.CreateInstance(type, true); }
+			catch (TargetInvocationException e) { Messages.Report(e.InnerException ?? e); return null; }
 			go.AttachRaw(c);
 			if (c is Behaviour b) behaviours.Add(b);
 			return c;

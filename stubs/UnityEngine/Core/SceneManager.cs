@@ -24,10 +24,16 @@ namespace UnityEngine
 	//   line      := '#' comment | sceneName ':' [ root { ';' root } ]
 	//   root      := objectPath [ '=' component { ',' component } ]     objectPath: Name or Parent/Child (parents are created)
 	//   component := TypeName [ '(' assign { ',' assign } ')' ]           TypeName: simple or full name (Game, UnityEngine, Plugins)
-	//   assign    := field '=' value                                       string/number/bool/enum field or property;
-	//                                                                      for an array/List field a number N = N designer objects (slots wired)
+	//   assign    := member '=' value                                      a field or property, public or not, also inherited
 	//   value     := '"' text '"' | text up to ',' or ')'
-	// e.g.  Title: Main Camera = Camera; Canvas/StartButton = Button, TitleView(waitSeconds=1.5, mode=Normal, _icons=3)
+	//              | '@' Root/Child/Leaf                                   that object of the scene (made if only named here): the GameObject,
+	//                                                                      Transform or its component of the member's type (added if lacking)
+	//              | '[' value { '|' value } ']'                           array or List<T> with these elements
+	//              | N                                                     for an array/List: N slots, each wired as a field would be
+	//              | TypeName '.' Method                                   for a UnityEvent (or NGUI EventDelegate list) member: a listener
+	//                                                                      calling Method on the owner tree's/scene's component of TypeName
+	// e.g.  Title: Main Camera = Camera; View = TitleView(wait=1.5, mode=Normal, _start=@View/Start, _icons=[@View/A|@View/B]);
+	//              View/Start = Button(onClick=TitleView.OnStart); View/A; View/B
 	// Wiring binds a still-unset reference field to the object named like the field ("_startButton", "m_StartButton" ->
 	// "StartButton", case and '_'/' ' ignored) under the owner, in its tree or in its scene, before falling back to type rules.
 	internal static class SceneList
@@ -78,10 +84,10 @@ namespace UnityEngine
 			return r;
 		}
 
-		// builds the scene's root objects and components (no fill, no messages); returns the components in order
-		internal static List<Component> Build(SceneData scene, string spec)
+		// builds the scene's root objects and components (no fill, no messages); designer values are set once every object exists
+		internal static void Build(SceneData scene, string spec)
 		{
-			var made = new List<Component>();
+			var assigns = new List<(Component c, string type, string member, string value)>();
 			foreach (var root in Split(spec, ';'))
 			{
 				int eq = root.IndexOf('=');
@@ -91,11 +97,7 @@ namespace UnityEngine
 				foreach (var part in objPath.Split('/'))
 				{
 					var existing = go == null ? scene.roots.FirstOrDefault(g => g.name == part) : go.transform.Find(part)?.gameObject;
-					if (existing == null)
-					{
-						existing = Wiring.NewWired(part, scene, go?.transform);
-					}
-					go = existing;
+					go = existing ?? Wiring.NewWired(part, scene, go?.transform);
 				}
 				if (eq < 0) continue;
 				foreach (var comp in Split(root.Substring(eq + 1), ','))
@@ -109,54 +111,133 @@ namespace UnityEngine
 						continue;
 					}
 					var c = go.FindComponentRaw(type) ?? Lifecycle.AddComponent(go, type, false);
-					if (c == null) continue;
-					if (p >= 0)
+					if (c == null || p < 0) continue;
+					string args = comp.Substring(p + 1);
+					int close = args.LastIndexOf(')');
+					if (close >= 0) args = args.Substring(0, close);
+					foreach (var a in Split(args, ','))
 					{
-						string args = comp.Substring(p + 1);
-						int close = args.LastIndexOf(')');
-						if (close >= 0) args = args.Substring(0, close);
-						foreach (var a in Split(args, ','))
-						{
-							int e = a.IndexOf('=');
-							if (e < 0) continue;
-							string v = a.Substring(e + 1).Trim();
-							if (v.Length >= 2 && v[0] == '"' && v[v.Length - 1] == '"') v = v.Substring(1, v.Length - 2);
-							SetMember(c, a.Substring(0, e).Trim(), v);
-						}
+						int e = a.IndexOf('=');
+						if (e < 0) continue;
+						string v = a.Substring(e + 1).Trim();
+						if (v.Length >= 2 && v[0] == '"' && v[v.Length - 1] == '"') v = v.Substring(1, v.Length - 2);
+						assigns.Add((c, typeName, a.Substring(0, e).Trim(), v));
 					}
-					made.Add(c);
 				}
 			}
-			return made;
+			foreach (var (c, type, member, value) in assigns)
+			{
+				try { SetMember(c, member, value, scene); }
+				catch (Exception ex) { Debug.LogError("scenes.txt: " + type + "." + member + " = " + value + ": " + (ex.InnerException ?? ex).Message); }
+			}
 		}
 
-		internal static void SetMember(object target, string name, string value)
+		internal static void SetMember(Component target, string name, string value, SceneData scene)
 		{
-			const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			const BindingFlags F = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			for (var t = target.GetType(); t != null; t = t.BaseType)
 			{
-				var f = t.GetField(name, F | BindingFlags.DeclaredOnly);
-				if (f != null) { f.SetValue(target, Convert(value, f.FieldType)); return; }
-				var p = t.GetProperty(name, F | BindingFlags.DeclaredOnly);
-				if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType)); return; }
+				var f = t.GetField(name, F);
+				var p = f == null ? t.GetProperty(name, F) : null;
+				if (f == null && p == null) continue;
+				Type mt = f?.FieldType ?? p.PropertyType;
+				if (IsCall(value) && !IsPlain(mt))
+				{
+					object ev = f != null ? f.GetValue(target) : p.GetValue(target);
+					if (ev == null)
+					{
+						ev = Activator.CreateInstance(mt, true);
+						if (f != null) f.SetValue(target, ev); else p.SetValue(target, ev);
+					}
+					AddCall(ev, value, target, scene);
+					return;
+				}
+				object v = Convert(value, mt, scene);
+				if (f != null) f.SetValue(target, v); else p.SetValue(target, v);
+				return;
 			}
 			Debug.LogError("scenes.txt: " + target.GetType().Name + " has no field " + name);
 		}
-		internal static object Convert(string v, Type t)
+		static bool IsPlain(Type t) => t == typeof(string) || t.IsPrimitive || t.IsEnum || t == typeof(decimal);
+		static bool IsCall(string v) => System.Text.RegularExpressions.Regex.IsMatch(v, @"^[A-Za-z_][\w.]*\.[A-Za-z_]\w*$");
+
+		// "Type.Method": a designer listener on a UnityEvent (AddListener) or an NGUI EventDelegate list, calling Method on the
+		// owner tree's / scene's component of Type
+		static void AddCall(object ev, string value, Component owner, SceneData scene)
+		{
+			int dot = value.LastIndexOf('.');
+			var type = TypeResolver.Find(value.Substring(0, dot));
+			string method = value.Substring(dot + 1);
+			if (type == null || !typeof(Component).IsAssignableFrom(type)) throw new ArgumentException("unknown type " + value.Substring(0, dot));
+			var target = Wiring.InstanceFor(owner, type, scene);
+			if (target == null) throw new ArgumentException("no " + type.Name + " in the scene");
+			var add = ev.GetType().GetMethods().FirstOrDefault(m => m.Name == "AddListener" && m.GetParameters().Length == 1 && typeof(Delegate).IsAssignableFrom(m.GetParameters()[0].ParameterType));
+			if (add != null) { add.Invoke(ev, new object[] { Caller(add.GetParameters()[0].ParameterType, target, method) }); return; }
+			if (ev is System.Collections.IList list)
+			{
+				var et = ev.GetType().IsGenericType ? ev.GetType().GetGenericArguments()[0] : null;
+				var ctor = et?.GetConstructor(new[] { typeof(MonoBehaviour), typeof(string) });
+				if (ctor != null && target is MonoBehaviour mb) { list.Add(ctor.Invoke(new object[] { mb, method })); return; }
+			}
+			throw new ArgumentException(ev.GetType().Name + " takes no listener");
+		}
+		static Delegate Caller(Type delegateType, Component target, string method)
+		{
+			var ps = delegateType.GetMethod("Invoke").GetParameters().Select(x => System.Linq.Expressions.Expression.Parameter(x.ParameterType)).ToArray();
+			var m = Messages.FindMethod(target.GetType(), method, ps.Length) ?? Messages.FindMethod(target.GetType(), method, 0);
+			if (m == null) throw new ArgumentException(target.GetType().Name + " has no method " + method);
+			var mp = m.GetParameters();
+			var args = mp.Select((x, i) => (System.Linq.Expressions.Expression)System.Linq.Expressions.Expression.Convert(ps[i], x.ParameterType));
+			var call = System.Linq.Expressions.Expression.Call(System.Linq.Expressions.Expression.Constant(target), m, args);
+			return System.Linq.Expressions.Expression.Lambda(delegateType, call, ps).Compile();
+		}
+
+		internal static object Convert(string v, Type t, SceneData scene = null)
 		{
 			var ci = System.Globalization.CultureInfo.InvariantCulture;
 			if (t == typeof(string)) return v;
-			if ((t.IsArray || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) && int.TryParse(v, out int n))
+			Type et = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+			if (et != null && v.StartsWith("[") && v.EndsWith("]"))
+			{
+				// [a|b|c]: the elements, each a value of its own (@references too)
+				var items = Split(v.Substring(1, v.Length - 2), '|').Select(x => Convert(x, et, scene)).ToList();
+				if (t.IsArray) { var arr = Array.CreateInstance(et, items.Count); for (int i = 0; i < items.Count; i++) arr.SetValue(items[i], i); return arr; }
+				var li = (System.Collections.IList)Activator.CreateInstance(t);
+				foreach (var x in items) li.Add(x);
+				return li;
+			}
+			if (et != null && int.TryParse(v, out int n))
 			{
 				// a designer-sized array or list: n empty slots, which the wiring fills
-				if (t.IsArray) return Array.CreateInstance(t.GetElementType(), n);
+				if (t.IsArray) return Array.CreateInstance(et, n);
 				var l = (System.Collections.IList)Activator.CreateInstance(t);
-				for (int i = 0; i < n; i++) l.Add(t.GetGenericArguments()[0].IsValueType ? Activator.CreateInstance(t.GetGenericArguments()[0]) : null);
+				for (int i = 0; i < n; i++) l.Add(et.IsValueType ? Activator.CreateInstance(et) : null);
 				return l;
 			}
+			if (v.StartsWith("@")) return Ref(v.Substring(1), t, scene);
 			if (t.IsEnum) return Enum.Parse(t, v, true);
 			if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
 			return System.Convert.ChangeType(v, t, ci);
+		}
+
+		// @Root/Child/Leaf: that object of the scene (inactive ones too; made, as a designer object, if the line names it only here),
+		// as the member's type asks
+		static object Ref(string path, Type t, SceneData scene)
+		{
+			if (scene == null) throw new ArgumentException("@" + path + " outside a scene");
+			Transform cur = null;
+			foreach (var part in path.Trim('/').Split('/'))
+				cur = (cur == null ? scene.roots.FirstOrDefault(r => r.name == part)?.transform : cur.Find(part)) ?? Wiring.NewWired(part, scene, cur).transform;
+			var g = cur.gameObject;
+			if (t == typeof(GameObject) || t == typeof(Object) || t == typeof(object)) return g;
+			if (t == typeof(Transform)) return cur;
+			if (typeof(Component).IsAssignableFrom(t))
+			{
+				var c = g.wired && Lifecycle.CanAutoAdd(t) ? g.GetComponent(t) : g.FindComponentRaw(t);
+				if (c == null) throw new ArgumentException(path + " has no " + t.Name);
+				return c;
+			}
+			throw new ArgumentException("cannot refer to " + path + " as " + t.Name);
 		}
 	}
 
@@ -339,6 +420,8 @@ namespace UnityEngine.SceneManagement
 				else Debug.LogError("Scene to unload is invalid");
 				return null;
 			}
+			// a scene still loading, or already being unloaded, cannot start unloading now
+			if (!scene.isLoaded || pending.Any(x => x.unload && x.data == scene.data)) return null;
 			var p = new Pending { data = scene.data, unload = true, op = new AsyncOperation() };
 			pending.Add(p);
 			return p.op;
@@ -356,7 +439,8 @@ namespace UnityEngine.SceneManagement
 				if (p.data.unloaded) { pending.RemoveAt(0); continue; }
 				if (!p.op.allowSceneActivation) { p.op.SetProgress(0.9f); return; }
 				pending.RemoveAt(0);
-				LoadNow(p.data, p.mode);
+				try { LoadNow(p.data, p.mode); }
+				catch (Exception e) { Messages.Report(e); }
 				p.op.SetDone();
 			}
 		}
@@ -365,7 +449,7 @@ namespace UnityEngine.SceneManagement
 		{
 			if (!scenes.Contains(data)) scenes.Add(data);
 			if (mode == LoadSceneMode.Single)
-				foreach (var s in scenes.ToArray()) if (s != data && s.loaded) UnloadNow(s);
+				foreach (var s in scenes.ToArray().Reverse()) if (s != data && s.loaded) UnloadNow(s);
 			foreach (var s in scenes.ToArray()) if (s != data && !s.loaded && !pending.Any(p => p.data == s)) scenes.Remove(s);
 			Lifecycle.buildingScene = data;
 			try

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: Time, driven by EngineHost's frame loop (simulated clock).
+// Part of the stand-in for the Unity engine: Time, driven by EngineHost's frame loop (simulated clock), and QualitySettings.
 namespace UnityEngine
 {
 	public static partial class Time

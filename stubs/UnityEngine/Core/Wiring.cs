@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		internal static bool IsEngineType(Type t) => t.Assembly == typeof(Object).Assembly || t.Assembly.GetName().Name == "Plugins";
 		internal static bool IsSerializedField(FieldInfo f) =>
-			!f.IsStatic && !f.IsInitOnly && !f.IsLiteral && (f.Attributes & FieldAttributes.NotSerialized) == 0 &&
+			!f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false) &&
 			(f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField" || a.GetType().Name == "SerializeReference"));
 
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
@@ -83,6 +83,12 @@ namespace UnityEngine
 					if (c != null) return c;
 				}
 			}
+			if (fname.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0 && (ft == typeof(GameObject) || Lifecycle.CanAutoAdd(ft)))
+			{
+				// a prefab reference: an inactive template in no scene, as Resources gives (Instantiate clones it)
+				var tpl = NewWired(fname, null, null, true);
+				return ft == typeof(GameObject) ? tpl : (object)tpl.GetComponent(ft);
+			}
 			if (ft == typeof(GameObject)) return NewWired(fname, null, owner.transform, true);
 			if (ft == typeof(Transform) || ft == typeof(RectTransform)) return NewWired(fname, null, owner.transform, true).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
@@ -135,6 +141,14 @@ namespace UnityEngine
 		{
 			foreach (var t in root.AllDescendants(true)) { var c = t.gameObject.FindComponentRaw(ft); if (c != null) return c; }
 			return null;
+		}
+
+		// the object of a type that an owner's designer reference means: in its own tree, else its scene's (made if missing)
+		internal static Component InstanceFor(Component owner, Type ft, SceneData scene)
+		{
+			var c = TreeInstance(owner.transform.root, ft);
+			if (c != null || scene == null) return c;
+			return SceneInstance(scene, ft);
 		}
 
 		// that scene's object of the type: reuse one, else a new root object carrying it (attached before its own fields are filled)
