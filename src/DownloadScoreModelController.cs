@@ -94,7 +94,6 @@ public class DownloadScoreModelController : MonoBehaviour
                 }
             }
 
-            m_thread.Abort();
             m_thread = null;
             return;
 

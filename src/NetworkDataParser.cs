@@ -295,6 +295,34 @@ public class NetworkDataParser{
 
 		ParseRewardMasterData(allData);
 		ParseMissionConditionMasterData(allData);
+		STMissionMaster missionMaster = STModelManager<STMissionMaster>.instance;
+		foreach (JsonData d in GetList(allData, STNormalMissionGroup.TABLE_NAME)) {
+			missionMaster.RegisterNormalMissionGroup(new STNormalMissionGroup(STJsonHelper.getInt(d, "id"), STJsonHelper.getString(d, "title")), true);
+		}
+		foreach (JsonData d in GetList(allData, STNormalMission.TABLE_NAME)) {
+			STNormalMission mission = new STNormalMission(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "step"), STJsonHelper.getInt(d, "condition_id"),
+				STJsonHelper.getString(d, "title"), GetBool(d, "is_default_appear"));
+			foreach (JsonData id in GetList(d, "item_count_id_list")) {
+				mission.AddItemId((int)id);
+			}
+			missionMaster.RegisterNormalMission(mission, true);
+			STNormalMissionGroup group = missionMaster.FindNormalMissionGroupById(STJsonHelper.getInt(d, "mission_group_id"));
+			if (group != null) {
+				group.AddMissionId(mission.id);
+			}
+		}
+		foreach (JsonData d in GetList(allData, STDailyMission.TABLE_NAME)) {
+			STDailyMission mission = new STDailyMission(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "level"), STJsonHelper.getInt(d, "condition_id"),
+				STJsonHelper.getString(d, "title"));
+			foreach (JsonData id in GetList(d, "item_count_id_list")) {
+				mission.AddItemId((int)id);
+			}
+			missionMaster.RegisterDailyMission(mission, true);
+		}
+		foreach (JsonData d in GetList(allData, STDailyMissionEnforceCompleteCost.TABLE_NAME)) {
+			missionMaster.RegisterMissionEnforceCompleteCost(new STDailyMissionEnforceCompleteCost(STJsonHelper.getInt(d, "id"),
+				STJsonHelper.getInt(d, "mission_level"), STJsonHelper.getInt(d, "cost"), STJsonHelper.getInt(d, "time")), true);
+		}
 
 		// サーバー設定 (key, value)
 		STServerConfigManager config = STServerConfigManager.instance;

@@ -33,6 +33,14 @@ public class STNetworkConnectionSceneManager : STSceneController<STNetworkConnec
 	{
 		yield return new WaitForSeconds(0.5f);
 
+		// Restore mode comes with the intent of MoveNetWorkConnectionSceneWithRestore.
+		STIntent intent = SingletonMonoBehaviour<STSceneLoader>.Instance.intent;
+		if (intent != null && intent.GetBool(IntentConstants.IS_RESTORE_MODE))
+		{
+			PlayerPrefs.SetString(NetworkConstants.BACKUP_USERNAME, intent.GetString(IntentConstants.USER_NAME));
+			PlayerPrefs.SetString(NetworkConstants.CLOUD_PHRASE, intent.GetString(IntentConstants.CLOUD_PHRASE));
+			SetUpUserController.isRestoreMode = true;
+		}
 		SetUpUserController.GetInstance().StartSetup();
 	}
 

@@ -413,6 +413,16 @@ public partial class Server
 			f["sessionid"] = sid;
 			r.User = t;
 		}
+		else if (r.User != null && r.User != t)
+		{
+			// The old form restores into the account the device just logged in with (its keys stay): the backup's data is copied there.
+			var u = r.User;
+			(u.Nickname, u.ShortDescription, u.FavoriteMusic, u.Rank, u.Exp, u.Rating, u.PlayCount, u.FullComboCount) = (t.Nickname, t.ShortDescription, t.FavoriteMusic, t.Rank, t.Exp, t.Rating, t.PlayCount, t.FullComboCount);
+			(u.CurrentCharacterId, u.IconId, u.TitleId, u.FriendMax, u.TotalScore) = (t.CurrentCharacterId, t.IconId, t.TitleId, t.FriendMax, t.TotalScore);
+			u.Items = new(t.Items); u.Characters = t.Characters.ToDictionary(x => x.Key, x => new Character { Level = x.Value.Level, Exp = x.Value.Exp, SkinId = x.Value.SkinId });
+			u.Skins = new(t.Skins); u.Icons = new(t.Icons); u.Titles = new(t.Titles);
+			u.Scores = t.Scores.ToDictionary(x => x.Key, x => new ScoreRec { Score = x.Value.Score, HighScore = x.Value.HighScore, IsFullCombo = x.Value.IsFullCombo, IsAllPerfect = x.Value.IsAllPerfect, PlayCount = x.Value.PlayCount, HighRank = x.Value.HighRank });
+		}
 		return Answer.Ok(f);
 	}
 }

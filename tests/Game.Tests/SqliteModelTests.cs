@@ -28,6 +28,8 @@ public class SqliteModelTests : IDisposable
 	public void Dispose()
 	{
 		DatabaseManager.myDataBase.Close();
+		// The next test is a new app: it opens its own database under its own persistentDataPath.
+		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		if (Directory.Exists(dir)) Directory.Delete(dir, true);
 	}
 

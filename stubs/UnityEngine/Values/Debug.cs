@@ -20,7 +20,7 @@ namespace UnityEngine
 			Application.RaiseLog(text, stack, type);
 			if (Quiet) return;
 			string prefix = type == LogType.Log ? "" : type == LogType.Warning ? "[Warning] " : "[" + type + "] ";
-			Console.WriteLine(prefix + text);
+			Console.WriteLine(prefix + text + (type == LogType.Exception && stack.Length > 0 ? "\n" + stack : ""));
 		}
 
 		public static void Log(object message) => Write(LogType.Log, message);
