@@ -1,27 +1,8 @@
 // Stand-in for namespaces that game files import but use nothing from: each holds only a marker, so the imports compile.
 namespace Deer { internal static class PluginsImportOnlyMarker { } }
-namespace STCommon { internal static class PluginsImportOnlyMarker { } }
-namespace CLUI { internal static class PluginsImportOnlyMarker { } }
-namespace Message { internal static class PluginsImportOnlyMarker { } }
-namespace CLTime { internal static class PluginsImportOnlyMarker { } }
-namespace ApiRequestParameter { internal static class PluginsImportOnlyMarker { } }
-namespace ApiHandleConstants { internal static class PluginsImportOnlyMarker { } }
-namespace GameDataConstants { internal static class PluginsImportOnlyMarker { } }
-namespace CLNetwork.Parser { internal static class PluginsImportOnlyMarker { } }
-namespace CLNetwork.HttpRequest { internal static class PluginsImportOnlyMarker { } }
 namespace TinyORM { internal static class PluginsImportOnlyMarker { } }
 namespace DALTETEC.Auth { internal static class PluginsImportOnlyMarker { } }
-namespace CLTypes { internal static class PluginsImportOnlyMarker { } }
-namespace CLDialogSystem { internal static class PluginsImportOnlyMarker { } }
-namespace CLDefine { internal static class PluginsImportOnlyMarker { } }
 namespace UCMiner { internal static class PluginsImportOnlyMarker { } }
-namespace System.EnumExtend { internal static class PluginsImportOnlyMarker { } }
 namespace CommonWindow { internal static class PluginsImportOnlyMarker { } }
-namespace CLWebViews { internal static class PluginsImportOnlyMarker { } }
-namespace CLSound { internal static class PluginsImportOnlyMarker { } }
-namespace CLNetworks { internal static class PluginsImportOnlyMarker { } }
-namespace CLLocalization { internal static class PluginsImportOnlyMarker { } }
-namespace CLDB { internal static class PluginsImportOnlyMarker { } }
-namespace CLAPI { internal static class PluginsImportOnlyMarker { } }
 namespace AssetBundles { internal static class PluginsImportOnlyMarker { } }
 namespace HTTP { internal static class PluginsImportOnlyMarker { } }
