@@ -12,7 +12,6 @@ public partial class Server
 	const int ORB = 0, RUNE = 1, BOOST = 2, EXP_ITEM = 4;
 	const int KIND_ITEM = 0, KIND_ICON = 1, KIND_TITLE = 2, KIND_CHARACTER = 3, KIND_SKIN = 4;
 	// Daily mission states, in the order of the client's MissionState names.
-	const int NOTHING = 0, EXECUTING = 2, COMPLETED = 3, ENFORCED_COMPLETED = 4, RECIEVED = 5;
 
 	static string Fmt(DateTime t) => t.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 	static string Today => DateTime.Now.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
@@ -93,8 +92,8 @@ public partial class Server
 			case "api/check_player_activity": return u == null ? NoUser : PlayerActivity(r, u);
 			case "api/game_continue": return u == null ? NoUser : Spend(u, ORB, Config("continue_cost", 5), "game_continue_status", "ST200", "ST401");
 			case "api/get_event_list": return Answer.Ok(new JsonObject { ["event_music_list"] = Rows("event_music_table").DeepClone() });
-			case "api/get_point_event_data": return u == null ? NoUser : PointEvent(r, u);
-			case "api/check_home_scene_update_count": return u == null ? NoUser : HomeCount(u);
+			case "api/get_point_event_data": return u == null ? NoUser : EventRanking(r, u);
+			case "api/check_home_scene_update_count": return u == null ? NoUser : HomeBadges(u);
 
 			// ---- news, contact, backup, purchases ----
 			case "api/request_information": return Answer.Ok(new JsonObject { ["information_list"] = Rows("information_table").DeepClone() });
@@ -349,31 +348,6 @@ public partial class Server
 
 	static bool InSession(JsonNode ev) =>
 		DateTime.TryParse(S(ev, "start_date"), CultureInfo.InvariantCulture, out var s) && DateTime.TryParse(S(ev, "finish_date"), CultureInfo.InvariantCulture, out var f) && DateTime.Now >= s && DateTime.Now <= f;
-
-	Answer PointEvent(Req r, User u)
-	{
-		int id = r.Int("event_id", -1);
-		if (Row("point_event_table", id) == null) return Answer.Fail(400, "no such event");
-		var ranked = Store.Users.Values.Where(x => x.EventPoints.GetValueOrDefault(id) > 0).OrderByDescending(x => x.EventPoints[id]).ThenBy(x => x.Id).ToList();
-		var list = new JsonArray(ranked.Take(100).Select((x, i) => (JsonNode)new JsonObject
-		{
-			["ranking"] = i + 1, ["username"] = x.Id.ToString(), ["nickname"] = x.Nickname, ["point"] = x.EventPoints[id], ["icon_id"] = x.IconId, ["honorary_id"] = x.TitleId,
-		}).ToArray());
-		int mine = ranked.IndexOf(u);
-		return Answer.Ok(new JsonObject { ["event_id"] = id, ["point"] = u.EventPoints.GetValueOrDefault(id), ["ranking"] = mine < 0 ? -1 : mine + 1, ["ranking_list"] = list, ["is_in_session"] = InSession(Row("point_event_table", id)) });
-	}
-
-	Answer HomeCount(User u)
-	{
-		RefreshDaily(u);
-		return Answer.Ok(new JsonObject
-		{
-			["mail_count"] = OpenMails(u).Count(), ["mission_count"] = ReceivableSteps(u) + u.Daily.Count(x => x.Status == COMPLETED || x.Status == ENFORCED_COMPLETED),
-			["play_reward_count"] = Rows("play_reward_table").Count(x => u.PlayCount >= I(x, "count") && !u.PlayRewardsReceived.Contains(I(x, "id"))),
-			["video_reward_count"] = VideoRewards(u).Count(x => I(x, "can_receive") == 1 && I(x, "is_received") == 0),
-			["login_reward_count"] = 0, ["news_count"] = Rows("information_table").Count, ["friend_apply_count"] = Applicants(u).Count(),
-		});
-	}
 
 	void SendMail(User u, string title, string text, int kind, int itemId, int count) =>
 		u.Mails.Add(new Mail { Id = Store.NextMailId++, Title = title, Description = text, ItemKind = kind, ItemId = itemId, ItemCount = count, Limit = DateTime.Now.AddDays(30) });

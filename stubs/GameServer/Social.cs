@@ -218,7 +218,6 @@ public partial class Server
 	int Progress(User u, int group) => group == 2 ? u.FullComboCount : u.PlayCount;
 	IEnumerable<JsonNode> Steps(int group) => Rows("permanent_mission_table").Where(x => I(x, "mission_group_id") == group).OrderBy(x => I(x, "step"));
 	int Completed(User u, int group) => Steps(group).Count(x => Progress(u, group) >= I(x, "required_count"));
-	int ReceivableSteps(User u) => Rows("permanent_mission_group_table").Sum(g => Completed(u, I(g, "id")) - u.MissionReceived.GetValueOrDefault(I(g, "id")));
 
 	// complete_ / received_progress_count are step numbers (STUserNormalMissionGroup compares them with the steps).
 	JsonArray PermanentList(User u) => new JsonArray(Rows("permanent_mission_group_table").Select(g => (JsonNode)new JsonObject
