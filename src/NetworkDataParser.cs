@@ -473,8 +473,9 @@ public class NetworkDataParser{
 		}
 		pointEvent.Clear();
 		pointEvent.currentUserPoint = STJsonHelper.getInt(jd, "point");
-		if (jd.Keys.Contains("status")) {
-			pointEvent.UpdateEventStatus((STEventContent.STEventStatus)(int)jd["status"]);
+		// CLHttpRequest overwrites the answer's own "status" with the transport's, so the event's comes under its own key.
+		if (jd.Keys.Contains("event_status")) {
+			pointEvent.UpdateEventStatus((STEventContent.STEventStatus)(int)jd["event_status"]);
 		}
 		foreach (JsonData data in GetList(jd, "top_ranking_list")) {
 			pointEvent.AddTopRankingDataList(CreateRankingData(data));

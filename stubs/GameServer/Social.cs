@@ -412,7 +412,7 @@ public partial class Server
 		return null;
 	}
 
-	/// <summary>api/get_point_event_data as ParseRankingData reads it: status (STEventStatus: 0 in session until finish_date, then 2 showing the results),
+	/// <summary>api/get_point_event_data as ParseRankingData reads it: event_status (STEventStatus; the client's transport overwrites a top-level status: 0 in session until finish_date, then 2 showing the results),
 	/// the top 100 and the ten around the user (the user's own row gives its rank on the event screen).</summary>
 	Answer EventRanking(Req r, User u)
 	{
@@ -430,7 +430,7 @@ public partial class Server
 		bool over = DateTime.TryParse(S(ev, "finish_date"), CultureInfo.InvariantCulture, out var finish) && DateTime.Now > finish;
 		return Answer.Ok(new JsonObject
 		{
-			["event_id"] = id, ["point"] = u.EventPoints.GetValueOrDefault(id), ["status"] = over ? 2 : 0,
+			["event_id"] = id, ["point"] = u.EventPoints.GetValueOrDefault(id), ["event_status"] = over ? 2 : 0,
 			["top_ranking_list"] = Rank(all.Take(100)), ["user_ranking_list"] = Rank(mine < 0 ? all.Take(0) : all.Skip(Math.Max(0, mine - 5)).Take(11)),
 		});
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using LitJson;
 using Xunit;
 
@@ -280,5 +281,23 @@ public class NetworkDataParserTests
 
 		NetworkDataParser.ParseUserDailyChallengeResultData("{\"status\":200}");
 		Assert.Null(challenge.userDailyChallengeResultData);
+	}
+	// ---- point event ----
+
+	[Fact]
+	public void EventRankingTakesTheEventStatusBesideTheTransportStatusAndKeepsBothLists()
+	{
+		var ev = new STPointEvent(7, "ev", System.DateTime.Now, System.DateTime.Now, "", System.DateTime.Now,
+			STEventContent.STEventStatus.kEventStatus_InSession, new List<STEventPointReward>(), new List<STEventRankingReward>(), null, "");
+		STModelManager<STEventMaster>.instance.RegisterPointEvent(ev, true);
+
+		// As CLHttpRequest hands it on: the top-level status is the transport's.
+		NetworkDataParser.ParseRankingData(Json("{'status':200,'event_id':7,'point':120,'event_status':2," +
+			"'top_ranking_list':[{'username':'a','rank':1,'point':300},{'username':'b','rank':2,'point':120}],'user_ranking_list':[{'username':'b','rank':2,'point':120}]}"));
+
+		Assert.Equal(STEventContent.STEventStatus.kEventStatus_InDisplayResult, ev.status);
+		Assert.Equal(120, ev.currentUserPoint);
+		Assert.Equal(new[] { 1, 2 }, ev.topRankingDataList.Select(r => r.rank));
+		Assert.Equal(2, ev.userRankingDataList.Single().rank);
 	}
 }
