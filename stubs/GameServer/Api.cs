@@ -287,7 +287,7 @@ public partial class Server
 			var chart = Row("score_table", id) ?? Row("event_score_table", id);
 			if (chart == null) continue;
 			u.PlayLogs.Add(log.DeepClone().AsObject());
-			int score = I(log, "score"); bool fc = I(log, "is_full_combo", I(log, "is_fullcombo")) == 1;
+			int score = I(log, "play_score"); bool fc = I(log, "is_full_combo", I(log, "is_fullcombo")) == 1;
 			var rec = u.Scores.TryGetValue(id, out var x) ? x : u.Scores[id] = new ScoreRec();
 			rec.PlayCount++; rec.Score = score;
 			if (score >= rec.HighScore) { rec.HighScore = score; rec.HighRank = S(log, "rank"); }
