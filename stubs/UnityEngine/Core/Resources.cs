@@ -50,6 +50,10 @@ namespace UnityEngine
 				var so = ScriptableObject.CreateInstance(type);
 				so.name = name;
 				if (file != null) JsonUtility.FromJsonOverwrite(File.ReadAllText(file), so);
+				// as Unity deserializes an asset: serialized strings, arrays and lists the file leaves out are empty, not null
+				foreach (var f in Wiring.GameFields(type))
+					if (f.GetValue(so) == null && (f.FieldType == typeof(string) || f.FieldType.IsArray || f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)))
+						f.SetValue(so, f.FieldType == typeof(string) ? "" : f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : Activator.CreateInstance(f.FieldType));
 				return so;
 			}
 			if (type.IsAbstract) return null;
