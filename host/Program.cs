@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.EventSystems;
 
 public static class Program
 {
@@ -62,44 +61,13 @@ public static class Program
 		}
 	}
 
-	static GameObject Find(string path)
-	{
-		var go = EngineHost.FindActive(path);
-		if (go == null) Console.WriteLine("? no active object: " + path);
-		return go;
-	}
+	static void Tap(string path) { if (!EngineHost.Tap(path)) Console.WriteLine("? no active object: " + path); }
 
-	/// <summary>A finger tap: uGUI pointer events, then the messages NGUI's camera sends.</summary>
-	static void Tap(string path)
-	{
-		var go = Find(path);
-		if (go == null) return;
-		EventSystem.Tap(go);
-		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-	}
-
-	/// <summary>Types into an input field (uGUI InputField or NGUI UIInput) and ends the edit.</summary>
 	static void Type(string arg)
 	{
 		string[] parts = arg.Split(' ', 2);
-		var go = Find(parts[0]);
-		if (go == null) return;
-		string text = parts.Length > 1 ? parts[1] : "";
-		foreach (var c in go.GetComponents<Component>())
-		{
-			var t = c.GetType();
-			var prop = t.GetProperty("text") ?? t.GetProperty("value");
-			if (prop == null || prop.PropertyType != typeof(string) || !prop.CanWrite || c is UnityEngine.UI.Text) continue;
-			prop.SetValue(c, text);
-			var endEdit = t.GetProperty("onEndEdit")?.GetValue(c) ?? t.GetField("onEndEdit")?.GetValue(c);
-			endEdit?.GetType().GetMethod("Invoke", new[] { typeof(string) })?.Invoke(endEdit, new object[] { text });
-			var submit = t.GetField("onSubmit")?.GetValue(c);
-			if (submit is System.Collections.Generic.List<EventDelegate> list) EventDelegate.Execute(list);
-			return;
-		}
-		Console.WriteLine("? no input field on: " + parts[0]);
+		if (EngineHost.FindActive(parts[0]) == null) Console.WriteLine("? no active object: " + parts[0]);
+		else if (!EngineHost.Type(parts[0], parts.Length > 1 ? parts[1] : "")) Console.WriteLine("? no input field on: " + parts[0]);
 	}
 
 	/// <summary>The "screen": the active objects of the loaded scenes with their texts.</summary>

@@ -48,6 +48,7 @@ namespace UnityEngine
 				if (c is Transform || c.destroyed) continue;
 				var nc = (Component)Activator.CreateInstance(c.GetType(), true);
 				g.AttachRaw(nc);
+				nc.declared = c.declared;
 				if (nc is Behaviour nb) { nb.enabledFlag = ((Behaviour)c).enabledFlag; Lifecycle.behaviours.Add(nb); }
 				map[c] = nc;
 			}

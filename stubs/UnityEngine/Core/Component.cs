@@ -10,6 +10,7 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		internal bool awoken;        // Awake sent
+		internal bool declared;      // put on its object by a scenes.txt line (not added by the wiring or the code)
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get => go?.name ?? ""; set { if (go != null) go.name = value; } }

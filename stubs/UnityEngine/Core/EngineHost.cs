@@ -128,29 +128,92 @@ namespace UnityEngine
 		// ---- looking at the screen ----
 		/// <summary>Active root objects of the loaded scenes (then DontDestroyOnLoad), in order; walk transform children for the rest.</summary>
 		public static List<GameObject> AllRootObjects() => SceneManager.AllLoaded().SelectMany(s => s.roots.ToArray()).Where(g => !g.destroyed && g.activeInHierarchy).ToList();
-		/// <summary>An active object by hierarchy path from a root ("Root/Child/Leaf"), else by path suffix or name as GameObject.Find does.</summary>
+		/// <summary>An active object by hierarchy path from a root ("Root/Child/Leaf"), else by path suffix or name as GameObject.Find does.
+		/// A part "Name#2" is the second active object of that name among its siblings (of the matches, for a suffix); "Name[OK]" the
+		/// one of that name showing the text OK (itself or an object under it).</summary>
 		public static GameObject FindActive(string pathOrName)
 		{
 			if (string.IsNullOrEmpty(pathOrName)) return null;
 			var parts = pathOrName.Trim('/').Split('/');
-			foreach (var r in AllRootObjects())
+			var roots = Pick(AllRootObjects().Select(g => g.transform), parts[0]);
+			foreach (var r in roots)
 			{
-				if (r.name != parts[0]) continue;
-				var t = parts.Length == 1 ? r.transform : FindActiveChild(r.transform, parts, 1);
+				var t = parts.Length == 1 ? r : FindActiveChild(r, parts, 1);
 				if (t != null) return t.gameObject;
 			}
-			return Lifecycle.FindActive(pathOrName);
+			// as GameObject.Find: the path matched against the end of the hierarchy path
+			var ends = Lifecycle.AllLoadedObjects(false).Select(g => g.transform).Where(t =>
+			{
+				var x = t;
+				for (int i = parts.Length - 1; i >= 0; i--, x = x.parentT)
+					if (x == null || Pick(new[] { x }, i == parts.Length - 1 ? Plain(parts[i]) : parts[i]).Count == 0) return false;
+				return true;
+			});
+			return Pick(ends, parts[parts.Length - 1]).FirstOrDefault()?.gameObject;
 		}
+		static string Plain(string part) { int h = part.LastIndexOf('#'); return h > 0 && int.TryParse(part.Substring(h + 1), out _) ? part.Substring(0, h) : part; }
+		// the candidates that a path part names, in order
+		static List<Transform> Pick(IEnumerable<Transform> candidates, string part)
+		{
+			string name = part, label = null; int index = 0;
+			int h = part.LastIndexOf('#');
+			if (h > 0 && int.TryParse(part.Substring(h + 1), out index)) name = part.Substring(0, h);
+			int b = name.IndexOf('[');
+			if (b > 0 && name.EndsWith("]")) { label = name.Substring(b + 1, name.Length - b - 2); name = name.Substring(0, b); }
+			var l = candidates.Where(t => !t.destroyed && t.name == name && t.gameObject.activeInHierarchy && (label == null || Shows(t, label))).ToList();
+			return index <= 0 ? l : index <= l.Count ? new List<Transform> { l[index - 1] } : new List<Transform>();
+		}
+		static bool Shows(Transform t, string label) => t.AllDescendants(false).Any(d => d.gameObject.components.Any(c =>
+			!(c is Transform) && c.GetType().GetProperty("text", typeof(string)) is System.Reflection.PropertyInfo p && p.GetIndexParameters().Length == 0 && (p.GetValue(c) as string)?.Trim() == label));
 		static Transform FindActiveChild(Transform t, string[] parts, int i)
 		{
-			foreach (var c in t.children.ToArray())
+			foreach (var c in Pick(t.children.ToArray(), parts[i]))
 			{
-				if (c.destroyed || c.name != parts[i] || !c.gameObject.activeInHierarchy) continue;
 				var r = i == parts.Length - 1 ? c : FindActiveChild(c, parts, i + 1);
 				if (r != null) return r;
 			}
 			return null;
 		}
+		/// <summary>A finger tap on the active object at the path (see FindActive): uGUI pointer events, then the messages NGUI's camera
+		/// sends. Returns whether the object was there.</summary>
+		public static bool Tap(string path)
+		{
+			var go = FindActive(path);
+			if (go == null) return false;
+			EventSystems.EventSystem.Tap(go);
+			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			return true;
+		}
+
+		/// <summary>Types into the input field at the path (uGUI InputField or NGUI UIInput) and ends the edit, or sets a slider there
+		/// to a number (its value changed event is raised by the setter). Returns whether there was one.</summary>
+		public static bool Type(string path, string text)
+		{
+			var go = FindActive(path);
+			if (go == null) return false;
+			foreach (var c in go.GetComponents<Component>())
+			{
+				var t = c.GetType();
+				var prop = t.GetProperty("text") ?? t.GetProperty("value");
+				if (prop != null && prop.PropertyType == typeof(float) && prop.CanWrite && float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float number))
+				{
+					prop.SetValue(c, number);
+					return true;
+				}
+				if (prop == null || prop.PropertyType != typeof(string) || !prop.CanWrite || c is UI.Text) continue;
+				prop.SetValue(c, text);
+				var endEdit = t.GetProperty("onEndEdit")?.GetValue(c) ?? t.GetField("onEndEdit")?.GetValue(c);
+				endEdit?.GetType().GetMethod("Invoke", new[] { typeof(string) })?.Invoke(endEdit, new object[] { text });
+				// NGUI: the input's onSubmit delegates (EventDelegate.Execute)
+				if (t.GetField("onSubmit")?.GetValue(c) is System.Collections.IList submit && submit.GetType().IsGenericType)
+					submit.GetType().GetGenericArguments()[0].GetMethod("Execute", new[] { submit.GetType() })?.Invoke(null, new object[] { submit });
+				return true;
+			}
+			return false;
+		}
+
 		/// <summary>"Root/Child/Leaf" path of an object.</summary>
 		public static string PathOf(GameObject g)
 		{

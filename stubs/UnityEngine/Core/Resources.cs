@@ -61,11 +61,12 @@ namespace UnityEngine
 		}
 		static bool IsArt(string file) => new[] { ".png", ".jpg", ".jpeg", ".tga", ".psd", ".wav", ".mp3", ".ogg", ".ttf", ".otf", ".mat", ".anim", ".controller", ".prefab" }.Contains(Path.GetExtension(file).ToLowerInvariant());
 
-		// a prefab: an inactive wired template named after the path, in no scene (Instantiate clones it into the active scene)
+		// a prefab: an inactive wired template named after the path (as its 'Resources/path' line in scenes.txt describes it), in no
+		// scene (Instantiate clones it into the active scene)
 		static GameObject Template(string path, string name)
 		{
 			if (templates.TryGetValue(path, out var t) && t != null) return t;
-			return templates[path] = Wiring.NewWired(name, null, null);
+			return templates[path] = (SceneList.Prefabs.TryGetValue(path, out var spec) ? SceneList.BuildPrefab(spec) : null) ?? Wiring.NewWired(name, null, null);
 		}
 
 		// the file for a Resources path (extension stripped as Unity does); folder and file names compared ignoring case if no exact match

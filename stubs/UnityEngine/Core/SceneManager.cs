@@ -16,13 +16,19 @@ namespace UnityEngine
 		internal string name, path;
 		internal int buildIndex = -1;
 		internal readonly List<GameObject> roots = new List<GameObject>();
+		internal readonly List<GameObject> templates = new List<GameObject>();   // the line's '*' objects: prefabs, in no scene
 		internal bool loaded, activated, unloaded;
 		internal SceneManagement.Scene Wrap => new SceneManagement.Scene { data = this };
 	}
 
 	// Reads scenes.txt. Grammar (one scene per line; line order = build index; first scene = start scene):
-	//   line      := '#' comment | sceneName ':' [ root { ';' root } ]
+	//   line      := '#' comment | sceneName ':' [ root { ';' root } ]     a later line of the same name goes on with that scene
+	//              | 'Resources/' path ':' root { ';' root }              not a scene: the prefab Resources.Load(path) gives, its root
+	//                                                                      object named as the path's last part
 	//   root      := objectPath [ '=' component { ',' component } ]     objectPath: Name or Parent/Child (parents are created)
+	//                                                                      '*Name' (and '*Name/Child'): a template, as a prefab the scene's
+	//                                                                      components point at: in no scene, never active, Instantiate clones
+	//                                                                      it with its values and listeners; fields and '@*Name' bind to it
 	//   component := TypeName [ '(' assign { ',' assign } ')' ]           TypeName: simple or full name (Game, UnityEngine, Plugins)
 	//   assign    := member '=' value                                      a field or property, public or not, also inherited
 	//   value     := '"' text '"' | text up to ',' or ')'
@@ -32,20 +38,29 @@ namespace UnityEngine
 	//              | N                                                     for an array/List: N slots, each wired as a field would be
 	//              | TypeName '.' Method                                   for a UnityEvent (or NGUI EventDelegate list) member: a listener
 	//                                                                      calling Method on the owner tree's/scene's component of TypeName
+	//                                                                      (a persistent call: a clone calls its own tree's component)
+	// An Animator's designer values: entry=State (played when it is enabled), events=[State:Message|State:Message:Seconds]: the
+	// message its clip sends to the Animator's object once the state has played that long (default 1 s, as AnimatorStateInfo.length).
 	// e.g.  Title: Main Camera = Camera; View = TitleView(wait=1.5, mode=Normal, _start=@View/Start, _icons=[@View/A|@View/B]);
 	//              View/Start = Button(onClick=TitleView.OnStart); View/A; View/B
 	// Wiring binds a still-unset reference field to the object named like the field ("_startButton", "m_StartButton" ->
-	// "StartButton", case and '_'/' ' ignored) under the owner, in its tree or in its scene, before falling back to type rules.
+	// "StartButton", case and '_'/' ' ignored) under the owner, in its tree or in its scene (or a template), before falling back to
+	// type rules: a field of one of the game's component types gets the owner's own object's one, else the one object the line
+	// declares with that type (the template's own objects, for a template), else a child of its own named after the field.
 	internal static class SceneList
 	{
 		internal static string file;
 		static List<KeyValuePair<string, string>> lines;
+		static Dictionary<string, string> prefabs;
+		// the 'Resources/path' lines: Resources path -> its objects
+		internal static Dictionary<string, string> Prefabs { get { if (lines == null) _ = Lines; return prefabs; } }
 		internal static List<KeyValuePair<string, string>> Lines
 		{
 			get
 			{
 				if (lines != null) return lines;
 				lines = new List<KeyValuePair<string, string>>();
+				prefabs = new Dictionary<string, string>();
 				string f = file ?? Path.Combine(AppContext.BaseDirectory, "scenes.txt");
 				if (!File.Exists(f) && !Path.IsPathRooted(f)) f = Path.Combine(AppContext.BaseDirectory, f);
 				if (!File.Exists(f)) { Debug.LogError("scenes.txt not found at " + f); return lines; }
@@ -55,12 +70,16 @@ namespace UnityEngine
 					if (l.Length == 0 || l.StartsWith("#")) continue;
 					int c = l.IndexOf(':');
 					if (c <= 0) { Debug.LogError("scenes.txt: bad line: " + l); continue; }
-					lines.Add(new KeyValuePair<string, string>(l.Substring(0, c).Trim(), l.Substring(c + 1).Trim()));
+					string key = l.Substring(0, c).Trim(), spec = l.Substring(c + 1).Trim();
+					int at = lines.FindIndex(x => x.Key == key);
+					if (key.StartsWith("Resources/")) prefabs[key.Substring(10)] = prefabs.TryGetValue(key.Substring(10), out var p0) ? p0 + "; " + spec : spec;
+					else if (at >= 0) lines[at] = new KeyValuePair<string, string>(key, lines[at].Value + "; " + spec);
+					else lines.Add(new KeyValuePair<string, string>(key, spec));
 				}
 				return lines;
 			}
 		}
-		internal static void Reset(string f) { file = f; lines = null; }
+		internal static void Reset(string f) { file = f; lines = null; prefabs = null; }
 		internal static int IndexOf(string name)
 		{
 			var ls = Lines;
@@ -96,6 +115,12 @@ namespace UnityEngine
 				GameObject go = null;
 				foreach (var part in objPath.Split('/'))
 				{
+					if (go == null && part.StartsWith("*"))
+					{
+						go = scene.templates.FirstOrDefault(g => g.name == part.Substring(1));
+						if (go == null) scene.templates.Add(go = Wiring.NewWired(part.Substring(1), null, null));
+						continue;
+					}
 					var existing = go == null ? scene.roots.FirstOrDefault(g => g.name == part) : go.transform.Find(part)?.gameObject;
 					go = existing ?? Wiring.NewWired(part, scene, go?.transform);
 				}
@@ -111,6 +136,7 @@ namespace UnityEngine
 						continue;
 					}
 					var c = go.FindComponentRaw(type) ?? Lifecycle.AddComponent(go, type, false);
+					if (c != null) c.declared = true;
 					if (c == null || p < 0) continue;
 					string args = comp.Substring(p + 1);
 					int close = args.LastIndexOf(')');
@@ -130,6 +156,17 @@ namespace UnityEngine
 				try { SetMember(c, member, value, scene); }
 				catch (Exception ex) { Debug.LogError("scenes.txt: " + type + "." + member + " = " + value + ": " + (ex.InnerException ?? ex).Message); }
 			}
+		}
+
+		// a 'Resources/path' line's prefab: its objects as templates of a scene of their own; the first is the prefab's root
+		internal static GameObject BuildPrefab(string spec)
+		{
+			var data = new SceneData { name = "(prefab)" };
+			Build(data, string.Join(";", Split(spec, ';').Select(r => r.StartsWith("*") ? r : "*" + r)));
+			foreach (var r in data.templates.ToArray())
+				foreach (var t in r.transform.AllDescendants(true).ToList())
+					foreach (var c in t.gameObject.components.ToArray()) if (!c.destroyed) Wiring.Fill(c);
+			return data.templates.FirstOrDefault();
 		}
 
 		internal static void SetMember(Component target, string name, string value, SceneData scene)
@@ -169,8 +206,15 @@ namespace UnityEngine
 			var type = TypeResolver.Find(value.Substring(0, dot));
 			string method = value.Substring(dot + 1);
 			if (type == null || !typeof(Component).IsAssignableFrom(type)) throw new ArgumentException("unknown type " + value.Substring(0, dot));
-			var target = Wiring.InstanceFor(owner, type, scene);
+			var target = Wiring.InstanceFor(owner, type, owner.go.prefab ? null : scene);
 			if (target == null) throw new ArgumentException("no " + type.Name + " in the scene");
+			if (ev is UnityEventBase ub)
+			{
+				if (Messages.FindMethod(target.GetType(), method, ub.ArgCount) == null && Messages.FindMethod(target.GetType(), method, 0) == null)
+					throw new ArgumentException(target.GetType().Name + " has no method " + method);
+				ub.AddPersistent(target, method);
+				return;
+			}
 			var add = ev.GetType().GetMethods().FirstOrDefault(m => m.Name == "AddListener" && m.GetParameters().Length == 1 && typeof(Delegate).IsAssignableFrom(m.GetParameters()[0].ParameterType));
 			if (add != null) { add.Invoke(ev, new object[] { Caller(add.GetParameters()[0].ParameterType, target, method) }); return; }
 			if (ev is System.Collections.IList list)
@@ -227,7 +271,8 @@ namespace UnityEngine
 			if (scene == null) throw new ArgumentException("@" + path + " outside a scene");
 			Transform cur = null;
 			foreach (var part in path.Trim('/').Split('/'))
-				cur = (cur == null ? scene.roots.FirstOrDefault(r => r.name == part)?.transform : cur.Find(part)) ?? Wiring.NewWired(part, scene, cur).transform;
+				cur = (cur == null ? (part.StartsWith("*") ? scene.templates.FirstOrDefault(r => r.name == part.Substring(1)) : scene.roots.FirstOrDefault(r => r.name == part))?.transform
+					: cur.Find(part)) ?? Wiring.NewWired(part.TrimStart('*'), cur == null && part.StartsWith("*") ? null : scene, cur).transform;
 			var g = cur.gameObject;
 			if (t == typeof(GameObject) || t == typeof(Object) || t == typeof(object)) return g;
 			if (t == typeof(Transform)) return cur;
@@ -455,7 +500,7 @@ namespace UnityEngine.SceneManagement
 			try
 			{
 				SceneList.Build(data, SceneList.Lines[data.buildIndex].Value);
-				foreach (var r in data.roots.ToArray())
+				foreach (var r in data.roots.Concat(data.templates).ToArray())
 					foreach (var t in r.transform.AllDescendants(true).ToList())
 						foreach (var c in t.gameObject.components.ToArray()) if (!c.destroyed) Wiring.Fill(c);
 			}

@@ -93,15 +93,21 @@ namespace UnityEngine
 			if (ft == typeof(Transform) || ft == typeof(RectTransform)) return NewWired(fname, null, owner.transform, true).transform;
 			if (typeof(Component).IsAssignableFrom(ft))
 			{
-				if (!Lifecycle.CanAutoAdd(ft)) return null;
-				if (IsEngineType(ft)) return Lifecycle.AddComponent(NewWired(fname, null, owner.transform, true), ft);
-				if (owner.go.prefab || scene == null)
+				// the owner's own object's one (of an engine type: one the line put there)
+				var own = owner.go.components.FirstOrDefault(x => x != owner && !x.destroyed && ft.IsInstanceOfType(x) && (x.declared || !IsEngineType(ft)) && !(x is Transform));
+				if (own != null) return own;
+				if (!IsEngineType(ft))
 				{
+					// else the one object the line declares with the type (in a prefab: its own tree)
 					var top = owner.transform;
-					while (top.parentT != null && top.parentT.gameObject.prefab) top = top.parentT;
-					return TreeInstance(top, ft) ?? Lifecycle.AddComponent(NewWired(fname, null, owner.transform, true), ft);
+					if (owner.go.prefab || scene == null) while (top.parentT != null && top.parentT.gameObject.prefab) top = top.parentT;
+					var roots = owner.go.prefab || scene == null ? new[] { top } : scene.roots.Select(r => r.transform).ToArray();
+					var declared = roots.SelectMany(r => r.AllDescendants(true)).SelectMany(t => t.gameObject.components)
+						.Where(x => x.declared && !x.destroyed && ft.IsInstanceOfType(x)).Take(2).ToList();
+					if (declared.Count == 1) return declared[0];
 				}
-				return TreeInstance(owner.transform.root, ft) ?? SceneInstance(scene, ft);
+				if (!Lifecycle.CanAutoAdd(ft)) return null;
+				return Lifecycle.AddComponent(NewWired(fname, null, owner.transform, true), ft);
 			}
 			if (typeof(Object).IsAssignableFrom(ft))
 			{
@@ -129,7 +135,10 @@ namespace UnityEngine
 				foreach (var t in owner.transform.AllDescendants(true)) yield return t;
 				foreach (var t in top.AllDescendants(true)) yield return t;
 				if (!owner.go.prefab && scene != null)
+				{
 					foreach (var r in scene.roots.ToArray()) foreach (var t in r.transform.AllDescendants(true)) yield return t;
+					foreach (var r in scene.templates) yield return r.transform;
+				}
 			}
 			foreach (var t in Where()) if (t != owner.transform && !t.gameObject.autoMade && Norm(t.name) == key) return t;
 			return null;

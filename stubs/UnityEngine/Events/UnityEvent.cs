@@ -9,16 +9,40 @@ namespace UnityEngine.Events
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
-	/// <summary>Listener list shared by the event classes; invoking walks a copy, so listeners may change the list.</summary>
+	/// <summary>A designer's listener: a method of an object, by name (serialized, so a clone calls its own copy of the object).</summary>
+	[Serializable]
+	internal sealed class PersistentCall
+	{
+		internal Object target;
+		internal string method;
+	}
+
+	/// <summary>Listener list shared by the event classes: the designer's (persistent) calls first, then the runtime listeners;
+	/// invoking walks a copy, so listeners may change the list.</summary>
 	[Serializable]
 	public abstract class UnityEventBase
 	{
 		internal readonly List<Delegate> listeners = new List<Delegate>();
+		internal readonly List<PersistentCall> persistent = new List<PersistentCall>();
+		internal int ArgCount { get { var t = GetType(); while (!t.IsGenericType && t.BaseType != typeof(UnityEventBase)) t = t.BaseType; return t.IsGenericType ? t.GetGenericArguments().Length : 0; } }
+		internal void AddPersistent(Object target, string method) { persistent.Add(new PersistentCall { target = target, method = method }); }
 		protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
 		protected void Remove(Delegate d) { int i = listeners.FindIndex(x => x.Equals(d)); if (i >= 0) listeners.RemoveAt(i); }
 		public void RemoveAllListeners() { listeners.Clear(); }
-		public int GetPersistentEventCount() { return 0; }
-		protected void Each<T>(Action<T> call) where T : Delegate { foreach (var d in listeners.ToArray()) call((T)d); }
+		public int GetPersistentEventCount() { return persistent.Count; }
+		public string GetPersistentMethodName(int index) { return persistent[index].method; }
+		protected void Each<T>(Action<T> call, params object[] args) where T : Delegate
+		{
+			foreach (var p in persistent.ToArray())
+			{
+				if (p.target == null) continue;
+				var m = Messages.FindMethod(p.target.GetType(), p.method, args.Length);
+				if (m == null) { m = Messages.FindMethod(p.target.GetType(), p.method, 0); args = new object[0]; }
+				try { m?.Invoke(p.target, args.Length == 0 ? null : args); }
+				catch (System.Reflection.TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			}
+			foreach (var d in listeners.ToArray()) call((T)d);
+		}
 	}
 
 	[Serializable]
@@ -34,7 +58,7 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
-		public void Invoke(T0 arg0) { Each<UnityAction<T0>>(a => a(arg0)); }
+		public void Invoke(T0 arg0) { Each<UnityAction<T0>>(a => a(arg0), arg0); }
 	}
 
 	[Serializable]
@@ -42,7 +66,7 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction<T0, T1> call) { Add(call); }
 		public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1) { Each<UnityAction<T0, T1>>(a => a(arg0, arg1)); }
+		public void Invoke(T0 arg0, T1 arg1) { Each<UnityAction<T0, T1>>(a => a(arg0, arg1), arg0, arg1); }
 	}
 
 	[Serializable]
@@ -50,6 +74,6 @@ namespace UnityEngine.Events
 	{
 		public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
 		public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { Each<UnityAction<T0, T1, T2>>(a => a(arg0, arg1, arg2)); }
+		public void Invoke(T0 arg0, T1 arg1, T2 arg2) { Each<UnityAction<T0, T1, T2>>(a => a(arg0, arg1, arg2), arg0, arg1, arg2); }
 	}
 }

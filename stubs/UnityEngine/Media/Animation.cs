@@ -1,4 +1,5 @@
-// Part of the stand-in for the Unity engine: Animator (parameters and the state last played), animator controllers, AnimationClip (AnimationCurve/Keyframe are in Values/).
+// Part of the stand-in for the Unity engine: Animator (parameters, the state last played, and the events its missing clips would
+// send, as scenes.txt gives them), animator controllers, AnimationClip (AnimationCurve/Keyframe are in Values/).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -22,7 +23,10 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		// The state a layer is in: set by Play; its clock runs with Time.
-		class LayerState { public int hash; public string name; public float start, startNormalized; }
+		class LayerState { public int hash; public string name; public float start, startNormalized; public bool sent; }
+		// designer values (scenes.txt): the state played when enabled, and "State:Message[:Seconds]" for each clip that sends an event
+		string entry;
+		string[] events = new string[0];
 
 		readonly Dictionary<int, LayerState> layers = new Dictionary<int, LayerState>();
 		readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
@@ -70,6 +74,28 @@ namespace UnityEngine
 			string layerName = layerIndex == 0 ? "Base Layer" : "Layer" + layerIndex;
 			int path = s.name == null ? s.hash : s.name.Contains(".") ? StringToHash(s.name) : StringToHash(layerName + "." + s.name);
 			return new AnimatorStateInfo { nameHash = s.hash, pathHash = path, time = s.startNormalized + (Time.time - s.start) };
+		}
+
+		void OnEnable() { if (!string.IsNullOrEmpty(entry)) Play(entry, 0, 0f); }
+
+		// a clip's event: sent to this object once its state has played the clip's length
+		void Update()
+		{
+			foreach (var kv in new List<KeyValuePair<int, LayerState>>(layers))
+			{
+				var s = kv.Value;
+				if (s.sent) continue;
+				foreach (var e in events)
+				{
+					var p = e.Split(':');
+					if (p.Length < 2 || StringToHash(p[0].Trim()) != s.hash) continue;
+					float length = p.Length > 2 ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : 1f;
+					if (Time.time - s.start + s.startNormalized * length < length) break;
+					s.sent = true;
+					gameObject.SendMessage(p[1].Trim(), SendMessageOptions.RequireReceiver);
+					break;
+				}
+			}
 		}
 
 		public void SetBool(string name, bool value) { bools[StringToHash(name)] = value; }

@@ -1,0 +1,109 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>The game started in this process as host/ starts it (a fresh app on its own data folder, against the game-server
+/// stand-in), played through the same taps and typing as the host's commands. Dispose ends the app.</summary>
+public sealed class GameDriver : IDisposable
+{
+	public readonly string DataPath;
+	readonly string oldDataPath = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
+
+	/// <summary>Boots the first scene on the data folder (a new one if null: a new device).</summary>
+	public GameDriver(string dataPath = null)
+	{
+		DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
+		Boot();
+	}
+
+	void Boot()
+	{
+		STPlayer.instance = null;
+		// STSceneLoader keeps its scene stack in static fields, which live as long as the app; each boot here is a new app.
+		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+		((System.Collections.Generic.Stack<STIntent>)typeof(STSceneLoader).GetField("_intentList", flags).GetValue(null)).Clear();
+		((System.Collections.Generic.List<string>)typeof(STSceneLoader).GetField("_removeSceneNameList", flags).GetValue(null)).Clear();
+		EngineHost.Boot();
+		Pump(1);
+	}
+
+	/// <summary>Quits and starts the app again on the same data folder.</summary>
+	public void Restart()
+	{
+		EngineHost.Quit();
+		EngineHost.Reset();
+		Boot();
+	}
+
+	public void Dispose()
+	{
+		EngineHost.Reset();
+		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", oldDataPath);
+	}
+
+	/// <summary>Frames paced with real time (the game's requests answer from the frame loop while the server works), for the
+	/// given seconds or until the condition holds; returns whether it held.</summary>
+	public bool Pump(double seconds, Func<bool> until = null)
+	{
+		var sw = Stopwatch.StartNew();
+		while (sw.Elapsed.TotalSeconds < seconds)
+		{
+			if (until != null && until()) return true;
+			EngineHost.Step(1f / 60f);
+			Thread.Sleep(5);
+		}
+		return until != null && until();
+	}
+
+	public static bool IsLoaded(string sceneName) =>
+		Enumerable.Range(0, SceneManager.sceneCount).Any(i => SceneManager.GetSceneAt(i).name == sceneName && SceneManager.GetSceneAt(i).isLoaded);
+
+	/// <summary>Waits (up to the seconds) for the scene to be loaded.</summary>
+	public void WaitFor(string sceneName, double seconds = 30) => Assert.True(Pump(seconds, () => IsLoaded(sceneName)), sceneName + " did not load");
+
+	/// <summary>The host's "tap PATH", then a few frames.</summary>
+	public void Tap(string path)
+	{
+		Assert.True(Pump(5, () => EngineHost.FindActive(path) != null), "no active object: " + path);
+		EngineHost.Tap(path);
+		Pump(0.2);
+	}
+
+	/// <summary>The host's "type PATH TEXT", then a few frames.</summary>
+	public void Type(string path, string text)
+	{
+		Assert.True(Pump(5, () => EngineHost.FindActive(path) != null), "no active object: " + path);
+		Assert.True(EngineHost.Type(path, text), "no input field on: " + path);
+		Pump(0.2);
+	}
+
+	/// <summary>The texts shown at and under the active object at the path.</summary>
+	public static string[] Texts(string path)
+	{
+		var go = EngineHost.FindActive(path);
+		if (go == null) return new string[0];
+		return go.GetComponentsInChildren<Component>().Select(c => c.GetType().GetProperty("text", typeof(string))?.GetValue(c) as string)
+			.Where(s => !string.IsNullOrEmpty(s)).ToArray();
+	}
+
+	/// <summary>From the title to home: a new device logs in (the first start ends in the tutorial), then starts again, as a
+	/// player who skipped it would, and reaches home.</summary>
+	public void LogInToHome()
+	{
+		WaitFor(STSceneNameConstants.STSTART_SCENE);
+		Tap("Title/TapToStartButton/Button");
+		Assert.True(Pump(60, () => IsLoaded(STSceneNameConstants.TUTORIAL_SCENE) || IsLoaded(STSceneNameConstants.STHOME_SCENE)), "the login did not end");
+		if (IsLoaded(STSceneNameConstants.STHOME_SCENE)) return;
+		Restart();
+		WaitFor(STSceneNameConstants.STSTART_SCENE);
+		Tap("Title/TapToStartButton/Button");
+		WaitFor(STSceneNameConstants.STHOME_SCENE, 60);
+		Pump(1);
+	}
+}
