@@ -36,9 +36,10 @@ namespace UnityEngine
 	//                                                                      Transform or its component of the member's type (added if lacking)
 	//              | '[' value { '|' value } ']'                           array or List<T> with these elements
 	//              | N                                                     for an array/List: N slots, each wired as a field would be
-	//              | TypeName '.' Method                                   for a UnityEvent (or NGUI EventDelegate list) member: a listener
+	//              | TypeName '.' Method [ '(' arg ')' ]                   for a UnityEvent (or NGUI EventDelegate list) member: a listener
 	//                                                                      calling Method on the owner tree's/scene's component of TypeName
-	//                                                                      (a persistent call: a clone calls its own tree's component)
+	//                                                                      (a persistent call: a clone calls its own tree's component), with
+	//                                                                      the designer's static argument arg if given (UnityEvent only)
 	// An Animator's designer values: entry=State (played when it is enabled), events=[State:Message|State:Message:Seconds]: the
 	// message its clip sends to the Animator's object once the state has played that long (default 1 s, as AnimatorStateInfo.length).
 	// e.g.  Title: Main Camera = Camera; View = TitleView(wait=1.5, mode=Normal, _start=@View/Start, _icons=[@View/A|@View/B]);
@@ -196,12 +197,16 @@ namespace UnityEngine
 			Debug.LogError("scenes.txt: " + target.GetType().Name + " has no field " + name);
 		}
 		static bool IsPlain(Type t) => t == typeof(string) || t.IsPrimitive || t.IsEnum || t == typeof(decimal);
-		static bool IsCall(string v) => System.Text.RegularExpressions.Regex.IsMatch(v, @"^[A-Za-z_][\w.]*\.[A-Za-z_]\w*$");
+		static bool IsCall(string v) => System.Text.RegularExpressions.Regex.IsMatch(v, @"^[A-Za-z_][\w.]*\.[A-Za-z_]\w*(\([^()]*\))?$");
 
 		// "Type.Method": a designer listener on a UnityEvent (AddListener) or an NGUI EventDelegate list, calling Method on the
 		// owner tree's / scene's component of Type
 		static void AddCall(object ev, string value, Component owner, SceneData scene)
 		{
+			// "Type.Method(arg)": a persistent call with the designer's static argument
+			string arg = null;
+			int open = value.IndexOf('(');
+			if (open > 0) { arg = value.Substring(open + 1, value.Length - open - 2).Trim().Trim('"'); value = value.Substring(0, open); }
 			int dot = value.LastIndexOf('.');
 			var type = TypeResolver.Find(value.Substring(0, dot));
 			string method = value.Substring(dot + 1);
@@ -210,6 +215,12 @@ namespace UnityEngine
 			if (target == null) throw new ArgumentException("no " + type.Name + " in the scene");
 			if (ev is UnityEventBase ub)
 			{
+				if (arg != null)
+				{
+					var m1 = Messages.FindMethod(target.GetType(), method, 1) ?? throw new ArgumentException(target.GetType().Name + " has no method " + method + " with one argument");
+					ub.AddPersistent(target, method, new[] { Convert(arg, m1.GetParameters()[0].ParameterType, scene) });
+					return;
+				}
 				if (Messages.FindMethod(target.GetType(), method, ub.ArgCount) == null && Messages.FindMethod(target.GetType(), method, 0) == null)
 					throw new ArgumentException(target.GetType().Name + " has no method " + method);
 				ub.AddPersistent(target, method);

@@ -15,6 +15,7 @@ namespace UnityEngine.Events
 	{
 		internal Object target;
 		internal string method;
+		internal object[] args;   // the designer's static argument (an int, float, string or bool given in the inspector), if any
 	}
 
 	/// <summary>Listener list shared by the event classes: the designer's (persistent) calls first, then the runtime listeners;
@@ -25,7 +26,7 @@ namespace UnityEngine.Events
 		internal readonly List<Delegate> listeners = new List<Delegate>();
 		internal readonly List<PersistentCall> persistent = new List<PersistentCall>();
 		internal int ArgCount { get { var t = GetType(); while (!t.IsGenericType && t.BaseType != typeof(UnityEventBase)) t = t.BaseType; return t.IsGenericType ? t.GetGenericArguments().Length : 0; } }
-		internal void AddPersistent(Object target, string method) { persistent.Add(new PersistentCall { target = target, method = method }); }
+		internal void AddPersistent(Object target, string method, object[] args = null) { persistent.Add(new PersistentCall { target = target, method = method, args = args }); }
 		protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
 		protected void Remove(Delegate d) { int i = listeners.FindIndex(x => x.Equals(d)); if (i >= 0) listeners.RemoveAt(i); }
 		public void RemoveAllListeners() { listeners.Clear(); }
@@ -36,9 +37,10 @@ namespace UnityEngine.Events
 			foreach (var p in persistent.ToArray())
 			{
 				if (p.target == null) continue;
-				var m = Messages.FindMethod(p.target.GetType(), p.method, args.Length);
-				if (m == null) { m = Messages.FindMethod(p.target.GetType(), p.method, 0); args = new object[0]; }
-				try { m?.Invoke(p.target, args.Length == 0 ? null : args); }
+				var a = p.args ?? args;
+				var m = Messages.FindMethod(p.target.GetType(), p.method, a.Length);
+				if (m == null) { m = Messages.FindMethod(p.target.GetType(), p.method, 0); a = new object[0]; }
+				try { m?.Invoke(p.target, a.Length == 0 ? null : a); }
 				catch (System.Reflection.TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			}
 			foreach (var d in listeners.ToArray()) call((T)d);

@@ -62,7 +62,8 @@ namespace UnityEngine
 		{
 			int l = layer < 0 ? 0 : layer;
 			LayerState s;
-			bool same = layers.TryGetValue(l, out s) && s.hash == hash;
+			// the state already playing goes on; one whose clip has played out (its event sent) starts again, as the controller has left it
+			bool same = layers.TryGetValue(l, out s) && s.hash == hash && !s.sent;
 			if (same && float.IsNegativeInfinity(normalizedTime)) return;
 			layers[l] = new LayerState { hash = hash, name = name, start = Time.time, startNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime };
 		}
