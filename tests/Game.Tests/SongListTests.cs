@@ -1,0 +1,145 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text.Json.Nodes;
+using Xunit;
+
+/// <summary>The game-server stand-in on GameServerFixture's port keeping its users in a file, so that a test gives its players a
+/// rank in the server's kept state (as a host run tries the rank-locked modes) and starts the server again.</summary>
+public sealed class KeptStateServerFixture : IDisposable
+{
+	readonly string state = Path.Combine(Path.GetTempPath(), "kept-" + Guid.NewGuid().ToString("N") + ".server.json");
+	Process server;
+
+	public KeptStateServerFixture() { Start(); }
+
+	void Start()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(dir, "stubs", "GameServer"))) dir = Path.GetDirectoryName(dir);
+		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
+		{ RedirectStandardOutput = true, UseShellExecute = false };
+		psi.Environment["GAME_SERVER_STATE"] = state;
+		server = Process.Start(psi);
+		string line;
+		while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+	}
+
+	void Stop() { if (!server.HasExited) { server.Kill(true); server.WaitForExit(); } }
+
+	/// <summary>Every player the server keeps gets the rank; the server starts again on it.</summary>
+	public void SetRank(int rank)
+	{
+		Stop();
+		var store = JsonNode.Parse(File.ReadAllText(state));
+		foreach (var user in store["Users"].AsObject()) user.Value["Rank"] = rank;
+		File.WriteAllText(state, store.ToJsonString());
+		Start();
+	}
+
+	public void Dispose() { Stop(); File.Delete(state); }
+}
+
+/// <summary>Issue 22: the song list, pre-play and the play modes, driven from home.</summary>
+public class SongListTests : IClassFixture<KeptStateServerFixture>
+{
+	readonly KeptStateServerFixture server;
+	public SongListTests(KeptStateServerFixture server) { this.server = server; }
+
+	/// <summary>From home's FREE button to the list, then a song tapped to focus it and tapped again into pre-play.</summary>
+	static void OpenPrePlay(GameDriver d, string title)
+	{
+		d.Tap("Home/GameModeButtons0");
+		d.WaitFor(STSceneNameConstants.STLIST_SCENE);
+		d.Pump(1);
+		d.Tap("ListItemPrefab(Clone)[" + title + "]/ButtonView/Button");
+		Assert.Contains(title, GameDriver.Texts("List/MusicInfoView"));
+		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.STGAMESTART_SCENE));
+		d.Tap("ListItemPrefab(Clone)[" + title + "]/ButtonView/Button");
+		d.WaitFor(STSceneNameConstants.STGAMESTART_SCENE);
+		d.Pump(1);
+	}
+
+	static void CloseDialogs(GameDriver d)
+	{
+		while (d.Pump(1, () => UnityEngine.EngineHost.FindActive("NormalButton(Clone)[OK]") != null)) d.Tap("NormalButton(Clone)[OK]");
+	}
+
+	[Fact]
+	public void TheListShowsEverySongAtTheChosenDifficultyAndATappedSongOpensPrePlay()
+	{
+		using var d = new GameDriver();
+		d.LogInToHome();
+		d.Tap("Home/GameModeButtons0");
+		d.WaitFor(STSceneNameConstants.STLIST_SCENE);
+		d.Pump(1);
+		var items = GameDriver.Texts("NormalMainView");
+		foreach (var title in new[] { "Tutorial Star", "Night Runner", "Blue Horizon" }) Assert.Contains(title, items);
+		Assert.Equal(3, items.Count(t => t == "Level 5"));
+
+		// a difficulty change ends on the change animation's event; a second one works as the first
+		d.Tap("List/HardButton");
+		d.Pump(1);
+		Assert.Equal(3, GameDriver.Texts("NormalMainView").Count(t => t == "Level 8"));
+		d.Tap("List/EasyButton");
+		d.Pump(1);
+		Assert.Equal(3, GameDriver.Texts("NormalMainView").Count(t => t == "Level 2"));
+
+		OpenPrePlay(d, "Night Runner");
+		var prePlay = GameDriver.Texts("GameStart/NormalModeView/MusicContaiverView");
+		Assert.Contains("Night Runner", prePlay);
+		Assert.Contains("Level 2", prePlay);
+	}
+
+	[Fact]
+	public void PlayStartSpendsTheChosenBoostThroughTheActivityCheckAndLoadsGameScene()
+	{
+		using var d = new GameDriver();
+		d.LogInToHome();
+		int boosts = STModelManager<STItemManager>.instance.GetItemCount(2);
+		float hiSpeed = DataManager.HiSpeed;
+		OpenPrePlay(d, "Blue Horizon");
+
+		// boost x2 (one item) instead of the stored choice
+		d.Tap("GameStart/BoostButton");
+		d.Tap("BoostItemChoicePrefab(Clone)#2");
+		d.Tap("NormalButton(Clone)[OK]");
+		Assert.Equal(new[] { "×1" }, GameDriver.Texts("GameStart/ConsumeCountView"));
+		d.Tap("GameStart/PlaySettingButton");
+		d.Tap("PlaySettingBodyPrefab(Clone)/HispeedSettingView/PlusButton");
+		d.Tap("NormalButton(Clone)[OK]");
+		Assert.Equal(hiSpeed + 0.5f, DataManager.HiSpeed);
+
+		d.Tap("GameStart/PlayButtonView/Button");
+		d.WaitFor("GameScene");
+		// the server took the boost and started the activity (ST200); the client then spends it too
+		Assert.Equal(boosts - 1, STModelManager<STItemManager>.instance.GetItemCount(2));
+		Assert.True(STPlayerActivityManager.instance.GetCurrentPlayerActivity().id > 0);
+		Assert.Equal(22, STPlayDataManager.instance.currentPlayData.score.id);
+	}
+
+	[Fact]
+	public void RandomIsLockedBelowItsRankAndOnceRankedSpinsIntoPlay()
+	{
+		using var d = new GameDriver();
+		d.LogInToHome();
+		d.Tap("Home/GameModeButtons3");
+		Assert.Contains("LOCALIZATION_RANDOM_NOT_UNLOCKED_MESSAGE", GameDriver.Texts("dialogController"));
+		CloseDialogs(d);
+		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.STGAMESTART_SCENE));
+
+		server.SetRank(10);
+		d.Restart();
+		d.LogInToHome();
+		CloseDialogs(d);
+		d.Tap("Home/GameModeButtons3");
+		d.WaitFor(STSceneNameConstants.STGAMESTART_SCENE);
+		d.Pump(1);
+		d.Tap("GameStart/RandomModeView/HardToggle");
+		d.Tap("GameStart/PlayButtonView/Button");
+		// the roulette's clips end on OnFinishRoulette, which loads the play
+		d.WaitFor("GameScene");
+		Assert.Equal(Difficulty.HARD, STPlayDataManager.instance.currentPlayData.score.difficulty);
+	}
+}
