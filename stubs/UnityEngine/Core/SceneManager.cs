@@ -260,6 +260,9 @@ namespace UnityEngine
 			}
 			if (v.StartsWith("@")) return Ref(v.Substring(1), t, scene);
 			if (t.IsEnum) return Enum.Parse(t, v, true);
+			// a value type made from a number (LayerMask): through its conversion from int
+			var fromInt = t.GetMethod("op_Implicit", new[] { typeof(int) });
+			if (fromInt != null && fromInt.ReturnType == t && int.TryParse(v, out int iv)) return fromInt.Invoke(null, new object[] { iv });
 			if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
 			return System.Convert.ChangeType(v, t, ci);
 		}
