@@ -106,7 +106,7 @@ public class TutorialManager : AbstractGameSceneManager {
 	}
 
 
-	/*チュートリアルを終える (ポーズのスキップから) ST: 初回は初回ログイン画面へ、それ以外は元の画面へ*/
+	/*チュートリアルを終える (ポーズのスキップから、最後まで遊んだ時も) ST: 初回は初回ログイン画面へ、それ以外は元の画面へ*/
 	public void FinishTutorial() {
 		canPushPauseButton = false;
 		Time.timeScale = 1.0f;
@@ -126,11 +126,8 @@ public class TutorialManager : AbstractGameSceneManager {
 		// longer.
 		float animationTime = animetion.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
 		yield return new WaitForSeconds (animationTime + 0.3f);
-		if (_isFirstTutorial && DataManager.GetInstance().playData != null) {
-			FadeSceneManager.s_instance.LoadScene (SceneNameConstants.GAME_SCENE, 0.5f);
-		} else {
-			FadeSceneManager.s_instance.LoadScene (SceneNameConstants.LIST_SCENE, 1.0f);
-		}
+		// ST: ends the way the skip does (the first tutorial goes on to the first login, a replay goes back)
+		FinishTutorial ();
 	}
 
 	public void SetTutorialList() {
