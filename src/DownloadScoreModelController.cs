@@ -89,7 +89,7 @@ public class DownloadScoreModelController : MonoBehaviour
                 {
                     string lr_difficulty = scoreData.difficulty;
 
-                    ScoreJsonFile scoreJsonFile = new ScoreJsonFile(scoreData.common_score_id, music_id, Score.GetDifficulty (lr_difficulty), scoreData.score_file, NetworkConstants.folderPath);
+                    ScoreJsonFile scoreJsonFile = new ScoreJsonFile(scoreData.common_score_id, music_id, lr_difficulty, scoreData.score_file, NetworkConstants.folderPath);
                     scoreJsonFile.Download();
                 }
             }

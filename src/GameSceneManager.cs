@@ -32,6 +32,8 @@ public class GameSceneManager : AbstractGameSceneManager
         DataManager.GetInstance().playData.ResetScoreData();
         DataUtility.SetOrientation();
         AbstractGameSceneManager.s_instance = this;
+        // ST: HPは最大から (ヘッダーのゲージがStartで読む)
+        hpManager.Setup();
         base.Awake();
     }
 
@@ -67,26 +69,15 @@ public class GameSceneManager : AbstractGameSceneManager
     }
 
     /// <summary>
-    /// Stops the guide and background effects, waits 1 s, plays the finish UI, then after 2 more
-    /// seconds shows an ad or opens the results.
+    /// Stops the guide and background effects, waits 1 s, then plays the finish UI.
     /// </summary>
     IEnumerator FinishedGame()
     {
         GuidEffectManager.s_instance.OnFinishedGame();
         GameSceneEffectManager.s_instance.StopBackGroundParticles();
         yield return new WaitForSeconds(1);
+        // ST: the finish clip's event (STGameSceneCanvasView.OnGameFinishAnimationFinish) moves on to STResultScene
         GameSceneMenuManager.s_instance.GameFinishedAnimation();
-        yield return new WaitForSeconds(2);
-
-        if (!UnityAdsManager.IsPayedAdsHide() && UnityAdsManager.isAdsPlay)
-        {
-            PlayAds();
-        }
-        else
-        {
-            LoadResultScene();
-        }
-
     }
 
     /// <summary>

@@ -46,6 +46,11 @@ public class STPlayDataManager {
 			CLDialogController.Instance.ShowOkDialog("LOCALIZATION_ERROR", "LOCALIZATION_SCORE_LOAD_FAILED");
 			return false;
 		}
+		// ゲームシーンの旧クラス (GameSceneManager, NoteCreator...) はDataManagerのplayDataから曲と譜面を読む
+		PlayData playData = DataManager.GetInstance().playData = new PlayData();
+		playData.music = Music.GetDataWithId(music.id);
+		playData.NotesList = _currentPlayData.NotesList;
+		playData.SongLatency = _currentPlayData.SongLatency;
 		return true;
 	}
 

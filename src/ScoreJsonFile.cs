@@ -40,9 +40,9 @@ public class ScoreJsonFile{
         }
         string filename = string.Empty;
         Debug.Log ("folderPath" + folderPath);
-        // No separator is added, so folderPath must end with one; "Scores/", 12 and "hard" give
-        // "Scores/12hardScore.json".
-        filename = folderPath+music_id+difficulty+"Score.json";
+        // ST: saved under the name the chart reader asks for (STRegularScore.GetScoreJsonFileName); folderPath must end with a
+        // separator: "Scores/", 12 and "H" give "Scores/STE_012_H.json".
+        filename = folderPath + new STRegularScore(common_score_id, music_id, difficulty, 0, 0).GetScoreJsonFileName();
         // False overwrites any earlier copy.
         using (StreamWriter sw = new StreamWriter(filename, false)) {
             sw.Write(response.DataAsText);
