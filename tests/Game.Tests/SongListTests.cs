@@ -86,7 +86,12 @@ public class SongListTests : IClassFixture<KeptStateServerFixture>
 		d.Pump(1);
 		Assert.Equal(3, GameDriver.Texts("NormalMainView").Count(t => t == "Level 2"));
 
-		OpenPrePlay(d, "Night Runner");
+		// a page change (the tap focuses the song) plays its preview
+		d.Tap("ListItemPrefab(Clone)[Night Runner]/ButtonView/Button");
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<CriAtomSource>(), s => s.cueName == "music_1" && s.status == CriAtomSource.Status.Playing);
+		d.Tap("ListItemPrefab(Clone)[Night Runner]/ButtonView/Button");
+		d.WaitFor(STSceneNameConstants.STGAMESTART_SCENE);
+		d.Pump(1);
 		var prePlay = GameDriver.Texts("GameStart/NormalModeView/MusicContaiverView");
 		Assert.Contains("Night Runner", prePlay);
 		Assert.Contains("Level 2", prePlay);
