@@ -6,7 +6,12 @@ using Xunit;
 public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;
-	public PointEventAndChallengeTests(KeptStateServerFixture server) { this.server = server; }
+	public PointEventAndChallengeTests(KeptStateServerFixture server)
+	{
+		this.server = server;
+		// each test is a new app: the game's database opens under its own data folder (an earlier class may have deleted the one kept)
+		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+	}
 
 	static void CloseDialogs(GameDriver d)
 	{

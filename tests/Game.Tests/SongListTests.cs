@@ -45,7 +45,12 @@ public sealed class KeptStateServerFixture : IDisposable
 public class SongListTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;
-	public SongListTests(KeptStateServerFixture server) { this.server = server; }
+	public SongListTests(KeptStateServerFixture server)
+	{
+		this.server = server;
+		// each test is a new app: the game's database opens under its own data folder (an earlier class may have deleted the one kept)
+		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+	}
 
 	/// <summary>From home's FREE button to the list, then a song tapped to focus it and tapped again into pre-play.</summary>
 	static void OpenPrePlay(GameDriver d, string title)
