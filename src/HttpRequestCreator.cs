@@ -512,7 +512,7 @@ public class HttpRequestCreator
 
     public static CLHttpRequest ReceiveLoginRewardRequest(bool isWatchedVideo, ParseMethodDelegate complete, CustomErrorHandlerDelegate error)
     {
-		var request = CLHttpRequest.POST(NetworkConstants.CHANGE_EMBLEM, (jd)=>{}, complete, error, false);
+		var request = CLHttpRequest.POST(NetworkConstants.RECEIVE_LOGIN_REWARD, (jd)=>{}, complete, error, false);
 
 		JSONObject json = new JSONObject();
 		// Sent as a JSON boolean, not a string, unlike most numeric ids in this class.

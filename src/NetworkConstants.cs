@@ -246,6 +246,7 @@ public class NetworkConstants
 	public static readonly string RECEIVE_ALL_MAIL_ITEM = HOST_NAME + "api/receive_all_mail_item/";
 	public static readonly string RECEIVE_EACH_DAY_MISSION_REWARD = HOST_NAME + "api/receive_each_day_mission_reward/";
 	public static readonly string RECEIVE_EACH_TIME_VIDEO_REWARD = HOST_NAME + "api/receive_each_time_video_reward/";
+	public static readonly string RECEIVE_LOGIN_REWARD = HOST_NAME + "api/receive_login_reward/";
 	public static readonly string RECEIVE_MAIL_ITEM = HOST_NAME + "api/receive_mail_item/";
 	public static readonly string RECEIVE_PERMANENT_MISSION_REWARD = HOST_NAME + "api/receive_permanent_mission_reward/";
 	public static readonly string RECEIVE_PLAY_REWARD = HOST_NAME + "api/receive_play_reward/";

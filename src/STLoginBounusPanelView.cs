@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using BestHTTP;
 using CLViews;
+using LitJson;
 using UnityEngine;
 
 public class STLoginBounusPanelView : MonoBehaviour
@@ -61,7 +63,22 @@ public class STLoginBounusPanelView : MonoBehaviour
 	private void PlayReceiveAnimation()
 	{
 		Debug.Log("[LOGIN REWARD TEST] PlayReceiveAnimation");
+		// Today's reward is received from the server first; it shows as received once that answers.
+		HttpRequestCreator.ReceiveLoginRewardRequest(false, this.OnReceiveLoginRewardSuccess, this.OnReceiveLoginRewardError).send();
+	}
+
+	private void OnReceiveLoginRewardSuccess(JsonData jd)
+	{
+		if (STJsonHelper.getString(jd, "receive_reward_status", string.Empty) != "RE200")
+		{
+			CLHttpRequest.OnRequestFailed("LOCALIZATION_CONNECT_ERROR_DIALOG_TITLE", "LOCALAZATION_CONNECTION_ERROR");
+			return;
+		}
 		base.StartCoroutine(this.ReceiveAnimation());
+	}
+
+	private void OnReceiveLoginRewardError(HTTPRequest request, HTTPResponse response)
+	{
 	}
 
 	private IEnumerator ReceiveAnimation()

@@ -263,6 +263,10 @@ public class SetUpUserController : MonoBehaviour {
 		PlayerPrefs.SetInt (NetworkConstants.IS_STAFF, DataUtility.ConvertBoolToInt(isStaff));
 		PlayerPrefs.SetString ("sessionid", (string)jd ["sessionid"]);
 		CLTime.TimeManager.lagSeconds = (int)jd ["difference_time"];
+		// The login reward count; the day's first login shows the login bonus dialog at home.
+		STUserRewardManager userRewardManager = STModelManager<STUserRewardManager>.instance;
+		userRewardManager.rewardLoginCount = STJsonHelper.getInt (jd, "login_reward_count");
+		userRewardManager.showLoginRewardDialog = STJsonHelper.getBool (jd, "is_login_reward");
 
 		if (NetworkConstants.isSuccessRequestTest) {
 			return;

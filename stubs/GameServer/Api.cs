@@ -196,10 +196,12 @@ public partial class Server
 		SetCookie(r, "sessionid", sid);
 		if (!string.IsNullOrEmpty(r.Csrf) && Store.Csrf.ContainsKey(r.Csrf)) Store.Csrf[r.Csrf] = u.Id;
 		r.User = u;
-		if (u.LastLogin.Date != DateTime.Now.Date)
+		// The day's first login gives that day's login bonus (to the mails) and says so, with its day, for the client's dialog.
+		bool newDay = u.LastLogin.Date != DateTime.Now.Date;
+		if (newDay)
 		{
 			u.LoginDays++;
-			var reward = Rows("login_reward_table").FirstOrDefault(x => I(x, "day") == (u.LoginDays - 1) % 7 + 1);
+			var reward = Rows("login_reward_table").FirstOrDefault(x => I(x, "day") == LoginRewardDay(u));
 			if (reward != null) SendMail(u, "Login bonus day " + I(reward, "day"), "Thank you for playing today.", KIND_ITEM, I(reward, "item_id"), I(reward, "item_count"));
 		}
 		u.LastLogin = DateTime.Now;
@@ -209,9 +211,12 @@ public partial class Server
 			["username"] = u.Id, ["sessionid"] = sid, ["difference_time"] = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() - clientTime),
 			["master_data_version"] = D(MasterVersion), ["score_management_version"] = D(ScoreVersion), ["root_score_version"] = D(0),
 			["force_reset"] = false, ["is_staff"] = u.IsStaff, ["login_days"] = u.LoginDays, ["player"] = PlayerJson(u),
+			["login_reward_count"] = LoginRewardDay(u), ["is_login_reward"] = newDay,
 		};
 		return Answer.Ok(f);
 	}
+
+	static int LoginRewardDay(User u) => (u.LoginDays - 1) % 7 + 1;
 
 	Answer ScoreFiles(Req r)
 	{

@@ -7,7 +7,7 @@ namespace GameServer;
 public partial class Server
 {
 	// The paths of Social and Progress (all need a logged-in user).
-	static readonly HashSet<string> UserPaths = "friend_search friend_apply friend_apply_for_user_list friend_apply_from_user_list friend_approval friend_deny friend_cancel friend_cancel_apply friend_get_friend_list friend_get_apply_count friend_get_ranking friend_expansion extend_friend_count get_mail_list receive_mail_item receive_all_mail_item change_user_profile change_nickname change_emblem get_user_emblem_list get_user_honorary_title_list change_character use_character_exp_item change_character_skin purchase_free_item purchase_orb_item get_permanent_mission_list get_each_day_mission_list receive_permanent_mission_reward execute_each_day_mission complete_each_day_mission_time complete_each_day_mission_rune receive_each_day_mission_reward shuffle_each_day_mission check_play_reward check_each_time_video_reward accomplish_each_time_video_reward receive_play_reward receive_each_time_video_reward get_daily_mission_information send_daily_mission_score get_daily_mission_result".Split(' ').Select(x => "api/" + x).ToHashSet();
+	static readonly HashSet<string> UserPaths = "friend_search friend_apply friend_apply_for_user_list friend_apply_from_user_list friend_approval friend_deny friend_cancel friend_cancel_apply friend_get_friend_list friend_get_apply_count friend_get_ranking friend_expansion extend_friend_count get_mail_list receive_mail_item receive_all_mail_item change_user_profile change_nickname change_emblem get_user_emblem_list get_user_honorary_title_list change_character use_character_exp_item change_character_skin purchase_free_item purchase_orb_item get_permanent_mission_list get_each_day_mission_list receive_permanent_mission_reward execute_each_day_mission complete_each_day_mission_time complete_each_day_mission_rune receive_each_day_mission_reward shuffle_each_day_mission check_play_reward receive_login_reward check_each_time_video_reward accomplish_each_time_video_reward receive_play_reward receive_each_time_video_reward get_daily_mission_information send_daily_mission_score get_daily_mission_result".Split(' ').Select(x => "api/" + x).ToHashSet();
 
 	IEnumerable<User> Applicants(User u) => Store.Users.Values.Where(x => x.AppliedTo.Contains(u.Id));
 
@@ -238,11 +238,12 @@ public partial class Server
 		foreach (var d in u.Daily.Where(x => x.Status == Daily.EXECUTING && x.Complete <= DateTime.Now)) d.Status = Daily.COMPLETED;
 	}
 
+	/// <summary>n missions chosen from the date's seed: the ones to avoid (those listed) only where too few others are left.</summary>
 	List<int> PickDaily(int seed, HashSet<int> avoid, int n = 3)
 	{
-		var ids = Rows("each_day_mission_table").Select(x => I(x, "id")).Where(i => !avoid.Contains(i)).ToList();
-		if (ids.Count < n) ids = Rows("each_day_mission_table").Select(x => I(x, "id")).ToList();
-		return Enumerable.Range(0, Math.Min(n, ids.Count)).Select(k => ids[(seed + k * 2) % ids.Count]).Distinct().ToList();
+		var all = Rows("each_day_mission_table").Select(x => I(x, "id")).ToList();
+		List<int> Turn(List<int> ids) => ids.Count == 0 ? ids : ids.Skip(seed % ids.Count).Concat(ids.Take(seed % ids.Count)).ToList();
+		return Turn(all.Where(i => !avoid.Contains(i)).ToList()).Concat(Turn(all.Where(avoid.Contains).ToList())).Take(n).ToList();
 	}
 
 	/// <summary>The daily list as ParseUserDailyMissionListData reads it: status in MissionState numbering, the day's remaining executions, shuffles made today.</summary>
@@ -379,6 +380,9 @@ public partial class Server
 					}
 					return Status("receive_reward_status", "RE200", new JsonObject { ["reward_id"] = I(row, "id"), ["user_play_reward_list"] = PlayRewards(u), ["play_count"] = plays });
 				}
+			case "api/receive_login_reward":
+				// The day's login bonus went to the mails at its first login; the dialog's receive is answered for that day.
+				return Status("receive_reward_status", u.LastLogin.Date == DateTime.Now.Date && u.LoginDays > 0 ? "RE200" : "RE400", new JsonObject { ["login_reward_count"] = LoginRewardDay(u) });
 			case "api/receive_each_time_video_reward":
 				{
 					var row = Row("each_time_video_reward_table", r.Int("reward_id", -1));

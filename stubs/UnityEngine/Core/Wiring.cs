@@ -115,6 +115,8 @@ namespace UnityEngine
 				if (typeof(ScriptableObject).IsAssignableFrom(ft)) { var so = ScriptableObject.CreateInstance(ft); so.name = fname; return so; }
 				return Placeholder(ft, fname);
 			}
+			// a serialized event the designer left empty is an empty event, as Unity deserializes it
+			if (typeof(Events.UnityEventBase).IsAssignableFrom(ft) && !ft.IsAbstract) return Activator.CreateInstance(ft, true);
 			if (ft.IsClass && !ft.IsAbstract && !IsEngineType(ft) && ft.IsDefined(typeof(SerializableAttribute), false)
 				&& !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
 				return Activator.CreateInstance(ft);
