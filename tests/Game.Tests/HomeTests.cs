@@ -75,11 +75,11 @@ public class HomeTests : IClassFixture<KeptStateServerFixture>
 		Until(game, () => sent, "the play log was not answered");
 	}
 
-	/// <summary>The guide shown on a reward's first use: its last page, then close.</summary>
+	/// <summary>The guide shown on a reward's first use: its next page (its buttons: previous, next), then close (previous, close).</summary>
 	static void ReadGuide(GameDriver game)
 	{
-		game.Tap("NormalButton(Clone)[LOCALIZATION_TO_NEXT]");
-		game.Tap("NormalButton(Clone)[LOCALIZATION_ALERT_CLOSE]");
+		game.Tap("NormalButton(Clone)#2");
+		game.Tap("NormalButton(Clone)#2");
 	}
 
 	static string[] Rows(string list)
@@ -104,8 +104,10 @@ public class HomeTests : IClassFixture<KeptStateServerFixture>
 		game.Tap("Home/SideButtons3/Button");
 		game.Tap("Home/RewardButtonHorizontalList/AdsRewardButton");
 		ReadGuide(game);
-		game.Tap("PositiveButton(Clone)[LOCALIZATION_PLAY_ADS_VIDEO]");
-		game.Tap("PositiveButton(Clone)[LOCALIZATION_REWARD_RECEIVE]");
+		game.Tap("PositiveButton(Clone)");
+		// once the ad has played, its close button goes and the same button receives
+		Until(game, () => EngineHost.FindActive("DialogFooter/NormalButton(Clone)") == null, "the ad did not finish");
+		game.Tap("PositiveButton(Clone)");
 		Until(game, () => Orbs() == "17", "the video reward's 2 orbs did not come");
 	}
 
