@@ -1,4 +1,4 @@
-// Stand-in for Unity UI Extensions' ScrollSnapBase, HorizontalScrollSnap and VerticalScrollSnap: pages are the children of the screens container; a page change (GoToScreen, Next/PreviousScreen, a swipe) snaps at once and raises the start, page-changed and end events.
+// Stand-in for Unity UI Extensions' ScrollSnapBase, HorizontalScrollSnap and VerticalScrollSnap: pages are the children of the screens container; a page change (GoToScreen, Next/PreviousScreen, a swipe, the next/previous buttons) snaps at once and raises the start, page-changed and end events.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -15,6 +15,8 @@ namespace UnityEngine.UI.Extensions
 		protected const float SwipeThreshold = 50f;
 
 		public int StartingScreen;
+		/// <summary>Buttons that turn the page, joined when the snap wakes.</summary>
+		public GameObject NextButton, PrevButton;
 		public SelectionChangeStartEvent OnSelectionChangeStartEvent = new SelectionChangeStartEvent();
 		public SelectionPageChangedEvent OnSelectionPageChangedEvent = new SelectionPageChangedEvent();
 		public SelectionChangeEndEvent OnSelectionChangeEndEvent = new SelectionChangeEndEvent();
@@ -37,6 +39,12 @@ namespace UnityEngine.UI.Extensions
 		}
 
 		public int CurrentPage { get { return _currentPage; } }
+
+		protected virtual void Awake()
+		{
+			if (NextButton) NextButton.GetComponent<Button>().onClick.AddListener(NextScreen);
+			if (PrevButton) PrevButton.GetComponent<Button>().onClick.AddListener(PreviousScreen);
+		}
 
 		protected virtual void Start()
 		{
