@@ -160,7 +160,9 @@ public class JudgeAdjustManager : AbstractGameSceneManager
 		AlertController.CreateSelectionAlert(helperText, () => {
 			MusicPlayer.Instance.StopMusic();
 			DataManager.MusicLatencySecond = latencySecondNum;
-			FadeSceneManager.s_instance.LoadScene(SceneNameConstants.LIST_SCENE, 1.0f);
+			// ST: entered from the options (STRootSceneManager.MoveJudgeAdjustScene), so it goes back there; time runs again
+			Time.timeScale = 1.0f;
+			SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveOptionScene(true);
 		}, () => {
 			Time.timeScale = 1.0f;
 			MusicPlayer.Instance.ResumeMusic();
