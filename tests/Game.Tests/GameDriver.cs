@@ -97,11 +97,13 @@ public sealed class GameDriver : IDisposable
 	public void LogInToHome()
 	{
 		WaitFor(STSceneNameConstants.STSTART_SCENE);
+		Pump(1);   // the title takes taps once its opening has run
 		Tap("Title/TapToStartButton/Button");
 		Assert.True(Pump(60, () => IsLoaded(STSceneNameConstants.TUTORIAL_SCENE) || IsLoaded(STSceneNameConstants.STHOME_SCENE)), "the login did not end");
 		if (IsLoaded(STSceneNameConstants.STHOME_SCENE)) return;
 		Restart();
 		WaitFor(STSceneNameConstants.STSTART_SCENE);
+		Pump(1);
 		Tap("Title/TapToStartButton/Button");
 		WaitFor(STSceneNameConstants.STHOME_SCENE, 60);
 		Pump(1);
