@@ -29,6 +29,11 @@ public class STCharacterSelectSceneController : STSceneController<STCharacterSel
 		}
 		base.Awake();
 	}
+
+	public override string GetSceneName()
+	{
+		return STSceneNameConstants.STCHARACTER_SELECT_SCENE;
+	}
 	
 	// Use this for initialization
 	void Start()

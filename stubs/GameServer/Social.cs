@@ -179,8 +179,17 @@ public partial class Server
 				{
 					int count = r.Int("use_count"), item = r.Int("item_id", EXP_ITEM);
 					if (!u.Characters.TryGetValue(r.Int("character_id", -1), out var c)) return Status("use_character_exp_item_status", "IT400");
-					if (count <= 0 || u.Item(item) < count) return Status("use_character_exp_item_status", "IT401");
-					u.AddItem(item, -count); c.Exp += 100 * count; c.Level = Math.Min(50, 1 + c.Exp / 100);
+					// each item costs runes and gives exp as character_exp_item_table says; levels as the client's STCharacter.CalcExpAndLevel
+					var expItem = Rows("character_exp_item_table").First();
+					if (count <= 0 || u.Item(item) < count || u.Item(RUNE) < count * I(expItem, "cost")) return Status("use_character_exp_item_status", "IT401");
+					u.AddItem(item, -count); u.AddItem(RUNE, -count * I(expItem, "cost")); c.Exp += count * I(expItem, "increment");
+					int growth = I(Row("character_table", r.Int("character_id")), "growth_type");
+					var caps = Rows("character_level_table").Where(x => I(x, "growth_type") == growth).ToDictionary(x => I(x, "level"), x => I(x, "exp"));
+					while (caps.TryGetValue(c.Level, out int cap) && cap > 0 && c.Exp >= cap)
+					{
+						if (c.Level == caps.Keys.Max()) { c.Exp = cap; break; }
+						c.Level++; c.Exp -= cap;
+					}
 					var f = CharacterJson(r.Int("character_id"), c); f["item_count"] = u.Item(item);
 					return Status("use_character_exp_item_status", "IT200", f);
 				}

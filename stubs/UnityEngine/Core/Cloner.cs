@@ -87,7 +87,9 @@ namespace UnityEngine
 			foreach (var f in CopyFieldsOf(src.GetType()))
 			{
 				if (f.IsInitOnly && !Wiring.IsEngineType(f.DeclaringType)) continue;
-				f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
+				object v = f.GetValue(src), c = CopyValue(v, map, depth);
+				// a value of a class the engine does not serialize (no [Serializable]) is not taken over: the clone keeps its own
+				if (c != null || v == null) f.SetValue(dst, c);
 			}
 		}
 

@@ -23,8 +23,9 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		// The state a layer is in: set by Play; its clock runs with Time.
-		class LayerState { public int hash; public string name; public float start, startNormalized; public bool sent; }
-		// designer values (scenes.txt): the state played when enabled, and "State:Message[:Seconds]" for each clip that sends an event
+		class LayerState { public int hash; public string name; public float start, startNormalized; public int sent; }
+		// designer values (scenes.txt): the state played when enabled, and "State:Message[:Seconds]" for each event a clip sends (a state's
+		// events listed in the order they come)
 		string entry;
 		string[] events = new string[0];
 
@@ -78,20 +79,20 @@ namespace UnityEngine
 
 		void OnEnable() { if (!string.IsNullOrEmpty(entry)) Play(entry, 0, 0f); }
 
-		// a clip's event: sent to this object once its state has played the clip's length
+		// a clip's events: each sent to this object once its state has played that long (the state's next unsent one, one a frame)
 		void Update()
 		{
 			foreach (var kv in new List<KeyValuePair<int, LayerState>>(layers))
 			{
 				var s = kv.Value;
-				if (s.sent) continue;
+				int k = 0;
 				foreach (var e in events)
 				{
 					var p = e.Split(':');
-					if (p.Length < 2 || StringToHash(p[0].Trim()) != s.hash) continue;
+					if (p.Length < 2 || StringToHash(p[0].Trim()) != s.hash || k++ < s.sent) continue;
 					float length = p.Length > 2 ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : 1f;
 					if (Time.time - s.start + s.startNormalized * length < length) break;
-					s.sent = true;
+					s.sent++;
 					gameObject.SendMessage(p[1].Trim(), SendMessageOptions.RequireReceiver);
 					break;
 				}
