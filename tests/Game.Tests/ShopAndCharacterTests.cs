@@ -8,12 +8,12 @@ using Xunit;
 
 /// <summary>The game-server stand-in keeping its state in a file, so that a test can give a user what a player would have earned
 /// (stopped, the file changed, started again on the same port).</summary>
-public sealed class KeptStateServerFixture : IDisposable
+public sealed class CharacterStateServerFixture : IDisposable
 {
 	readonly string statePath = Path.Combine(Path.GetTempPath(), "shop-server-" + Guid.NewGuid().ToString("N") + ".json");
 	Process server;
 
-	public KeptStateServerFixture() { Start(); }
+	public CharacterStateServerFixture() { Start(); }
 
 	void Start()
 	{
@@ -22,10 +22,17 @@ public sealed class KeptStateServerFixture : IDisposable
 		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
 		{ RedirectStandardOutput = true, UseShellExecute = false };
 		psi.Environment["GAME_SERVER_STATE"] = statePath;
-		server = Process.Start(psi);
-		string line;
-		while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+		// the port may still be held a moment by the server that had it before (it then exits without listening)
+		for (int tries = 0; tries < 20; tries++, System.Threading.Thread.Sleep(500))
+		{
+			server = Process.Start(psi);
+			string line;
+			while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+			if (line != null) return;
+		}
 	}
+
+	void Stop() { if (!server.HasExited) { server.Kill(true); server.WaitForExit(); } }
 
 	/// <summary>The user as the server keeps it (saved after every request).</summary>
 	public JsonNode User(string username) => JsonNode.Parse(File.ReadAllText(statePath))["Users"][username];
@@ -33,8 +40,7 @@ public sealed class KeptStateServerFixture : IDisposable
 	/// <summary>Gives the user a second character (2) and the skins 2 and 3.</summary>
 	public void GiveSecondCharacterAndSkin(string username)
 	{
-		server.Kill(true);
-		server.WaitForExit();
+		Stop();
 		var state = JsonNode.Parse(File.ReadAllText(statePath));
 		var user = state["Users"][username];
 		user["Characters"]["2"] = new JsonObject { ["Level"] = 1, ["Exp"] = 0, ["SkinId"] = 3 };
@@ -46,16 +52,16 @@ public sealed class KeptStateServerFixture : IDisposable
 
 	public void Dispose()
 	{
-		if (!server.HasExited) server.Kill(true);
+		Stop();
 		File.Delete(statePath);
 	}
 }
 
 /// <summary>Issue 27: the shop (unpaid orb pack, items bought for orbs) and the character screens (skin, exp items, select).</summary>
-public class ShopAndCharacterTests : IClassFixture<KeptStateServerFixture>
+public class ShopAndCharacterTests : IClassFixture<CharacterStateServerFixture>
 {
-	readonly KeptStateServerFixture server;
-	public ShopAndCharacterTests(KeptStateServerFixture server) { this.server = server; }
+	readonly CharacterStateServerFixture server;
+	public ShopAndCharacterTests(CharacterStateServerFixture server) { this.server = server; }
 
 	const string Dialog = "dialogController/_dialogs/Dialog(Clone)";
 
