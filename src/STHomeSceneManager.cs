@@ -186,6 +186,19 @@ public class STHomeSceneManager : STSceneController<STHomeSceneManager>
 
         // Badge counts are refreshed on every Start; failures are ignored.
         SendCheckHomeSceneUpdateCountRequest();
+        SendFriendGetApplyCountRequest();
+    }
+
+    /// <summary>
+    /// The footer's friend badge: the friend applications received and not yet answered.
+    /// </summary>
+    void SendFriendGetApplyCountRequest()
+    {
+        var request = HttpRequestCreator.FriendGetApplyForCount(
+            (jd) => SingletonMonoBehaviour<STRootSceneManager>.Instance.SetFriendBadgeCount(STJsonHelper.getInt(jd, "apply_count")),
+            SendCheckHomeSceneUpdateCountRequestError);
+        request.SetIsRetry(false);
+        request.send();
     }
 
     void SendCheckHomeSceneUpdateCountRequest()

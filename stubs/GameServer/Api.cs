@@ -171,7 +171,7 @@ public partial class Server
 		};
 		u.Items[ORB] = 10; u.Items[BOOST] = 3; u.Items[RUNE] = 2; u.Items[EXP_ITEM] = 5;
 		u.Characters[1] = new Character { SkinId = 1 };
-		u.Skins.Add(1); u.Icons.Add(1); u.Titles.Add(1);
+		u.Skins.Add(1); u.Icons.UnionWith(new[] { 1, 2 }); u.Titles.UnionWith(new[] { 1, 2 });
 		u.FriendMax = Config("default_friend_max_count", 20);
 		Store.Users[u.Id] = u;
 		SendMail(u, "Welcome", "A present for joining.", KIND_ITEM, ORB, 10);

@@ -30,6 +30,7 @@ namespace UnityEngine
 	//                                                                      components point at: in no scene, never active, Instantiate clones
 	//                                                                      it with its values and listeners; fields and '@*Name' bind to it
 	//   component := TypeName [ '(' assign { ',' assign } ')' ]           TypeName: simple or full name (Game, UnityEngine, Plugins)
+	//              | 'GameObject(active=false)'                            the object starts inactive (as the designer left it)
 	//   assign    := member '=' value                                      a field or property, public or not, also inherited
 	//   value     := '"' text '"' | text up to ',' or ')'
 	//              | '@' Root/Child/Leaf                                   that object of the scene (made if only named here): the GameObject,
@@ -129,6 +130,8 @@ namespace UnityEngine
 				{
 					int p = comp.IndexOf('(');
 					string typeName = (p < 0 ? comp : comp.Substring(0, p)).Trim();
+					// the object's own designer value: GameObject(active=false), an object the designer left inactive
+					if (typeName == "GameObject") { go.activeSelfFlag = !System.Text.RegularExpressions.Regex.IsMatch(comp, @"\bactive\s*=\s*false\b"); continue; }
 					var type = TypeResolver.Find(typeName);
 					if (type == null || !typeof(Component).IsAssignableFrom(type))
 					{
