@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,14 +7,6 @@ using Xunit;
 public class FriendTests : IClassFixture<GameServerFixture>
 {
 	public FriendTests(GameServerFixture server) { }
-
-	/// <summary>A new app on the data folder (a new device if null). The local database handle is an app-lifetime static, as
-	/// STSceneLoader's stack is, so it goes with the old app: else it points at the last device's (maybe deleted) folder.</summary>
-	static GameDriver Launch(string dataPath = null)
-	{
-		typeof(DatabaseManager).GetField("_myDataBase", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		return new GameDriver(dataPath);
-	}
 
 	static bool Shows(GameDriver d, string path, string text) => d.Pump(10, () => GameDriver.Texts(path).Contains(text));
 
@@ -38,8 +29,8 @@ public class FriendTests : IClassFixture<GameServerFixture>
 	public void TwoPlayersBecomeFriendsBySearchApplyAndApprovalAndTheSlotsAreExpandedWithOrbs()
 	{
 		string a, b, pathA, pathB;
-		using (var d = Launch()) { Home(d); a = STPlayer.instance.playerData.username; pathA = d.DataPath; }
-		using (var d = Launch())
+		using (var d = new GameDriver()) { Home(d); a = STPlayer.instance.playerData.username; pathA = d.DataPath; }
+		using (var d = new GameDriver())
 		{
 			Home(d);
 			(b, pathB) = (STPlayer.instance.playerData.username, d.DataPath);
@@ -59,7 +50,7 @@ public class FriendTests : IClassFixture<GameServerFixture>
 			d.Tap("Friend/Tabs/ApplyFor");
 			Assert.True(Shows(d, "Friend/ApplyForListView", a));
 		}
-		using (var d = Launch(pathA))
+		using (var d = new GameDriver(pathA))
 		{
 			Home(d);
 			Assert.True(Shows(d, "Root/FrontCanvas/Footer/FriendBadgeView", "1"));
@@ -81,7 +72,7 @@ public class FriendTests : IClassFixture<GameServerFixture>
 			Assert.True(Shows(d, "Friend/CountLabel", "1/22"));
 			Assert.Contains((orbs - 2).ToString(), GameDriver.Texts("Root/FrontCanvas/Header/OrbCountLabel"));
 		}
-		using (var d = Launch(pathB))
+		using (var d = new GameDriver(pathB))
 		{
 			Home(d);
 			Open(d, "Root/FrontCanvas/Footer/Friend", STSceneNameConstants.STFRIEND_SCENE);
@@ -94,7 +85,7 @@ public class FriendTests : IClassFixture<GameServerFixture>
 	[Fact]
 	public void ProfileEditsShowAndStayAfterARestartAndAnEmptyNicknameIsRefused()
 	{
-		using var d = Launch();
+		using var d = new GameDriver();
 		Home(d);
 		Open(d, "Root/FrontCanvas/Header/ProfileButton/Button", STSceneNameConstants.STPROFILE_SCENE);
 		d.Tap("EditNickNameButton");

@@ -25,6 +25,8 @@ public sealed class GameDriver : IDisposable
 	void Boot()
 	{
 		STPlayer.instance = null;
+		// The local database handle lives as long as the app; each boot here is a new app (on its own data folder).
+		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		// STSceneLoader keeps its scene stack in static fields, which live as long as the app; each boot here is a new app.
 		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
 		((System.Collections.Generic.Stack<STIntent>)typeof(STSceneLoader).GetField("_intentList", flags).GetValue(null)).Clear();
