@@ -3,15 +3,10 @@ using Xunit;
 
 /// <summary>Issue 28: point events and the daily challenge with its calendar. A play's end is the result screen's part (issue 23):
 /// here its requests are sent as STResultSceneUIView sends them, after a play started from home.</summary>
-public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
+public class PointEventAndChallengeTests : IClassFixture<RankedServerFixture>
 {
-	readonly KeptStateServerFixture server;
-	public PointEventAndChallengeTests(KeptStateServerFixture server)
-	{
-		this.server = server;
-		// each test is a new app: the game's database opens under its own data folder (an earlier class may have deleted the one kept)
-		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-	}
+	readonly RankedServerFixture server;
+	public PointEventAndChallengeTests(RankedServerFixture server) { this.server = server; }
 
 	static void CloseDialogs(GameDriver d)
 	{

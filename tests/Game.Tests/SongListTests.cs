@@ -7,12 +7,12 @@ using Xunit;
 
 /// <summary>The game-server stand-in on GameServerFixture's port keeping its users in a file, so that a test gives its players a
 /// rank in the server's kept state (as a host run tries the rank-locked modes) and starts the server again.</summary>
-public sealed class KeptStateServerFixture : IDisposable
+public sealed class RankedServerFixture : IDisposable
 {
-	readonly string state = Path.Combine(Path.GetTempPath(), "kept-" + Guid.NewGuid().ToString("N") + ".server.json");
+	readonly string state = Path.Combine(Path.GetTempPath(), "ranked-" + Guid.NewGuid().ToString("N") + ".server.json");
 	Process server;
 
-	public KeptStateServerFixture() { Start(); }
+	public RankedServerFixture() { Start(); }
 
 	void Start()
 	{
@@ -21,9 +21,14 @@ public sealed class KeptStateServerFixture : IDisposable
 		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
 		{ RedirectStandardOutput = true, UseShellExecute = false };
 		psi.Environment["GAME_SERVER_STATE"] = state;
-		server = Process.Start(psi);
-		string line;
-		while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+		// the port may still be held a moment by the server that had it before (it then exits without listening)
+		for (int tries = 0; tries < 20; tries++, System.Threading.Thread.Sleep(500))
+		{
+			server = Process.Start(psi);
+			string line;
+			while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+			if (line != null) return;
+		}
 	}
 
 	void Stop() { if (!server.HasExited) { server.Kill(true); server.WaitForExit(); } }
@@ -42,15 +47,10 @@ public sealed class KeptStateServerFixture : IDisposable
 }
 
 /// <summary>Issue 22: the song list, pre-play and the play modes, driven from home.</summary>
-public class SongListTests : IClassFixture<KeptStateServerFixture>
+public class SongListTests : IClassFixture<RankedServerFixture>
 {
-	readonly KeptStateServerFixture server;
-	public SongListTests(KeptStateServerFixture server)
-	{
-		this.server = server;
-		// each test is a new app: the game's database opens under its own data folder (an earlier class may have deleted the one kept)
-		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-	}
+	readonly RankedServerFixture server;
+	public SongListTests(RankedServerFixture server) { this.server = server; }
 
 	/// <summary>From home's FREE button to the list, then a song tapped to focus it and tapped again into pre-play.</summary>
 	static void OpenPrePlay(GameDriver d, string title)

@@ -30,6 +30,7 @@ namespace UnityEngine
 	//                                                                      components point at: in no scene, never active, Instantiate clones
 	//                                                                      it with its values and listeners; fields and '@*Name' bind to it
 	//   component := TypeName [ '(' assign { ',' assign } ')' ]           TypeName: simple or full name (Game, UnityEngine, Plugins)
+	//              | 'GameObject(active=false)'                            the object starts inactive (as the designer left it)
 	//   assign    := member '=' value                                      a field or property, public or not, also inherited
 	//   value     := '"' text '"' | text up to ',' or ')'
 	//              | '@' Root/Child/Leaf                                   that object of the scene (made if only named here): the GameObject,
@@ -41,7 +42,8 @@ namespace UnityEngine
 	//                                                                      (a persistent call: a clone calls its own tree's component), with
 	//                                                                      the designer's static argument arg if given (UnityEvent only)
 	// An Animator's designer values: entry=State (played when it is enabled), events=[State:Message|State:Message:Seconds]: the
-	// message its clip sends to the Animator's object once the state has played that long (default 1 s, as AnimatorStateInfo.length).
+	// message its clip sends to the Animator's object once the state has played that long (default 1 s, as AnimatorStateInfo.length);
+	// a state's several events are listed in the order they come.
 	// e.g.  Title: Main Camera = Camera; View = TitleView(wait=1.5, mode=Normal, _start=@View/Start, _icons=[@View/A|@View/B]);
 	//              View/Start = Button(onClick=TitleView.OnStart); View/A; View/B
 	// Wiring binds a still-unset reference field to the object named like the field ("_startButton", "m_StartButton" ->
@@ -130,6 +132,8 @@ namespace UnityEngine
 				{
 					int p = comp.IndexOf('(');
 					string typeName = (p < 0 ? comp : comp.Substring(0, p)).Trim();
+					// the object's own designer value: GameObject(active=false), an object the designer left inactive
+					if (typeName == "GameObject") { go.activeSelfFlag = !System.Text.RegularExpressions.Regex.IsMatch(comp, @"\bactive\s*=\s*false\b"); continue; }
 					var type = TypeResolver.Find(typeName);
 					if (type == null || !typeof(Component).IsAssignableFrom(type))
 					{
