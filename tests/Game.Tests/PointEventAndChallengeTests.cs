@@ -6,7 +6,12 @@ using Xunit;
 public class PointEventAndChallengeTests : IClassFixture<RankedServerFixture>
 {
 	readonly RankedServerFixture server;
-	public PointEventAndChallengeTests(RankedServerFixture server) { this.server = server; }
+	public PointEventAndChallengeTests(RankedServerFixture server)
+	{
+		this.server = server;
+		// a new app knows only the master's events (another class may have registered its own in the shared master)
+		STModelManager<STEventMaster>.instance.ClearPointEvent();
+	}
 
 	static void CloseDialogs(GameDriver d)
 	{
