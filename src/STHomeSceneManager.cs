@@ -155,6 +155,7 @@ public class STHomeSceneManager : STSceneController<STHomeSceneManager>
         }
 
         SingletonMonoBehaviour<STAnalyticsController>.Instance.SendFirstTimeExperience(STAnalyticsConstants.FIRST_TIME_EXPERIENCE_HOME);
+        SingletonMonoBehaviour<STRootSceneManager>.Instance.SetupUserInformation();
 
         bool activeNewsButton = STServerConfigManager.instance.GetBool(STServerConfigConstants.SIDEMENU_NEWS_BUTTON_VISIBLE, false);
         SetSideButtonVisible(SideButtonType.NEWS, activeNewsButton);
