@@ -72,10 +72,11 @@ public class SetUpUserController : MonoBehaviour {
 
 	/// <summary>
 	/// Clears the static restore flag before leaving, so the next launch of this scene runs the
-	/// normal flow.
+	/// normal flow. The restored account has had its tutorial, so the device goes on to home.
 	/// </summary>
 	private void FinishedRestore() {
 		SetUpUserController.isRestoreMode = false;
+		DataManager.IsFirstTutorial = false;
 		this.Finished ();
 	}
 
