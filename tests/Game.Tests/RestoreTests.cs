@@ -4,7 +4,12 @@ using Xunit;
 /// <summary>Account restore from the title (issue 29): a backup made on device A is restored on a fresh device B.</summary>
 public class RestoreTests : IClassFixture<GameServerFixture>
 {
-	public RestoreTests(GameServerFixture server) { }
+	public RestoreTests(GameServerFixture server)
+	{
+		// statics that live as long as the app, left by an earlier test's app: each GameDriver here is a new app
+		FadeSceneManager.isFading = false;
+		SetUpUserController.isRestoreMode = false;
+	}
 
 	/// <summary>Sends a request the game's code builds and runs frames until it is answered.</summary>
 	static void Send(GameDriver game, System.Func<ParseMethodDelegate, CLHttpRequest> build)
@@ -59,6 +64,7 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		Assert.Equal(new[] { "LOCALAZATION_RESTORE_FAILD" }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
 		b.Tap("ConsentAlertPanel(Clone)/OkButton");
 		b.WaitFor(SceneNameConstants.START_SCENE);
+		Assert.True(b.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old title did not end");
 
 		// the app started again: the right password restores A into this device's account
 		b.Restart();

@@ -5,7 +5,12 @@ using Xunit;
 /// <summary>The root (issue 20): footer tabs, header counts, the game's texts, the login's error path; played from the title.</summary>
 public class RootTests : IClassFixture<GameServerFixture>
 {
-	public RootTests(GameServerFixture server) { }
+	public RootTests(GameServerFixture server)
+	{
+		// statics that live as long as the app, left by an earlier test's app: each GameDriver here is a new app
+		FadeSceneManager.isFading = false;
+		SetUpUserController.isRestoreMode = false;
+	}
 
 	static void Shown(GameDriver game, string path) =>
 		Assert.True(game.Pump(60, () => EngineHost.FindActive(path) != null), "not shown: " + path);
@@ -56,6 +61,7 @@ public class RootTests : IClassFixture<GameServerFixture>
 		Assert.Equal(new[] { "LOCALAZATION_CONNECTION_ERRORLOCALAZATION_MAINTENANCE_PLAY_BUTTON_TEXT" }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
 		game.Tap("ConsentAlertPanel(Clone)/OkButton");
 		game.WaitFor(SceneNameConstants.LIST_SCENE);
+		Assert.True(game.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old song list did not end");
 		Assert.False(GameDriver.IsLoaded("STRootScene"));
 	}
 }
