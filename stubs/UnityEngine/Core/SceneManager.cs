@@ -40,7 +40,8 @@ namespace UnityEngine
 	//                                                                      calling Method on the owner tree's/scene's component of TypeName
 	//                                                                      (a persistent call: a clone calls its own tree's component)
 	// An Animator's designer values: entry=State (played when it is enabled), events=[State:Message|State:Message:Seconds]: the
-	// message its clip sends to the Animator's object once the state has played that long (default 1 s, as AnimatorStateInfo.length).
+	// message its clip sends to the Animator's object once the state has played that long (default 1 s, as AnimatorStateInfo.length);
+	// a state's several events are listed in the order they come.
 	// e.g.  Title: Main Camera = Camera; View = TitleView(wait=1.5, mode=Normal, _start=@View/Start, _icons=[@View/A|@View/B]);
 	//              View/Start = Button(onClick=TitleView.OnStart); View/A; View/B
 	// Wiring binds a still-unset reference field to the object named like the field ("_startButton", "m_StartButton" ->
@@ -260,6 +261,9 @@ namespace UnityEngine
 			}
 			if (v.StartsWith("@")) return Ref(v.Substring(1), t, scene);
 			if (t.IsEnum) return Enum.Parse(t, v, true);
+			// a value type made from a number (LayerMask): through its conversion from int
+			var fromInt = t.GetMethod("op_Implicit", new[] { typeof(int) });
+			if (fromInt != null && fromInt.ReturnType == t && int.TryParse(v, out int iv)) return fromInt.Invoke(null, new object[] { iv });
 			if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
 			return System.Convert.ChangeType(v, t, ci);
 		}
