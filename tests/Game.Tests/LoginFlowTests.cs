@@ -35,6 +35,9 @@ public class LoginFlowTests : IClassFixture<GameServerFixture>, IDisposable
 	{
 		EngineHost.Reset();
 		Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", oldDataPath);
+		// The next test is a new app: it opens its own database under its own persistentDataPath, not this deleted one.
+		DatabaseManager.myDataBase.Close();
+		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		try { if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true); } catch (IOException) { }
 	}
 
