@@ -106,14 +106,14 @@ public class OptionTests : IClassFixture<GameServerFixture>
 		game.Tap("Option/TabMenu/BackupTab");
 		game.Type("Option/Backup/PasswordInput", "abc");
 		game.Tap("Option/Backup/BackupButton");
-		Assert.Contains("LOCALAZATION_SEND_INPUT_ALL", GameDriver.Texts("dialogController"));
+		Assert.Contains("Please fill in every field.", GameDriver.Texts("dialogController"));
 		TapDialog(game, "OK");
 
 		game.Type("Option/Backup/PasswordInput", "secret1");
 		game.Tap("Option/Backup/BackupButton");
-		Assert.Contains("LOCALAZATION_SEND_ATTENCTION", GameDriver.Texts("dialogController"));
+		Assert.Contains("Send it?", GameDriver.Texts("dialogController"));
 		TapDialog(game, "OK");
-		Assert.True(game.Pump(10, () => GameDriver.Texts("dialogController").Contains("LOCALIZATION_COMPLETE_BACKUP")), "the backup was not made");
+		Assert.True(game.Pump(10, () => GameDriver.Texts("dialogController").Contains("The backup is made. Keep your User ID and password.")), "the backup was not made");
 		TapDialog(game, "OK");
 
 		Assert.Equal(new[] { STUserHelper.GetUserName() }, GameDriver.Texts("Option/Backup/_userIdInput"));
@@ -142,13 +142,13 @@ public class OptionTests : IClassFixture<GameServerFixture>
 		game.Type("Contact/MailAdressInput", "player@example.com");
 		game.Type("Contact/TitleInput", "Hello");
 		game.Tap("Contact/SubmitButton");
-		Assert.Contains("LOCALAZATION_SEND_INPUT_ALL", GameDriver.Texts("dialogController"));
+		Assert.Contains("Please fill in every field.", GameDriver.Texts("dialogController"));
 		TapDialog(game, "OK");
 
 		game.Type("Contact/BodyInput", "The notes are late");
 		game.Tap("Contact/SubmitButton");
 		TapDialog(game, "OK");
-		Assert.True(game.Pump(10, () => GameDriver.Texts("dialogController").Contains("LOCALAZATION_SEND")), "the message was not sent");
+		Assert.True(game.Pump(10, () => GameDriver.Texts("dialogController").Contains("Sent.")), "the message was not sent");
 		Assert.Equal("", EngineHost.FindActive("Contact/BodyInput").GetComponent<InputField>().text);
 	}
 }
