@@ -24,13 +24,17 @@ public sealed class GameDriver : IDisposable
 
 	void Boot()
 	{
+		// Statics live as long as the app (STSceneLoader's scene stack, the player, the local database handle of the last app's
+		// data folder, the fade lock, the restore mode); each boot here is a new app.
 		STPlayer.instance = null;
-		// The local database handle lives as long as the app; each boot here is a new app (on its own data folder).
-		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-		// STSceneLoader keeps its scene stack in static fields, which live as long as the app; each boot here is a new app.
 		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
 		((System.Collections.Generic.Stack<STIntent>)typeof(STSceneLoader).GetField("_intentList", flags).GetValue(null)).Clear();
 		((System.Collections.Generic.List<string>)typeof(STSceneLoader).GetField("_removeSceneNameList", flags).GetValue(null)).Clear();
+		var db = typeof(DatabaseManager).GetField("_myDataBase", flags);
+		(db.GetValue(null) as SQLiteDB)?.Close();
+		db.SetValue(null, null);
+		FadeSceneManager.isFading = false;
+		SetUpUserController.isRestoreMode = false;
 		EngineHost.Boot();
 		Pump(1);
 	}

@@ -119,6 +119,7 @@ public class NetworkDataParserTests
 			"{'mission_id':3,'count_for_clear':1,'status':" + (int)MissionState.RECIEVED + ",'start_date_time':'','time_to_complete':''}]}"));
 		Assert.Null(daily.FindUserDailyMissionById(3));
 		Assert.Equal(7, daily.canExecuteCount);
+		daily.ClearUserDailyMission();   // the manager lives as long as the test process; a later test's app starts without these
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>Account restore from the title (issue 29): a backup made on device A is restored on a fresh device B.</summary>
 public class RestoreTests : IClassFixture<GameServerFixture>
 {
-	public RestoreTests(GameServerFixture server) { RootTests.NewApp(); }
+	public RestoreTests(GameServerFixture server) { }
 
 	/// <summary>Sends a request the game's code builds and runs frames until it is answered.</summary>
 	static void Send(GameDriver game, System.Func<ParseMethodDelegate, CLHttpRequest> build)
@@ -40,7 +40,6 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 			Send(a, ok => HttpRequestCreator.CreateBackupRequest("pass1234", ok, null));
 		}
 
-		RootTests.NewApp();
 		using var b = new GameDriver();
 		b.WaitFor(STSceneNameConstants.STSTART_SCENE);
 		b.Tap("Title/DataRestoreButton/Button");

@@ -5,17 +5,7 @@ using Xunit;
 /// <summary>The root (issue 20): footer tabs, header counts, the game's texts, the login's error path; played from the title.</summary>
 public class RootTests : IClassFixture<GameServerFixture>
 {
-	public RootTests(GameServerFixture server) { NewApp(); }
-
-	/// <summary>Statics that live as long as the app, left by an earlier test's app: each GameDriver here is a new app, with its
-	/// own database under its own data folder.</summary>
-	internal static void NewApp()
-	{
-		FadeSceneManager.isFading = false;
-		SetUpUserController.isRestoreMode = false;
-		DatabaseManager.myDataBase.Close();
-		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-	}
+	public RootTests(GameServerFixture server) { }
 
 	static void Shown(GameDriver game, string path) =>
 		Assert.True(game.Pump(60, () => EngineHost.FindActive(path) != null), "not shown: " + path);
