@@ -19,6 +19,12 @@ public class GameSceneManager : AbstractGameSceneManager
     // HPが尽きて失敗したか (STのゲーム画面)
     public bool isGameOver = false;
 
+    // STのゲーム画面のヘッダー (スコア、コンボ、HP) と判定画像
+    [SerializeField]
+    private STGameSceneHeaderView _headerView;
+    [SerializeField]
+    private STJudgeImageView _judgeImageView;
+
     public static GameSceneManager Instance
     {
         get { return (GameSceneManager)s_instance; }
@@ -186,6 +192,16 @@ public class GameSceneManager : AbstractGameSceneManager
         GameSceneScoreManager.s_instance.UpdateScore((int)judgeInfo.judgeType);
         GameSceneMenuManager.s_instance.UpdateScoreLabel();
         GameSceneMenuManager.s_instance.UpdateComboLabel();
+        // ST: ヘッダーのスコアとコンボ、ミスでHPが減る、判定画像
+        _headerView.UpdateScore();
+        _headerView.UpdateCombo();
+        if (judgeInfo.judgeType == GameSceneConstants.JudgeType.MISS)
+        {
+            bool isChangedHp;
+            hpManager.Damage(STGameHpManager.MISS_DAMANGE, out isChangedHp);
+            if (isChangedHp) _headerView.UpdateHp();
+        }
+        _judgeImageView.PlayJudgeTextAnimation((int)judgeInfo.judgeType);
         base.NoteTouchedAction(judgeInfo, guidPosition, note);
         GameSceneEffectManager.s_instance.PlayComboCountUpEffect();
         if (!(GameSceneScoreManager.s_instance.IsFinishedGame())) return;
