@@ -68,7 +68,7 @@ public class TutorialTests : IClassFixture<GameServerFixture>
 /// meanwhile.</summary>
 public sealed class NotePlayer
 {
-	readonly HashSet<BaseNoteController> seen = new HashSet<BaseNoteController>();
+	readonly HashSet<(BaseNoteController, int)> seen = new HashSet<(BaseNoteController, int)>();   // a pooled note comes again with another id
 	readonly Queue<BaseNoteController> arrived = new Queue<BaseNoteController>();
 	readonly Func<BaseNoteController, bool> wanted;
 	IEnumerator<bool> gesture;
@@ -106,7 +106,7 @@ public sealed class NotePlayer
 		foreach (var note in UnityEngine.Object.FindObjectsOfType<BaseNoteController>())
 		{
 			var mover = note.GetComponent<NoteMoveController>();
-			if (!mover.enabled || note.transform.localScale.x < 1f || note.m_noteVariables.IsHoldEnd() || !seen.Add(note)) continue;
+			if (!mover.enabled || note.transform.localScale.x < 1f || note.m_noteVariables.IsHoldEnd() || !seen.Add((note, note.m_noteVariables.noteID))) continue;
 			if (wanted(note)) arrived.Enqueue(note);
 		}
 	}
