@@ -6,6 +6,7 @@ using System.Text;
 
 namespace UnityEngine
 {
+	public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
 	public class RuntimeAnimatorController : Object { }
 	public class AnimatorOverrideController : RuntimeAnimatorController { }
 	public class AnimationClip : Object { }
@@ -32,6 +33,9 @@ namespace UnityEngine
 		readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+		// UnscaledTime: its states (and their events) run on while Time.timeScale is 0 (a pause menu's)
+		public AnimatorUpdateMode updateMode { get; set; }
+		float Now => updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledTime : Time.time;
 
 		public static int StringToHash(string name)
 		{
@@ -64,7 +68,7 @@ namespace UnityEngine
 			LayerState s;
 			bool same = layers.TryGetValue(l, out s) && s.hash == hash;
 			if (same && float.IsNegativeInfinity(normalizedTime)) return;
-			layers[l] = new LayerState { hash = hash, name = name, start = Time.time, startNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime };
+			layers[l] = new LayerState { hash = hash, name = name, start = Now, startNormalized = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime };
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -73,7 +77,7 @@ namespace UnityEngine
 			if (!layers.TryGetValue(layerIndex, out s)) return new AnimatorStateInfo();
 			string layerName = layerIndex == 0 ? "Base Layer" : "Layer" + layerIndex;
 			int path = s.name == null ? s.hash : s.name.Contains(".") ? StringToHash(s.name) : StringToHash(layerName + "." + s.name);
-			return new AnimatorStateInfo { nameHash = s.hash, pathHash = path, time = s.startNormalized + (Time.time - s.start) };
+			return new AnimatorStateInfo { nameHash = s.hash, pathHash = path, time = s.startNormalized + (Now - s.start) };
 		}
 
 		void OnEnable() { if (!string.IsNullOrEmpty(entry)) Play(entry, 0, 0f); }
@@ -90,7 +94,7 @@ namespace UnityEngine
 					var p = e.Split(':');
 					if (p.Length < 2 || StringToHash(p[0].Trim()) != s.hash) continue;
 					float length = p.Length > 2 ? float.Parse(p[2], System.Globalization.CultureInfo.InvariantCulture) : 1f;
-					if (Time.time - s.start + s.startNormalized * length < length) break;
+					if (Now - s.start + s.startNormalized * length < length) break;
 					s.sent = true;
 					gameObject.SendMessage(p[1].Trim(), SendMessageOptions.RequireReceiver);
 					break;
