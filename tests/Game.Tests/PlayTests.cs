@@ -30,10 +30,11 @@ public class PlayTests : IClassFixture<GameServerFixture>
 		using var game = new GameDriver();
 		StartTheFirstSong(game);
 		// every third note is left to pass
-		int seen = 0;
+		int failures = EngineHost.Exceptions.Count, seen = 0;
 		var player = new NotePlayer(n => ++seen % 3 != 0);
 		Assert.True(player.Play(200, () => GameDriver.IsLoaded(STSceneNameConstants.STRESULT_SCENE)), "the play did not reach the result");
 		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.GAME_SCENE));
+		Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
 		Assert.True(game.Pump(30, () => GameDriver.Texts("Result/GotItemsPhaseView/DeltaText").Length > 0), "no exp shown");
 
 		var play = STPlayDataManager.instance.currentPlayData;

@@ -18,6 +18,7 @@ public class TutorialTests : IClassFixture<GameServerFixture>
 		game.Tap("Title/TapToStartButton/Button");
 		game.WaitFor(STSceneNameConstants.TUTORIAL_SCENE, 60);
 
+		int failures = EngineHost.Exceptions.Count;
 		var player = new NotePlayer();
 		var judged = new HashSet<string>();
 		var judgeText = EngineHost.FindActive("m_judgeTextSpriteRenderer").GetComponent<SpriteRenderer>();
@@ -27,6 +28,7 @@ public class TutorialTests : IClassFixture<GameServerFixture>
 			return GameDriver.IsLoaded(STSceneNameConstants.STFIRST_LOGIN_SCENE);
 		}), "the tutorial did not end");
 		Assert.Equal(5, player.PartsSeen);
+		Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
 		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.TUTORIAL_SCENE));
 		Assert.Contains("m_judgeTextSprites0", judged);   // PERFECT shown
 	}

@@ -41,6 +41,7 @@ namespace UnityEngine
 	//                                                                      (a persistent call: a clone calls its own tree's component)
 	// An Animator's designer values: entry=State (played when it is enabled), events=[State:Message|State:Message:Seconds]: the
 	// message its clip sends to the Animator's object once the state has played that long (default 1 s, as AnimatorStateInfo.length).
+	// A Transform's: tag=Name (the object's tag), componentsListed=true (GetComponent of a type the line does not give it answers null).
 	// e.g.  Title: Main Camera = Camera; View = TitleView(wait=1.5, mode=Normal, _start=@View/Start, _icons=[@View/A|@View/B]);
 	//              View/Start = Button(onClick=TitleView.OnStart); View/A; View/B
 	// Wiring binds a still-unset reference field to the object named like the field ("_startButton", "m_StartButton" ->

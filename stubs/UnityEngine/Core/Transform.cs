@@ -16,6 +16,9 @@ namespace UnityEngine
 		internal Quaternion localRot = Quaternion.identity;
 		internal Vector3? eulerHint;
 		protected internal Transform() { }
+		// a designer value of scenes.txt (Transform(componentsListed=true)): the line lists all of this object's components, so
+		// GetComponent of one it lacks answers null, as the finished prefab does, instead of adding it
+		internal bool componentsListed { get => !go.wired; set => go.wired = !value; }
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
 		public void SetParent(Transform p) => SetParent(p, true);
