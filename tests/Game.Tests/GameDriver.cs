@@ -25,6 +25,8 @@ public sealed class GameDriver : IDisposable
 	void Boot()
 	{
 		STPlayer.instance = null;
+		// The local database handle lives as long as the app; each boot here is a new app (on its own data folder).
+		typeof(DatabaseManager).GetField("_myDataBase", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		// STSceneLoader keeps its scene stack in static fields, which live as long as the app; each boot here is a new app.
 		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
 		((System.Collections.Generic.Stack<STIntent>)typeof(STSceneLoader).GetField("_intentList", flags).GetValue(null)).Clear();
@@ -97,11 +99,13 @@ public sealed class GameDriver : IDisposable
 	public void LogInToHome()
 	{
 		WaitFor(STSceneNameConstants.STSTART_SCENE);
+		Pump(1);   // the title takes taps once its opening has run
 		Tap("Title/TapToStartButton/Button");
 		Assert.True(Pump(60, () => IsLoaded(STSceneNameConstants.TUTORIAL_SCENE) || IsLoaded(STSceneNameConstants.STHOME_SCENE)), "the login did not end");
 		if (IsLoaded(STSceneNameConstants.STHOME_SCENE)) return;
 		Restart();
 		WaitFor(STSceneNameConstants.STSTART_SCENE);
+		Pump(1);
 		Tap("Title/TapToStartButton/Button");
 		WaitFor(STSceneNameConstants.STHOME_SCENE, 60);
 		Pump(1);
