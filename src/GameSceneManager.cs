@@ -19,6 +19,12 @@ public class GameSceneManager : AbstractGameSceneManager
     // HPが尽きて失敗したか (STのゲーム画面)
     public bool isGameOver = false;
 
+    // STのゲーム画面のヘッダー (スコア、コンボ、HP) と判定画像
+    [SerializeField]
+    private STGameSceneHeaderView _headerView;
+    [SerializeField]
+    private STJudgeImageView _judgeImageView;
+
     public static GameSceneManager Instance
     {
         get { return (GameSceneManager)s_instance; }
@@ -32,6 +38,8 @@ public class GameSceneManager : AbstractGameSceneManager
         DataManager.GetInstance().playData.ResetScoreData();
         DataUtility.SetOrientation();
         AbstractGameSceneManager.s_instance = this;
+        // ST: HPは最大から (ヘッダーのゲージがStartで読む)
+        hpManager.Setup();
         base.Awake();
     }
 
@@ -67,26 +75,15 @@ public class GameSceneManager : AbstractGameSceneManager
     }
 
     /// <summary>
-    /// Stops the guide and background effects, waits 1 s, plays the finish UI, then after 2 more
-    /// seconds shows an ad or opens the results.
+    /// Stops the guide and background effects, waits 1 s, then plays the finish UI.
     /// </summary>
     IEnumerator FinishedGame()
     {
         GuidEffectManager.s_instance.OnFinishedGame();
         GameSceneEffectManager.s_instance.StopBackGroundParticles();
         yield return new WaitForSeconds(1);
+        // ST: the finish clip's event (STGameSceneCanvasView.OnGameFinishAnimationFinish) moves on to STResultScene
         GameSceneMenuManager.s_instance.GameFinishedAnimation();
-        yield return new WaitForSeconds(2);
-
-        if (!UnityAdsManager.IsPayedAdsHide() && UnityAdsManager.isAdsPlay)
-        {
-            PlayAds();
-        }
-        else
-        {
-            LoadResultScene();
-        }
-
     }
 
     /// <summary>
@@ -195,6 +192,16 @@ public class GameSceneManager : AbstractGameSceneManager
         GameSceneScoreManager.s_instance.UpdateScore((int)judgeInfo.judgeType);
         GameSceneMenuManager.s_instance.UpdateScoreLabel();
         GameSceneMenuManager.s_instance.UpdateComboLabel();
+        // ST: ヘッダーのスコアとコンボ、ミスでHPが減る、判定画像
+        _headerView.UpdateScore();
+        _headerView.UpdateCombo();
+        if (judgeInfo.judgeType == GameSceneConstants.JudgeType.MISS)
+        {
+            bool isChangedHp;
+            hpManager.Damage(STGameHpManager.MISS_DAMANGE, out isChangedHp);
+            if (isChangedHp) _headerView.UpdateHp();
+        }
+        _judgeImageView.PlayJudgeTextAnimation((int)judgeInfo.judgeType);
         base.NoteTouchedAction(judgeInfo, guidPosition, note);
         GameSceneEffectManager.s_instance.PlayComboCountUpEffect();
         if (!(GameSceneScoreManager.s_instance.IsFinishedGame())) return;
