@@ -86,7 +86,7 @@ public class ShopAndCharacterTests : IClassFixture<CharacterStateServerFixture>
 		for (int i = 0; i < 2; i++)
 		{
 			game.Tap("OrbShopItem(Clone)/PurchaseButton");
-			Assert.Equal(new[] { "LOCALIZATION_ERROR", "LOCALIZATION_IAP_FAIL_PURCHASE", "OK" }, GameDriver.Texts(Dialog));
+			Assert.Equal(new[] { "Error", "The purchase failed.", "OK" }, GameDriver.Texts(Dialog));
 			Assert.Equal(10, STModelManager<STItemManager>.instance.GetItemCount(ItemType.ORB));
 			Assert.Equal(10, (int)server.User(PlayerPrefs.GetString(NetworkConstants.USERNAME))["Items"]["0"]);
 			game.Tap("NormalButton(Clone)[OK]");
@@ -117,7 +117,7 @@ public class ShopAndCharacterTests : IClassFixture<CharacterStateServerFixture>
 		game.Tap("BoostToggleButton");
 		game.Tap("BoostShopItem(Clone)/PurchaseButton");
 		game.Tap("OrbPriceButton(Clone)");
-		Assert.True(game.Pump(5, () => GameDriver.Texts(Dialog).Contains("LOCALIZATION_NOT_ENOUGH_ITEM")));
+		Assert.True(game.Pump(5, () => GameDriver.Texts(Dialog).Contains("Not enough Orb.")));
 		game.Tap("NormalButton(Clone)[OK]");
 		Assert.True(game.Pump(3, () => GameDriver.Texts("Shop/TitleLabel").Single() == "LOCALIZATION_ORB"));
 		Assert.Equal("3", Header("BoostCountLabel"));
@@ -149,7 +149,7 @@ public class ShopAndCharacterTests : IClassFixture<CharacterStateServerFixture>
 		game.Tap("PlusButton");
 		Assert.Equal("2", GameDriver.Texts(Dialog + "/ExpDialogBody(Clone)/LevelText").Single());
 		Assert.Contains("100", GameDriver.Texts(Dialog + "/ExpDialogBody(Clone)/_expGaugeView"));
-		game.Tap("PositiveButton(Clone)[LOCALIZATION_POWER_UP]");
+		game.Tap("PositiveButton(Clone)[Power up]");
 		Reach(game, STSceneNameConstants.STCHARACER_EXP_ANIMATION_SCENE);
 		Assert.Equal("1", GameDriver.Texts("CharacterExp/_beforeLevelText").Single());
 		Assert.Equal("2", GameDriver.Texts("CharacterExp/_afterLevelText").Single());

@@ -135,7 +135,7 @@ public class SongListTests : IClassFixture<RankedServerFixture>
 		using var d = new GameDriver();
 		d.LogInToHome();
 		d.Tap("Home/GameModeButtons3");
-		Assert.Contains("LOCALIZATION_RANDOM_NOT_UNLOCKED_MESSAGE", GameDriver.Texts("dialogController"));
+		Assert.Contains("Random mode unlocks at rank 10.", GameDriver.Texts("dialogController"));
 		CloseDialogs(d);
 		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.STGAMESTART_SCENE));
 

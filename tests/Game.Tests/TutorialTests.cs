@@ -18,6 +18,7 @@ public class TutorialTests : IClassFixture<GameServerFixture>
 		game.Tap("Title/TapToStartButton/Button");
 		game.WaitFor(STSceneNameConstants.TUTORIAL_SCENE, 60);
 
+		int failures = EngineHost.Exceptions.Count;
 		var player = new NotePlayer();
 		var judged = new HashSet<string>();
 		var judgeText = EngineHost.FindActive("m_judgeTextSpriteRenderer").GetComponent<SpriteRenderer>();
@@ -27,6 +28,7 @@ public class TutorialTests : IClassFixture<GameServerFixture>
 			return GameDriver.IsLoaded(STSceneNameConstants.STFIRST_LOGIN_SCENE);
 		}), "the tutorial did not end");
 		Assert.Equal(5, player.PartsSeen);
+		Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
 		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.TUTORIAL_SCENE));
 		Assert.Contains("m_judgeTextSprites0", judged);   // PERFECT shown
 	}
@@ -68,7 +70,7 @@ public class TutorialTests : IClassFixture<GameServerFixture>
 /// meanwhile.</summary>
 public sealed class NotePlayer
 {
-	readonly HashSet<BaseNoteController> seen = new HashSet<BaseNoteController>();
+	readonly HashSet<(BaseNoteController, int)> seen = new HashSet<(BaseNoteController, int)>();   // a pooled note comes again with another id
 	readonly Queue<BaseNoteController> arrived = new Queue<BaseNoteController>();
 	readonly Func<BaseNoteController, bool> wanted;
 	IEnumerator<bool> gesture;
@@ -106,7 +108,7 @@ public sealed class NotePlayer
 		foreach (var note in UnityEngine.Object.FindObjectsOfType<BaseNoteController>())
 		{
 			var mover = note.GetComponent<NoteMoveController>();
-			if (!mover.enabled || note.transform.localScale.x < 1f || note.m_noteVariables.IsHoldEnd() || !seen.Add(note)) continue;
+			if (!mover.enabled || note.transform.localScale.x < 1f || note.m_noteVariables.IsHoldEnd() || !seen.Add((note, note.m_noteVariables.noteID))) continue;
 			if (wanted(note)) arrived.Enqueue(note);
 		}
 	}
