@@ -99,14 +99,14 @@ public sealed class GameDriver : IDisposable
 	}
 
 	/// <summary>From the title to home: a new device logs in (the first start ends in the tutorial), then starts again, as a
-	/// player who skipped it would, and reaches home.</summary>
+	/// player who skipped it would, and reaches home (and waits out the loader's lock on touches).</summary>
 	public void LogInToHome()
 	{
 		WaitFor(STSceneNameConstants.STSTART_SCENE);
 		Pump(1);   // the title takes taps once its opening has run
 		Tap("Title/TapToStartButton/Button");
 		Assert.True(Pump(60, () => IsLoaded(STSceneNameConstants.TUTORIAL_SCENE) || IsLoaded(STSceneNameConstants.STHOME_SCENE)), "the login did not end");
-		if (IsLoaded(STSceneNameConstants.STHOME_SCENE)) return;
+		if (IsLoaded(STSceneNameConstants.STHOME_SCENE)) { Pump(1); return; }
 		Restart();
 		WaitFor(STSceneNameConstants.STSTART_SCENE);
 		Pump(1);
@@ -114,4 +114,47 @@ public sealed class GameDriver : IDisposable
 		WaitFor(STSceneNameConstants.STHOME_SCENE, 60);
 		Pump(1);
 	}
+}
+
+/// <summary>The game-server stand-in on GameServerFixture's port, keeping its state in a file that a test reads, or changes as a
+/// player's history would have (the server is stopped, the state edited, the server started again).</summary>
+public sealed class KeptStateServerFixture : IDisposable
+{
+	readonly string state = Path.Combine(Path.GetTempPath(), "kept-" + Guid.NewGuid().ToString("N") + ".server.json");
+	Process server;
+
+	public KeptStateServerFixture() { Start(); }
+
+	void Start()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(dir, "stubs", "GameServer"))) dir = Path.GetDirectoryName(dir);
+		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
+		{ RedirectStandardOutput = true, UseShellExecute = false };
+		psi.Environment["GAME_SERVER_STATE"] = state;
+		// the port may still be held a moment by the server that had it before (it then exits without listening)
+		for (int tries = 0; tries < 20; tries++, Thread.Sleep(500))
+		{
+			server = Process.Start(psi);
+			string line;
+			while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
+			if (line != null) return;
+		}
+	}
+
+	void Stop() { if (!server.HasExited) { server.Kill(true); server.WaitForExit(); } }
+
+	/// <summary>The user as the server keeps it (saved after every request).</summary>
+	public System.Text.Json.Nodes.JsonNode User(string username) => System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(state))["Users"][username];
+
+	public void Change(Action<System.Text.Json.Nodes.JsonNode> edit)
+	{
+		Stop();
+		var kept = System.Text.Json.Nodes.JsonNode.Parse(File.ReadAllText(state));
+		edit(kept);
+		File.WriteAllText(state, kept.ToJsonString());
+		Start();
+	}
+
+	public void Dispose() { Stop(); File.Delete(state); }
 }

@@ -1,48 +1,7 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
-
-/// <summary>The game-server stand-in on the game's port with its users kept in a file, so that a test can turn their last login
-/// back a day: their next login is a new day's first.</summary>
-public sealed class KeptStateServerFixture : IDisposable
-{
-	readonly string state = Path.Combine(Path.GetTempPath(), "home-server-" + Guid.NewGuid().ToString("N") + ".json");
-	Process server;
-
-	public KeptStateServerFixture() { Start(); }
-
-	void Start()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "stubs", "GameServer"))) dir = Path.GetDirectoryName(dir);
-		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
-		{ RedirectStandardOutput = true, UseShellExecute = false };
-		psi.Environment["GAME_SERVER_STATE"] = state;
-		server = Process.Start(psi);
-		string line;
-		while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
-	}
-
-	public void NextDay()
-	{
-		server.Kill(true);
-		server.WaitForExit();
-		var kept = JsonNode.Parse(File.ReadAllText(state));
-		foreach (var user in kept["Users"].AsObject()) user.Value["LastLogin"] = DateTime.Now.AddDays(-1);
-		File.WriteAllText(state, kept.ToJsonString());
-		Start();
-	}
-
-	public void Dispose()
-	{
-		if (!server.HasExited) server.Kill(true);
-		File.Delete(state);
-	}
-}
 
 /// <summary>Home's rewards menu and login bonus, mails, missions, driven like a player from home.</summary>
 public class HomeTests : IClassFixture<KeptStateServerFixture>
@@ -50,13 +9,9 @@ public class HomeTests : IClassFixture<KeptStateServerFixture>
 	readonly KeptStateServerFixture server;
 	public HomeTests(KeptStateServerFixture server) { this.server = server; }
 
-	/// <summary>A new player at home; the title is given the time a player takes to see it (a tap while its scene's load
-	/// still locks touches is lost).</summary>
 	static GameDriver AtHome()
 	{
 		var game = new GameDriver();
-		game.WaitFor(STSceneNameConstants.STSTART_SCENE);
-		game.Pump(1);
 		game.LogInToHome();
 		return game;
 	}
@@ -117,7 +72,7 @@ public class HomeTests : IClassFixture<KeptStateServerFixture>
 		using var game = AtHome();
 		Assert.Null(EngineHost.FindActive("LoginBounusBodyPrefab(Clone)"));
 
-		server.NextDay();
+		server.Change(kept => { foreach (var user in kept["Users"].AsObject()) user.Value["LastLogin"] = DateTime.Now.AddDays(-1); });
 		game.Restart();
 		game.WaitFor(STSceneNameConstants.STSTART_SCENE);
 		game.Pump(1);

@@ -3,10 +3,10 @@ using Xunit;
 
 /// <summary>Issue 28: point events and the daily challenge with its calendar. A play's end is the result screen's part (issue 23):
 /// here its requests are sent as STResultSceneUIView sends them, after a play started from home.</summary>
-public class PointEventAndChallengeTests : IClassFixture<RankedServerFixture>
+public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 {
-	readonly RankedServerFixture server;
-	public PointEventAndChallengeTests(RankedServerFixture server)
+	readonly KeptStateServerFixture server;
+	public PointEventAndChallengeTests(KeptStateServerFixture server)
 	{
 		this.server = server;
 		// a new app knows only the master's events (another class may have registered its own in the shared master)
@@ -92,7 +92,7 @@ public class PointEventAndChallengeTests : IClassFixture<RankedServerFixture>
 	{
 		using var d = new GameDriver();
 		d.LogInToHome();
-		server.SetRank(20);
+		server.Change(kept => { foreach (var user in kept["Users"].AsObject()) user.Value["Rank"] = 20; });
 		d.Restart();
 		d.LogInToHome();
 		CloseDialogs(d);

@@ -1,67 +1,14 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game-server stand-in keeping its state in a file, so that a test can give a user what a player would have earned
-/// (stopped, the file changed, started again on the same port).</summary>
-public sealed class CharacterStateServerFixture : IDisposable
-{
-	readonly string statePath = Path.Combine(Path.GetTempPath(), "shop-server-" + Guid.NewGuid().ToString("N") + ".json");
-	Process server;
-
-	public CharacterStateServerFixture() { Start(); }
-
-	void Start()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "stubs", "GameServer"))) dir = Path.GetDirectoryName(dir);
-		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
-		{ RedirectStandardOutput = true, UseShellExecute = false };
-		psi.Environment["GAME_SERVER_STATE"] = statePath;
-		// the port may still be held a moment by the server that had it before (it then exits without listening)
-		for (int tries = 0; tries < 20; tries++, System.Threading.Thread.Sleep(500))
-		{
-			server = Process.Start(psi);
-			string line;
-			while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
-			if (line != null) return;
-		}
-	}
-
-	void Stop() { if (!server.HasExited) { server.Kill(true); server.WaitForExit(); } }
-
-	/// <summary>The user as the server keeps it (saved after every request).</summary>
-	public JsonNode User(string username) => JsonNode.Parse(File.ReadAllText(statePath))["Users"][username];
-
-	/// <summary>Gives the user a second character (2) and the skins 2 and 3.</summary>
-	public void GiveSecondCharacterAndSkin(string username)
-	{
-		Stop();
-		var state = JsonNode.Parse(File.ReadAllText(statePath));
-		var user = state["Users"][username];
-		user["Characters"]["2"] = new JsonObject { ["Level"] = 1, ["Exp"] = 0, ["SkinId"] = 3 };
-		user["Skins"].AsArray().Add(2);
-		user["Skins"].AsArray().Add(3);
-		File.WriteAllText(statePath, state.ToJsonString());
-		Start();
-	}
-
-	public void Dispose()
-	{
-		Stop();
-		File.Delete(statePath);
-	}
-}
-
 /// <summary>Issue 27: the shop (unpaid orb pack, items bought for orbs) and the character screens (skin, exp items, select).</summary>
-public class ShopAndCharacterTests : IClassFixture<CharacterStateServerFixture>
+public class ShopAndCharacterTests : IClassFixture<KeptStateServerFixture>
 {
-	readonly CharacterStateServerFixture server;
-	public ShopAndCharacterTests(CharacterStateServerFixture server) { this.server = server; }
+	readonly KeptStateServerFixture server;
+	public ShopAndCharacterTests(KeptStateServerFixture server) { this.server = server; }
 
 	const string Dialog = "dialogController/_dialogs/Dialog(Clone)";
 
@@ -129,7 +76,14 @@ public class ShopAndCharacterTests : IClassFixture<CharacterStateServerFixture>
 		using var game = new GameDriver();
 		game.LogInToHome();
 		string username = PlayerPrefs.GetString(NetworkConstants.USERNAME);
-		server.GiveSecondCharacterAndSkin(username);
+		// a second character (2) and the skins 2 and 3, as a player would have earned them
+		server.Change(kept =>
+		{
+			var user = kept["Users"][username];
+			user["Characters"]["2"] = new JsonObject { ["Level"] = 1, ["Exp"] = 0, ["SkinId"] = 3 };
+			user["Skins"].AsArray().Add(2);
+			user["Skins"].AsArray().Add(3);
+		});
 		game.Restart();
 		game.Tap("Title/TapToStartButton/Button");
 		game.WaitFor(STSceneNameConstants.STHOME_SCENE, 60);

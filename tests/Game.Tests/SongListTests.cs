@@ -1,56 +1,12 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Text.Json.Nodes;
 using Xunit;
 
-/// <summary>The game-server stand-in on GameServerFixture's port keeping its users in a file, so that a test gives its players a
-/// rank in the server's kept state (as a host run tries the rank-locked modes) and starts the server again.</summary>
-public sealed class RankedServerFixture : IDisposable
-{
-	readonly string state = Path.Combine(Path.GetTempPath(), "ranked-" + Guid.NewGuid().ToString("N") + ".server.json");
-	Process server;
-
-	public RankedServerFixture() { Start(); }
-
-	void Start()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(dir, "stubs", "GameServer"))) dir = Path.GetDirectoryName(dir);
-		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
-		{ RedirectStandardOutput = true, UseShellExecute = false };
-		psi.Environment["GAME_SERVER_STATE"] = state;
-		// the port may still be held a moment by the server that had it before (it then exits without listening)
-		for (int tries = 0; tries < 20; tries++, System.Threading.Thread.Sleep(500))
-		{
-			server = Process.Start(psi);
-			string line;
-			while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on ")) { }
-			if (line != null) return;
-		}
-	}
-
-	void Stop() { if (!server.HasExited) { server.Kill(true); server.WaitForExit(); } }
-
-	/// <summary>Every player the server keeps gets the rank; the server starts again on it.</summary>
-	public void SetRank(int rank)
-	{
-		Stop();
-		var store = JsonNode.Parse(File.ReadAllText(state));
-		foreach (var user in store["Users"].AsObject()) user.Value["Rank"] = rank;
-		File.WriteAllText(state, store.ToJsonString());
-		Start();
-	}
-
-	public void Dispose() { Stop(); File.Delete(state); }
-}
-
 /// <summary>Issue 22: the song list, pre-play and the play modes, driven from home.</summary>
-public class SongListTests : IClassFixture<RankedServerFixture>
+public class SongListTests : IClassFixture<KeptStateServerFixture>
 {
-	readonly RankedServerFixture server;
-	public SongListTests(RankedServerFixture server) { this.server = server; }
+	readonly KeptStateServerFixture server;
+	public SongListTests(KeptStateServerFixture server) { this.server = server; }
 
 	/// <summary>From home's FREE button to the list, then a song tapped to focus it and tapped again into pre-play.</summary>
 	static void OpenPrePlay(GameDriver d, string title)
@@ -139,7 +95,7 @@ public class SongListTests : IClassFixture<RankedServerFixture>
 		CloseDialogs(d);
 		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.STGAMESTART_SCENE));
 
-		server.SetRank(10);
+		server.Change(kept => { foreach (var user in kept["Users"].AsObject()) user.Value["Rank"] = 10; });
 		d.Restart();
 		d.LogInToHome();
 		CloseDialogs(d);
