@@ -416,9 +416,10 @@ public partial class Server
 					return Answer.Ok(new JsonObject { ["daily_mission_id"] = rec.DailyMissionId, ["score"] = rec.Score, ["ranking"] = ChallengeRank(rec) });
 				}
 			case "api/get_daily_mission_result":
+				// every day the user was given a challenge, today's too before it is played (score -1: the calendar shows it unplayed)
 				return Answer.Ok(new JsonObject
 				{
-					["calendar_list"] = new JsonArray(u.Challenges.Where(x => x.Score >= 0).Select(x => (JsonNode)new JsonObject
+					["calendar_list"] = new JsonArray(u.Challenges.Select(x => (JsonNode)new JsonObject
 					{ ["daily_mission_id"] = x.DailyMissionId, ["score"] = x.Score, ["ranking"] = ChallengeRank(x), ["common_score_id"] = x.CommonScoreId, ["datetime"] = x.Date }).ToArray()),
 				});
 		}
