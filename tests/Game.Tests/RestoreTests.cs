@@ -56,7 +56,7 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		TapOk(b);
 		Shown(b, "NormalButton(Clone)[Cancel]");
 		b.Tap("NormalButton(Clone)[Cancel]");
-		Assert.Equal(new[] { "LOCALAZATION_RESTORE_FAILD" }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
+		Assert.Equal(new[] { "The restore failed." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
 		b.Tap("ConsentAlertPanel(Clone)/OkButton");
 		b.WaitFor(SceneNameConstants.START_SCENE);
 		Assert.True(b.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old title did not end");
@@ -71,7 +71,7 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		b.Tap("Backup/RestoreButton/Button");
 		TapOk(b);
 		Shown(b, "ConsentAlertPanel(Clone)/OkButton");
-		Assert.Equal(new[] { "LOCALAZATION_RESTORE_COMPLETED" }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
+		Assert.Equal(new[] { "The restore is completed." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
 		b.Tap("ConsentAlertPanel(Clone)/OkButton");
 
 		b.WaitFor(STSceneNameConstants.STHOME_SCENE, 30);

@@ -53,7 +53,7 @@ public class RootTests : IClassFixture<GameServerFixture>
 
 		// Cancel: the old consent alert; its OK goes where SetUpConnectError sends a device that downloaded once.
 		game.Tap("NormalButton(Clone)[Cancel]");
-		Assert.Equal(new[] { "LOCALAZATION_CONNECTION_ERRORLOCALAZATION_MAINTENANCE_PLAY_BUTTON_TEXT" }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
+		Assert.Equal(new[] { "Could not connect to the server. Please check your connection. Tap OK to play offline." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
 		game.Tap("ConsentAlertPanel(Clone)/OkButton");
 		game.WaitFor(SceneNameConstants.LIST_SCENE);
 		Assert.True(game.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old song list did not end");

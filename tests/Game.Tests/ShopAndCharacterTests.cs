@@ -46,7 +46,7 @@ public class ShopAndCharacterTests : IClassFixture<KeptStateServerFixture>
 	{
 		using var game = OpenShop();
 		game.Tap("RuneToggleButton");
-		Assert.Equal("LOCALIZATION_RUNE", GameDriver.Texts("Shop/TitleLabel").Single());
+		Assert.Equal("Rune", GameDriver.Texts("Shop/TitleLabel").Single());
 		Assert.Null(EngineHost.FindActive("OrbShopItem(Clone)"));
 		game.Tap("RuneShopItem(Clone)/PurchaseButton");
 		game.Tap("OrbPriceButton(Clone)");
@@ -66,7 +66,7 @@ public class ShopAndCharacterTests : IClassFixture<KeptStateServerFixture>
 		game.Tap("OrbPriceButton(Clone)");
 		Assert.True(game.Pump(5, () => GameDriver.Texts(Dialog).Contains("Not enough Orb.")));
 		game.Tap("NormalButton(Clone)[OK]");
-		Assert.True(game.Pump(3, () => GameDriver.Texts("Shop/TitleLabel").Single() == "LOCALIZATION_ORB"));
+		Assert.True(game.Pump(3, () => GameDriver.Texts("Shop/TitleLabel").Single() == "Orb"));
 		Assert.Equal("3", Header("BoostCountLabel"));
 	}
 

@@ -187,11 +187,44 @@ public static class RealTime
 	public static float deltaTime => Time.unscaledDeltaTime;
 }
 
-/// <summary>The game ships no localization file, so Get answers the key itself.</summary>
+/// <summary>As NGUI reads it: the Resources text asset "Localization", a CSV whose first row is KEY and the
+/// language names; a language the file lacks reads its first. Get answers the key itself where it has no text.</summary>
 public static class Localization
 {
+	static List<string[]> rows;
 	public static string language { get; set; } = "English";
 
-	public static string Get(string key) => key;
-	public static string Get(string key, bool warnIfMissing) => key;
+	public static string Get(string key) => Get(key, false);
+	public static string Get(string key, bool warnIfMissing)
+	{
+		if (rows == null)
+		{
+			rows = new List<string[]>();
+			TextAsset asset = Resources.Load<TextAsset>("Localization");
+			if (asset != null) foreach (string line in asset.text.Split('\n')) if (line.Trim().Length > 0) rows.Add(SplitCsv(line.TrimEnd('\r')));
+		}
+		if (rows.Count == 0 || key == null) return key;
+		int column = Math.Max(1, Array.IndexOf(rows[0], language));
+		foreach (string[] row in rows)
+			if (row[0] == key && row != rows[0]) return column < row.Length ? row[column] : key;
+		if (warnIfMissing) Debug.LogWarning("Localization key not found: '" + key + "'");
+		return key;
+	}
+
+	static string[] SplitCsv(string line)
+	{
+		var cells = new List<string>();
+		var cell = new System.Text.StringBuilder();
+		bool quoted = false;
+		for (int i = 0; i < line.Length; i++)
+		{
+			char c = line[i];
+			if (quoted && c == '"' && i + 1 < line.Length && line[i + 1] == '"') { cell.Append('"'); i++; }
+			else if (c == '"') quoted = !quoted;
+			else if (c == ',' && !quoted) { cells.Add(cell.ToString()); cell.Clear(); }
+			else cell.Append(c);
+		}
+		cells.Add(cell.ToString());
+		return cells.ToArray();
+	}
 }
