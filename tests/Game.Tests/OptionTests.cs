@@ -118,7 +118,7 @@ public class OptionTests : IClassFixture<GameServerFixture>
 
 		Assert.Equal(new[] { STUserHelper.GetUserName() }, GameDriver.Texts("Option/Backup/_userIdInput"));
 		Assert.Equal("secret1", EngineHost.FindActive("Option/Backup/PasswordInput").GetComponent<InputField>().text);
-		Assert.Equal(new[] { "LOCALAZATION_BACKUP_CONTENT" }, GameDriver.Texts("Option/Backup/_message"));
+		Assert.Equal(new[] { "Make a backup to move your data to another device. Set a password, and keep the User ID and password shown." }, GameDriver.Texts("Option/Backup/_message"));
 		Assert.False(EngineHost.FindActive("Option/Backup/BackupButton").GetComponent<Button>().interactable);
 	}
 

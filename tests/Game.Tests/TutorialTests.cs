@@ -52,7 +52,7 @@ public class TutorialTests : IClassFixture<GameServerFixture>
 		game.Type("FirstLogin/NicknameInput/InputField", "Alice");
 		game.Tap("FirstLogin/DecisionButton/Button");
 		Assert.True(game.Pump(10, () => STPlayer.instance.playerData.nickname == "Alice"), "the nickname was not accepted");
-		Assert.Contains("LOCALIZATION_FIRST_LOGIN_SCENE_MESSAGE_02", GameDriver.Texts("FirstLogin/MessageText02"));
+		Assert.Equal(new[] { "Welcome, Alice!" }, GameDriver.Texts("FirstLogin/MessageText02"));
 		// the header (hidden on this screen) carries the name
 		Assert.Equal("Alice", UnityEngine.Object.FindObjectsOfType<STUserInformationView>(true).Single().nicknameLabel.GetText());
 

@@ -98,12 +98,13 @@ namespace UnityEngine
 				if (own != null) return own;
 				if (!IsEngineType(ft))
 				{
-					// else the one object the line declares with the type (in a prefab: its own tree)
+					// else the one object the line declares with the type (in a prefab: its own tree); one the line names
+					// after a field ("_title", "m_Label") is that field's own object and not counted
 					var top = owner.transform;
 					if (owner.go.prefab || scene == null) while (top.parentT != null && top.parentT.gameObject.prefab) top = top.parentT;
 					var roots = owner.go.prefab || scene == null ? new[] { top } : scene.roots.Select(r => r.transform).ToArray();
 					var declared = roots.SelectMany(r => r.AllDescendants(true)).SelectMany(t => t.gameObject.components)
-						.Where(x => x.declared && !x.destroyed && ft.IsInstanceOfType(x)).Take(2).ToList();
+						.Where(x => x.declared && !x.destroyed && ft.IsInstanceOfType(x) && !x.gameObject.name.StartsWith("_") && !x.gameObject.name.StartsWith("m_")).Take(2).ToList();
 					if (declared.Count == 1) return declared[0];
 				}
 				if (!Lifecycle.CanAutoAdd(ft)) return null;
