@@ -73,10 +73,19 @@ public sealed class GameDriver : IDisposable
 	/// <summary>Waits (up to the seconds) for the scene to be loaded.</summary>
 	public void WaitFor(string sceneName, double seconds = 30) => Assert.True(Pump(seconds, () => IsLoaded(sceneName)), sceneName + " did not load");
 
+	/// <summary>Waits (up to the seconds) for an active object at the path.</summary>
+	public void WaitShown(string path, double seconds = 5) => Assert.True(Pump(seconds, () => EngineHost.FindActive(path) != null), "no active object: " + path);
+
+	/// <summary>Taps OK on each dialog that comes up within a second of the last.</summary>
+	public void CloseDialogs()
+	{
+		while (Pump(1, () => EngineHost.FindActive("NormalButton(Clone)[OK]") != null)) Tap("NormalButton(Clone)[OK]");
+	}
+
 	/// <summary>The host's "tap PATH", then a few frames.</summary>
 	public void Tap(string path)
 	{
-		Assert.True(Pump(5, () => EngineHost.FindActive(path) != null), "no active object: " + path);
+		WaitShown(path);
 		EngineHost.Tap(path);
 		Pump(0.2);
 	}
@@ -84,7 +93,7 @@ public sealed class GameDriver : IDisposable
 	/// <summary>The host's "type PATH TEXT", then a few frames.</summary>
 	public void Type(string path, string text)
 	{
-		Assert.True(Pump(5, () => EngineHost.FindActive(path) != null), "no active object: " + path);
+		WaitShown(path);
 		Assert.True(EngineHost.Type(path, text), "no input field on: " + path);
 		Pump(0.2);
 	}

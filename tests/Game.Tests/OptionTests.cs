@@ -28,7 +28,7 @@ public class OptionTests : IClassFixture<GameServerFixture>
 
 	static void TapDialog(GameDriver game, string label)
 	{
-		Assert.True(game.Pump(10, () => EngineHost.FindActive("NormalButton(Clone)[" + label + "]") != null), "no dialog button " + label);
+		game.WaitShown("NormalButton(Clone)[" + label + "]", 10);
 		game.Tap("NormalButton(Clone)[" + label + "]");
 		game.Pump(1);
 	}

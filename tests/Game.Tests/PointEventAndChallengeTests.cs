@@ -13,11 +13,6 @@ public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 		STModelManager<STEventMaster>.instance.ClearPointEvent();
 	}
 
-	static void CloseDialogs(GameDriver d)
-	{
-		while (d.Pump(1, () => UnityEngine.EngineHost.FindActive("NormalButton(Clone)[OK]") != null)) d.Tap("NormalButton(Clone)[OK]");
-	}
-
 	/// <summary>The play's end as the result screen sends it: the play log of the play that started (its score set as the play
 	/// leaves it), the daily challenge's score first in that mode.</summary>
 	static JsonData EndPlay(GameDriver d, int score)
@@ -66,7 +61,7 @@ public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 		// the next start: the event shows the points the play gave (500 per 1000 score at level 5)
 		d.Restart();
 		d.LogInToHome();
-		CloseDialogs(d);
+		d.CloseDialogs();
 		d.Tap("_eventButtonPrefab(Clone)");
 		d.WaitFor(STSceneNameConstants.STEVENT_SCENE);
 		d.Pump(1);
@@ -95,7 +90,7 @@ public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 		server.Change(kept => { foreach (var user in kept["Users"].AsObject()) user.Value["Rank"] = 20; });
 		d.Restart();
 		d.LogInToHome();
-		CloseDialogs(d);
+		d.CloseDialogs();
 
 		d.Tap("Home/GameModeButtons2");
 		d.WaitFor(STSceneNameConstants.STCHALLENGE_SCENE);

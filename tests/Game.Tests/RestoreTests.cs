@@ -14,13 +14,10 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		Assert.True(game.Pump(30, () => done), "no answer");
 	}
 
-	static void Shown(GameDriver game, string path) =>
-		Assert.True(game.Pump(90, () => EngineHost.FindActive(path) != null), "not shown: " + path);
-
 	/// <summary>A dialog's OK, tapped once the dialog is up (as a person would), and its close.</summary>
 	static void TapOk(GameDriver game)
 	{
-		Shown(game, "NormalButton(Clone)[OK]");
+		game.WaitShown("NormalButton(Clone)[OK]", 90);
 		game.Pump(0.5);
 		game.Tap("NormalButton(Clone)[OK]");
 		Assert.True(game.Pump(5, () => EngineHost.FindActive("Dialog(Clone)") == null), "the dialog did not close");
@@ -54,7 +51,7 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		b.Type("Backup/PasswordView", "wrong-password");
 		b.Tap("Backup/RestoreButton/Button");
 		TapOk(b);
-		Shown(b, "NormalButton(Clone)[Cancel]");
+		b.WaitShown("NormalButton(Clone)[Cancel]", 90);
 		b.Tap("NormalButton(Clone)[Cancel]");
 		Assert.Equal(new[] { "The restore failed." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
 		b.Tap("ConsentAlertPanel(Clone)/OkButton");
@@ -70,7 +67,7 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		b.Type("Backup/PasswordView", "pass1234");
 		b.Tap("Backup/RestoreButton/Button");
 		TapOk(b);
-		Shown(b, "ConsentAlertPanel(Clone)/OkButton");
+		b.WaitShown("ConsentAlertPanel(Clone)/OkButton", 90);
 		Assert.Equal(new[] { "The restore is completed." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
 		b.Tap("ConsentAlertPanel(Clone)/OkButton");
 

@@ -7,9 +7,6 @@ public class RootTests : IClassFixture<GameServerFixture>
 {
 	public RootTests(GameServerFixture server) { }
 
-	static void Shown(GameDriver game, string path) =>
-		Assert.True(game.Pump(60, () => EngineHost.FindActive(path) != null), "not shown: " + path);
-
 	[Fact]
 	public void TheFooterFriendTabOpensTheFriendScreen()
 	{
@@ -46,7 +43,7 @@ public class RootTests : IClassFixture<GameServerFixture>
 		game.Tap("Title/TapToStartButton/Button");
 
 		// Retry sends the login again: refused again, a new retry dialog.
-		Shown(game, "NormalButton(Clone)[Retry]");
+		game.WaitShown("NormalButton(Clone)[Retry]", 60);
 		var refused = EngineHost.FindActive("NormalButton(Clone)[Retry]");
 		game.Tap("NormalButton(Clone)[Retry]");
 		Assert.True(game.Pump(60, () => EngineHost.FindActive("NormalButton(Clone)[Retry]") is GameObject b && b != refused), "no retry dialog after a refused retry");

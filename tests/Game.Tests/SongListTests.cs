@@ -22,11 +22,6 @@ public class SongListTests : IClassFixture<KeptStateServerFixture>
 		d.Pump(1);
 	}
 
-	static void CloseDialogs(GameDriver d)
-	{
-		while (d.Pump(1, () => UnityEngine.EngineHost.FindActive("NormalButton(Clone)[OK]") != null)) d.Tap("NormalButton(Clone)[OK]");
-	}
-
 	[Fact]
 	public void TheListShowsEverySongAtTheChosenDifficultyAndATappedSongOpensPrePlay()
 	{
@@ -92,13 +87,13 @@ public class SongListTests : IClassFixture<KeptStateServerFixture>
 		d.LogInToHome();
 		d.Tap("Home/GameModeButtons3");
 		Assert.Contains("Random mode unlocks at rank 10.", GameDriver.Texts("dialogController"));
-		CloseDialogs(d);
+		d.CloseDialogs();
 		Assert.False(GameDriver.IsLoaded(STSceneNameConstants.STGAMESTART_SCENE));
 
 		server.Change(kept => { foreach (var user in kept["Users"].AsObject()) user.Value["Rank"] = 10; });
 		d.Restart();
 		d.LogInToHome();
-		CloseDialogs(d);
+		d.CloseDialogs();
 		d.Tap("Home/GameModeButtons3");
 		d.WaitFor(STSceneNameConstants.STGAMESTART_SCENE);
 		d.Pump(1);
