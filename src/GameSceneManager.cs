@@ -125,7 +125,7 @@ public class GameSceneManager : AbstractGameSceneManager
     public void EndGameOnFailed()
     {
         isGameOver = true;
-        STPlayDataManager.instance.currentPlayData.isGameOver = true;
+        if (STPlayDataManager.instance.currentPlayData != null) STPlayDataManager.instance.currentPlayData.isGameOver = true;
         MoveToResult();
     }
 
@@ -134,6 +134,12 @@ public class GameSceneManager : AbstractGameSceneManager
     /// </summary>
     public void MoveToResult()
     {
+        // a play started from the old song list has no ST play data (nor ST root): it ends in the old ResultScene
+        if (STPlayDataManager.instance.currentPlayData == null)
+        {
+            LoadResultScene();
+            return;
+        }
         Instance.canPushPauseButton = false;
         GameSceneScoreManager.s_instance.CreatePlayData();
         PlayData playData = DataManager.GetInstance().playData;

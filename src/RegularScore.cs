@@ -115,9 +115,8 @@ public class RegularScore : Score
 	
 	public override string GetScoreJsonFileName()
 	{
-		// For example music 12 with difficulty "H" gives "12HardScore.json"; an unknown code adds
-		// nothing between id and suffix.
-		return this.music + Score.GetDifficulty(this.difficulty) + "Score.json";
+		// The charts are saved under the ST name: music 12 with difficulty "H" gives "STE_012_H.json".
+		return "STE_" + this.music.ToString("D3") + "_" + this.difficulty + ".json";
 	}
 	#endregion
 }

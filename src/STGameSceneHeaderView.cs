@@ -59,6 +59,13 @@ public class STGameSceneHeaderView : MonoBehaviour
         this.SetMaxHp(GameSceneManager.Instance.hpManager.GetMaxHp());
 
         // スコアランクゲージのセットアップ
+        // a play started from the old song list has only the old play data's score
+        if (STPlayDataManager.instance.currentPlayData == null)
+        {
+            var oldScore = DataManager.GetInstance().playData.score;
+            _scoreRankGauge.Setup(oldScore.level, STScore.GetDifficultyType(oldScore.difficulty));
+            return;
+        }
         var score = STPlayDataManager.instance.currentPlayData.score;
         _scoreRankGauge.Setup(score.level, score.difficulty);
     }

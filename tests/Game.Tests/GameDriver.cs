@@ -25,7 +25,7 @@ public sealed class GameDriver : IDisposable
 	void Boot()
 	{
 		// Statics live as long as the app (STSceneLoader's scene stack, the player, the local database handle of the last app's
-		// data folder, the fade lock, the restore mode); each boot here is a new app.
+		// data folder, the current play, the fade lock, the restore mode); each boot here is a new app.
 		STPlayer.instance = null;
 		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
 		((System.Collections.Generic.Stack<STIntent>)typeof(STSceneLoader).GetField("_intentList", flags).GetValue(null)).Clear();
@@ -33,6 +33,7 @@ public sealed class GameDriver : IDisposable
 		var db = typeof(DatabaseManager).GetField("_myDataBase", flags);
 		(db.GetValue(null) as SQLiteDB)?.Close();
 		db.SetValue(null, null);
+		typeof(STPlayDataManager).GetField("_currentPlayData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(STPlayDataManager.instance, null);
 		FadeSceneManager.isFading = false;
 		SetUpUserController.isRestoreMode = false;
 		EngineHost.Boot();
@@ -131,8 +132,12 @@ public sealed class KeptStateServerFixture : IDisposable
 {
 	readonly string state = Path.Combine(Path.GetTempPath(), "kept-" + Guid.NewGuid().ToString("N") + ".server.json");
 	Process server;
+	bool maintenance;
 
 	public KeptStateServerFixture() { Start(); }
+
+	/// <summary>The server started again under maintenance (every request is answered so), or out of it.</summary>
+	public void Maintenance(bool on) { Stop(); maintenance = on; Start(); }
 
 	void Start()
 	{
@@ -141,6 +146,7 @@ public sealed class KeptStateServerFixture : IDisposable
 		var psi = new ProcessStartInfo("dotnet", "run --project \"" + Path.Combine(dir, "stubs", "GameServer") + "\" -- --port " + GameServerFixture.Port)
 		{ RedirectStandardOutput = true, UseShellExecute = false };
 		psi.Environment["GAME_SERVER_STATE"] = state;
+		psi.Environment["GAME_SERVER_MAINTENANCE"] = maintenance ? "1" : "0";
 		// the port may still be held a moment by the server that had it before (it then exits without listening)
 		for (int tries = 0; tries < 20; tries++, Thread.Sleep(500))
 		{

@@ -106,7 +106,7 @@ namespace UnityEngine
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
 		{
 			if (routine == null) { Debug.LogError("StartCoroutine: routine is null"); return null; }
-			if (owner.destroyed || owner.go == null || !owner.go.activeState)
+			if (owner.destroyed || owner.go == null || !owner.go.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;

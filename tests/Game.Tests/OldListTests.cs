@@ -1,0 +1,57 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 33: the old song list, reached offline from the maintenance alert; a song played there ends in the old result.</summary>
+public class OldListTests : IClassFixture<KeptStateServerFixture>
+{
+	readonly KeptStateServerFixture server;
+	public OldListTests(KeptStateServerFixture server) { this.server = server; }
+
+	// a player who has logged in once starts the app while the server is under maintenance and plays offline
+	void OpenTheOldListOffline(GameDriver game)
+	{
+		game.LogInToHome();
+		server.Maintenance(true);
+		game.Restart();
+		game.WaitFor(STSceneNameConstants.STSTART_SCENE);
+		game.Pump(1);
+		game.Tap("Title/TapToStartButton/Button");
+		game.WaitShown("ConsentAlertPanel(Clone)/OkButton", 30);
+		game.Tap("ConsentAlertPanel(Clone)/OkButton");
+		game.WaitFor(SceneNameConstants.LIST_SCENE);
+		Assert.True(game.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old song list did not end");
+	}
+
+	[Fact]
+	public void ASongOfTheOldListIsPlayedIntoTheOldResultAndBack()
+	{
+		using var game = new GameDriver();
+		try
+		{
+			OpenTheOldListOffline(game);
+			int failures = EngineHost.Exceptions.Count;
+			Assert.Equal(new[] { "Tutorial Star", "Night Runner", "Blue Horizon" }, GameDriver.Texts("UI Root/ListMainView/ScrollView/Grid"));
+
+			game.Tap("Tutorial Star");
+			game.Tap("PlayViewPrefab(Clone)/StartButton");
+			game.WaitFor(SceneNameConstants.GAME_SCENE);
+			int seen = 0;
+			var player = new NotePlayer(n => ++seen % 3 != 0);   // every third note is left to pass
+			Assert.True(player.Play(200, () => GameDriver.IsLoaded(SceneNameConstants.RESULT_SCENE)), "the play did not reach the old result");
+			game.Pump(3);
+
+			var play = DataManager.GetInstance().playData;
+			Assert.Equal(play.NotesList.Count, play.perfectCount + play.greatCount + play.missCount);
+			Assert.InRange(play.missCount, 1, play.NotesList.Count - player.Touched);
+			Assert.Equal(new[] { play.playScore.ToString("D7") }, GameDriver.Texts("UI Root/ResultPanel/ScoreView/_scoreCountLabel"));
+			Assert.Equal(new[] { play.missCount.ToString("D4") }, GameDriver.Texts("UI Root/ResultPanel/ScoreView/_missCountLabel"));
+			Assert.Equal(new[] { play.comboCount.ToString("D4") }, GameDriver.Texts("UI Root/ResultPanel/ScoreView/_comboCountLabel"));
+
+			game.Tap("UI Root/ResultPanel/NextButton");
+			game.WaitFor(SceneNameConstants.LIST_SCENE);
+			Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
+		}
+		finally { server.Maintenance(false); }
+	}
+}
