@@ -8,8 +8,9 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 	readonly KeptStateServerFixture server;
 	public OldListTests(KeptStateServerFixture server) { this.server = server; }
 
-	// a player who has logged in once starts the app while the server is under maintenance and plays offline
-	void OpenTheOldListOffline(GameDriver game)
+	/// <summary>A player who has logged in once starts the app while the server is under maintenance and plays offline (the server
+	/// stays under maintenance until the caller ends it).</summary>
+	internal static void OpenTheOldListOffline(GameDriver game, KeptStateServerFixture server)
 	{
 		game.LogInToHome();
 		server.Maintenance(true);
@@ -29,7 +30,7 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 		using var game = new GameDriver();
 		try
 		{
-			OpenTheOldListOffline(game);
+			OpenTheOldListOffline(game, server);
 			int failures = EngineHost.Exceptions.Count;
 			Assert.Equal(new[] { "Tutorial Star", "Night Runner", "Blue Horizon" }, GameDriver.Texts("UI Root/ListMainView/ScrollView/Grid"));
 
