@@ -34,7 +34,23 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 			int failures = EngineHost.Exceptions.Count;
 			Assert.Equal(new[] { "Tutorial Star", "Night Runner", "Blue Horizon" }, GameDriver.Texts("UI Root/ListMainView/ScrollView/Grid"));
 
-			game.Tap("Tutorial Star");
+			// a finger drags the list up by a song: the next song is chosen; the side's and the panel's difficulty buttons change
+			// the chart
+			EngineHost.SetTouch(300, 540);
+			game.Pump(0.1);
+			EngineHost.SetTouch(300, 640);
+			game.Pump(0.1);
+			EngineHost.ReleaseTouch();
+			game.Pump(1);
+			Assert.Equal(new[] { "Composer B" }, GameDriver.Texts("UI Root/ListHeaderView/_composerLabel"));
+			DataManager.difficultyType = "E";
+			game.Tap("UI Root/ListSideView/DifficultyButton");
+			Assert.Equal(new[] { "5" }, GameDriver.Texts("UI Root/ListSideView/_levelLabel"));
+			game.Tap("Night Runner");
+			game.Tap("PlayViewPrefab(Clone)/Difficulty/Hard");
+			game.Pump(0.5);
+			Assert.Equal(new[] { "8" }, GameDriver.Texts("PlayViewPrefab(Clone)/Header/_levelLabel"));
+			Assert.Equal(new[] { "8" }, GameDriver.Texts("UI Root/ListSideView/_levelLabel"));
 			game.Tap("PlayViewPrefab(Clone)/StartButton");
 			game.WaitFor(SceneNameConstants.GAME_SCENE);
 			int seen = 0;
@@ -42,6 +58,7 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 			Assert.True(player.Play(200, () => GameDriver.IsLoaded(SceneNameConstants.RESULT_SCENE)), "the play did not reach the old result");
 			game.Pump(3);
 
+			Assert.Equal(new[] { "Night Runner", "Composer B", "Hard Level 8" }, GameDriver.Texts("UI Root/ResultPanel/MusicView"));
 			var play = DataManager.GetInstance().playData;
 			Assert.Equal(play.NotesList.Count, play.perfectCount + play.greatCount + play.missCount);
 			Assert.InRange(play.missCount, 1, play.NotesList.Count - player.Touched);

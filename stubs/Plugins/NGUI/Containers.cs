@@ -1,4 +1,5 @@
-// Stand-in for the NGUI asset: UIGrid (lays out its children), UIScrollView and UICenterOnChild (moves the panel so a child is at its centre).
+// Stand-in for the NGUI asset: UIGrid (lays out its children), UIScrollView and UIDragScrollView (a finger's drag scrolls it; on release it
+// recentres), UICenterOnChild (moves the panel so a child is at its centre).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -60,6 +61,9 @@ public class UIGrid : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
+	public enum Movement { Horizontal, Vertical, Unrestricted }
+
+	public Movement movement = Movement.Horizontal;
 	UIPanel mPanel;
 	Vector3 mStartPosition;
 	Vector2 mStartOffset;
@@ -89,6 +93,25 @@ public class UIScrollView : MonoBehaviour
 		panel.clipOffset = mStartOffset;
 	}
 
+	/// <summary>A finger moved by delta screen pixels: the content follows it along the view's movement.</summary>
+	internal void Drag(Vector2 delta)
+	{
+		Camera cam = UICamera.currentCamera;
+		float unitsPerPixel = cam != null ? 2f * cam.orthographicSize / cam.pixelHeight : 1f;
+		Vector3 s = transform.lossyScale;
+		Vector3 offset = new Vector3(delta.x * unitsPerPixel / s.x, delta.y * unitsPerPixel / s.y, 0f);
+		if (movement == Movement.Horizontal) offset.y = 0f;
+		if (movement == Movement.Vertical) offset.x = 0f;
+		MoveRelative(offset);
+	}
+
+	/// <summary>The finger lifted: a view with a UICenterOnChild settles on the child nearest its centre.</summary>
+	internal void Press(bool pressed)
+	{
+		UICenterOnChild center = GetComponentInChildren<UICenterOnChild>();
+		if (!pressed && center != null && center.enabled) center.Recenter();
+	}
+
 	/// <summary>Scrolls by offset (in the panel's space): the content moves, the visible area keeps its place.</summary>
 	internal void MoveRelative(Vector3 offset)
 	{
@@ -96,6 +119,18 @@ public class UIScrollView : MonoBehaviour
 		transform.localPosition += new Vector3(offset.x * s.x, offset.y * s.y, 0f);
 		if (panel != null) panel.clipOffset -= new Vector2(offset.x, offset.y);
 	}
+}
+
+/// <summary>On a collider: the drag of a finger that pressed it scrolls the scroll view (its own parents' one if unset).</summary>
+public class UIDragScrollView : MonoBehaviour
+{
+	public UIScrollView scrollView;
+
+	UIScrollView View() => scrollView != null ? scrollView : NGUITools.FindInParents<UIScrollView>(gameObject);
+
+	void OnPress(bool pressed) { UIScrollView sv = View(); if (sv != null && enabled) sv.Press(pressed); }
+
+	void OnDrag(Vector2 delta) { UIScrollView sv = View(); if (sv != null && enabled) sv.Drag(delta); }
 }
 
 /// <summary>Sits on the grid of a scroll view; CenterOn scrolls the view so that the child is at the panel's centre.</summary>

@@ -1,6 +1,44 @@
-// Stand-in for the NGUI asset: UIButton, UIToggle, UISlider, UIInput, UIPlayTween; a tap reaches them as UICamera's OnPress/OnClick messages.
+// Stand-in for the NGUI asset: UICamera (a finger on the screen reaches the collider under it as OnPress/OnDrag/OnClick), UIButton, UIToggle,
+// UISlider, UIInput, UIPlayTween; a tap reaches them as UICamera's OnPress/OnClick messages.
 using System.Collections.Generic;
 using UnityEngine;
+
+/// <summary>On the UI's camera: the finger (Input's first touch) pressed on the nearest enabled collider under it gets OnPress(true),
+/// OnDrag(delta in pixels) while it moves, and on lifting OnPress(false), then OnClick if it moved less than the drag threshold.</summary>
+public class UICamera : MonoBehaviour
+{
+	public static Camera currentCamera;
+	public float touchDragThreshold = 40f;
+
+	GameObject mPressed;
+	Vector2 mTotalDelta;
+
+	void Update()
+	{
+		if (Input.touchCount == 0) return;
+		Touch touch = Input.GetTouch(0);
+		currentCamera = GetComponent<Camera>();
+		if (touch.phase == TouchPhase.Began)
+		{
+			mTotalDelta = Vector2.zero;
+			mPressed = currentCamera != null && Physics.Raycast(currentCamera.ScreenPointToRay(touch.position), out RaycastHit hit) ? hit.collider.gameObject : null;
+			if (mPressed != null) mPressed.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		}
+		else if (mPressed == null) return;
+		else if (touch.phase == TouchPhase.Moved)
+		{
+			mTotalDelta += touch.deltaPosition;
+			mPressed.SendMessage("OnDrag", touch.deltaPosition, SendMessageOptions.DontRequireReceiver);
+		}
+		else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+		{
+			GameObject pressed = mPressed;
+			mPressed = null;
+			pressed.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+			if (touch.phase == TouchPhase.Ended && mTotalDelta.magnitude < touchDragThreshold) pressed.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
 
 public class UIButton : MonoBehaviour
 {

@@ -280,6 +280,8 @@ namespace UnityEngine
 			var fromInt = t.GetMethod("op_Implicit", new[] { typeof(int) });
 			if (fromInt != null && fromInt.ReturnType == t && int.TryParse(v, out int iv)) return fromInt.Invoke(null, new object[] { iv });
 			if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
+			// a vector: its numbers apart ("-600 0 0", a collider's centre or size)
+			if (t == typeof(Vector3)) { var xyz = v.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(x => float.Parse(x, ci)).ToArray(); return new Vector3(xyz[0], xyz[1], xyz[2]); }
 			return System.Convert.ChangeType(v, t, ci);
 		}
 

@@ -155,9 +155,11 @@ namespace UnityEngine
 			return null;
 		}
 
-		// the object of a type that an owner's designer reference means: in its own tree, else its scene's (made if missing)
+		// the object of a type that an owner's designer reference means: its own object's or its nearest parent's (of several alike
+		// siblings, its own), else one in its own tree, else its scene's (made if missing)
 		internal static Component InstanceFor(Component owner, Type ft, SceneData scene)
 		{
+			for (var t = owner.transform; t != null; t = t.parentT) { var own = t.gameObject.FindComponentRaw(ft); if (own != null) return own; }
 			var c = TreeInstance(owner.transform.root, ft);
 			if (c != null || scene == null) return c;
 			return SceneInstance(scene, ft);
