@@ -175,7 +175,7 @@ namespace UnityEngine
 			return null;
 		}
 		/// <summary>A finger tap on the active object at the path (see FindActive): uGUI pointer events, then the messages NGUI's camera
-		/// sends. Returns whether the object was there.</summary>
+		/// sends, then the mouse messages Unity sends for a touch to an object with an enabled collider. Returns whether the object was there.</summary>
 		public static bool Tap(string path)
 		{
 			var go = FindActive(path);
@@ -184,6 +184,12 @@ namespace UnityEngine
 			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			if (go.GetComponents<Collider>().Any(c => c.enabled))
+			{
+				go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+			}
 			return true;
 		}
 
