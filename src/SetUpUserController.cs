@@ -620,6 +620,15 @@ public class SetUpUserController : MonoBehaviour {
 		_instance = null;
 	}
 
+	/// <summary>
+	/// In the old NetworkConnectionScene no ST connection manager calls StartSetup, so setup starts itself.
+	/// </summary>
+	void Start() {
+		if (FindObjectOfType<STNetworkConnectionSceneManager> () == null) {
+			this.StartSetup ();
+		}
+	}
+
 	public void StartSetup() {
 		this.MaintenanceRequest();
 	}
@@ -667,7 +676,11 @@ public class SetUpUserController : MonoBehaviour {
 
 	private IEnumerator FinishedDelay(float delay) {
 		yield return new WaitForSeconds(delay);
-		SingletonMonoBehaviour<STNetworkConnectionSceneManager>.Instance.OnSetupUserFinished();
+		if (FindObjectOfType<STNetworkConnectionSceneManager> () == null) {
+			FadeSceneManager.s_instance.LoadScene(SceneNameConstants.LIST_SCENE,0.5f);
+		} else {
+			SingletonMonoBehaviour<STNetworkConnectionSceneManager>.Instance.OnSetupUserFinished();
+		}
 	}
 
 	private void SetUserStatus(int status) {

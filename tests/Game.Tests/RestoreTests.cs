@@ -57,6 +57,9 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		b.Tap("ConsentAlertPanel(Clone)/OkButton");
 		b.WaitFor(SceneNameConstants.START_SCENE);
 		Assert.True(b.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old title did not end");
+		// the old title's movie tap: the old connection scene sets the device up and loads the old list
+		b.Tap("StartScene/OpeningMovie");
+		b.WaitFor(SceneNameConstants.LIST_SCENE, 60);
 
 		// the app started again: the right password restores A into this device's account
 		b.Restart();
