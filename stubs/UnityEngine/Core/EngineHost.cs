@@ -181,10 +181,14 @@ namespace UnityEngine
 			var go = FindActive(path);
 			if (go == null) return false;
 			EventSystems.EventSystem.Tap(go);
-			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-			if (go.GetComponents<Collider>().Any(c => c.enabled))
+			var colliders = go.GetComponents<Collider>();
+			if (colliders.Length == 0 || colliders.Any(c => c.enabled))   // NGUI's camera reaches no object whose colliders are all off
+			{
+				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			}
+			if (colliders.Any(c => c.enabled))
 			{
 				go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
