@@ -25,7 +25,7 @@ public sealed class GameDriver : IDisposable
 	void Boot()
 	{
 		// Statics live as long as the app (STSceneLoader's scene stack, the player, the local database handle of the last app's
-		// data folder, the current play, the fade lock, the restore mode); each boot here is a new app.
+		// data folder, the data manager and the current play, the fade lock, the restore mode); each boot here is a new app.
 		STPlayer.instance = null;
 		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
 		((System.Collections.Generic.Stack<STIntent>)typeof(STSceneLoader).GetField("_intentList", flags).GetValue(null)).Clear();
@@ -33,6 +33,7 @@ public sealed class GameDriver : IDisposable
 		var db = typeof(DatabaseManager).GetField("_myDataBase", flags);
 		(db.GetValue(null) as SQLiteDB)?.Close();
 		db.SetValue(null, null);
+		typeof(DataManager).GetField("_manager", flags).SetValue(null, null);
 		typeof(STPlayDataManager).GetField("_currentPlayData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(STPlayDataManager.instance, null);
 		FadeSceneManager.isFading = false;
 		SetUpUserController.isRestoreMode = false;
