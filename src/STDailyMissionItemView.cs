@@ -128,6 +128,7 @@ public class STDailyMissionItemView : STBaseMissionItemView
             break;
 
         case MissionState.COMPLETED:
+        case MissionState.ENFORCED_COMPLETED:
             _timeToCompText.gameObject.SetActive (false);
             _requiredTimeLabel.gameObject.SetActive (false);
             _rewardRecieveButton.SetActive (true);

@@ -117,14 +117,18 @@ public class HomeTests : IClassFixture<KeptStateServerFixture>
 		Until(game, () => Orbs() == "15", "the permanent mission's 5 orbs did not come");
 		Assert.Null(EngineHost.FindActive("NormalMissionItem_1/RewardRecieveButton"));
 
-		// mission 5 costs more runes than a new player has
-		string row = "DailyTabMenuView/Parent/" + Rows("DailyTabMenuView/Parent").First(r => r != "DailyMissionItem_5");
+		// missions 1 and 3 give 3 and 5 orbs (one of them is in every day's list); completed by rune, claimed after a restart
+		string row = "DailyTabMenuView/Parent/" + Rows("DailyTabMenuView/Parent").First(r => r == "DailyMissionItem_1" || r == "DailyMissionItem_3");
 		game.Tap(row + "/MissionStartButton");
 		Until(game, () => EngineHost.FindActive(row + "/MissionCompleteButton") != null, "the daily mission did not start");
 		game.Tap(row + "/MissionCompleteButton");
 		game.Tap("RuneButton(Clone)");
 		Until(game, () => EngineHost.FindActive(row + "/RewardRecieveButton") != null, "the daily mission was not completed by rune");
+		game.Restart();
+		game.LogInToHome();
+		game.Tap("Home/SideButtons2/Button");
 		game.Tap(row + "/RewardRecieveButton");
+		Until(game, () => Orbs() == (row.EndsWith("1") ? "18" : "20"), "the daily mission's orbs did not come");
 		Until(game, () => EngineHost.FindActive(row) == null && Rows("DailyTabMenuView/Parent").Length == 3, "the claimed mission did not leave the list");
 
 		var before = Rows("DailyTabMenuView/Parent");
