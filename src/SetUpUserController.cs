@@ -219,17 +219,17 @@ public class SetUpUserController : MonoBehaviour {
 	public void SetEventScoreToEventMusic(){
 		List<EventMusicModel> eventMusics = new List<EventMusicModel> (EventMusicModel.GetDataList ());
 		foreach (EventMusicModel eventModel in eventMusics) {
-			// The event's scores go into its song's own dictionary, which SetAllData has just built
-			// with the song's regular charts, so a song that is also in the list keeps them. The
+			// Each event gets a fresh dictionary, so scores from an earlier call are not kept. The
 			// progress bar moves one step per event and one step per score.
+			eventModel.scoreDict = new Dictionary<string, Score> ();
 			ProgressManager.s_instance.NextProgress ();
 		}
 
 		List<EventScore> eventScores = new List<EventScore> (EventScore.GetDataList ());
 		foreach (EventScore eventScore in eventScores) {
 			EventMusicModel eventMusic = EventMusicModel.GetDataWithId (eventScore.eventMusic);
-			// Scores whose event is not in the current event list are skipped. Add throws if the
-			// song's dictionary already holds the difficulty (another of its scores or a regular chart).
+			// Scores whose event is not in the current event list are skipped. Add throws if two
+			// scores share a difficulty for the same event.
 			if (eventMusic != null) {
 				eventMusic.scoreDict.Add (eventScore.difficulty, eventScore);
 			}
