@@ -209,12 +209,11 @@ public class HttpRequestConnector
     //--------------------------InformationRequest-------------------------
     public static CLHttpRequest InformationRequest(ParseMethodDelegate complete, CustomErrorHandlerDelegate error)
     {
-        // Unlike the other builders here, the error handler is not passed to POST.
         CLHttpRequest request = CLHttpRequest.POST(
             NetworkConstants.NEWS,
             delegate (JsonData JsonData)
             {
-            }, complete
+            }, complete, error
         );
 
         //指定言語のお知らせを取得
