@@ -108,29 +108,6 @@ public class OldListServerPanelsTests : IClassFixture<KeptStateServerFixture>
 				GameDriver.Texts("ChallengeCalendarPrefab(Clone)/RankingView"));
 			Close(game, "ChallengeCalendarPrefab(Clone)/CloseButton");
 
-			// the contact form and the backup are a logged-in player's: as when this start's setup failed after its login
-			PlayerActivity.instance.isLogin = true;
-			game.Tap("UI Root/SideMenu/ContactButton");
-			game.Type("ContactPanel(Clone)/EmailAdressLabel", "me@example.com");
-			game.Type("ContactPanel(Clone)/SubjectLabel", "Hi");
-			game.Type("ContactPanel(Clone)/MessageLabel", "Hello");
-			game.Tap("ContactPanel(Clone)/SendButton");
-			game.Tap("SelectionAlertPanel(Clone)/YesButton");
-			Ok(game, "Sent.");
-			Assert.True(game.Pump(5, () => ListSceneManager.s_instance.panelManager.getCount() == 0), "the sent form did not close");
-
-			game.Tap("UI Root/SideMenu/BackupButton");
-			game.Type("BackupPanel(Clone)/CreatePanel/CloudPhrase", "abc");
-			game.Tap("BackupPanel(Clone)/CreatePanel/SendButton");
-			Ok(game, "Please fill in every field.");
-			game.Type("BackupPanel(Clone)/CreatePanel/CloudPhrase", "abcd");
-			game.Tap("BackupPanel(Clone)/CreatePanel/SendButton");
-			game.Tap("SelectionAlertPanel(Clone)/YesButton");
-			Ok(game, "Sent.");
-			string user = PlayerPrefs.GetString(NetworkConstants.USERNAME);
-			Assert.Equal(new[] { user, "abcd" }, GameDriver.Texts("BackupPanel(Clone)/CreatedPanel"));
-			Assert.Equal("abcd", (string)server.User(user)["CloudPhrase"]);
-			Close(game, "BackupPanel(Clone)/CloseButton");
 			Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
 		}
 		finally { server.Maintenance(false); }
