@@ -160,9 +160,11 @@ public class JudgeAdjustManager : AbstractGameSceneManager
 		AlertController.CreateSelectionAlert(helperText, () => {
 			MusicPlayer.Instance.StopMusic();
 			DataManager.MusicLatencySecond = latencySecondNum;
-			// ST: entered from the options (STRootSceneManager.MoveJudgeAdjustScene), so it goes back there; time runs again
+			// ST: entered from the options (STRootSceneManager.MoveJudgeAdjustScene), so it goes back there; time runs again.
+			// Entered from the old list's options (JudgeAdjustButton, through the fade manager): back to the old list.
 			Time.timeScale = 1.0f;
-			SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveOptionScene(true);
+			if (FadeSceneManager.s_instance.beforeLoadSceneName == SceneNameConstants.LIST_SCENE) FadeSceneManager.s_instance.LoadScene(SceneNameConstants.LIST_SCENE, 1.0f);
+			else SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveOptionScene(true);
 		}, () => {
 			Time.timeScale = 1.0f;
 			MusicPlayer.Instance.ResumeMusic();

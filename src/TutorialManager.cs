@@ -112,6 +112,9 @@ public class TutorialManager : AbstractGameSceneManager {
 		Time.timeScale = 1.0f;
 		if (_isFirstTutorial) {
 			SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveFirstLoginScene ();
+		} else if (FadeSceneManager.s_instance.beforeLoadSceneName == SceneNameConstants.LIST_SCENE) {
+			// from the old list's options (TutorialButton, through the fade manager): back to the old list
+			FadeSceneManager.s_instance.LoadScene (SceneNameConstants.LIST_SCENE, 1.0f);
 		} else {
 			SingletonMonoBehaviour<STRootSceneManager>.Instance.OnClickBackButton ();
 		}
