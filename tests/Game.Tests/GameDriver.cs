@@ -25,7 +25,8 @@ public sealed class GameDriver : IDisposable
 	void Boot()
 	{
 		// Statics live as long as the app (STSceneLoader's scene stack, the player, the local database handle of the last app's
-		// data folder, the data manager and the current play, the fade lock, the restore mode); each boot here is a new app.
+		// data folder, the data manager, the models' tables and the current play, the fade lock, the restore mode); each boot
+		// here is a new app.
 		STPlayer.instance = null;
 		var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
 		((System.Collections.Generic.Stack<STIntent>)typeof(STSceneLoader).GetField("_intentList", flags).GetValue(null)).Clear();
@@ -34,6 +35,8 @@ public sealed class GameDriver : IDisposable
 		(db.GetValue(null) as SQLiteDB)?.Close();
 		db.SetValue(null, null);
 		typeof(DataManager).GetField("_manager", flags).SetValue(null, null);
+		foreach (var model in typeof(DataManager).Assembly.GetTypes())   // the models' tables read from the last app's database
+			if (model.GetField("_dataList", flags) is System.Reflection.FieldInfo table && table.FieldType.Name.StartsWith("Dictionary")) table.SetValue(null, null);
 		typeof(STPlayDataManager).GetField("_currentPlayData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(STPlayDataManager.instance, null);
 		FadeSceneManager.isFading = false;
 		SetUpUserController.isRestoreMode = false;
