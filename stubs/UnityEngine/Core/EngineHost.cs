@@ -182,13 +182,14 @@ namespace UnityEngine
 			if (go == null) return false;
 			EventSystems.EventSystem.Tap(go);
 			var colliders = go.GetComponents<Collider>();
-			if (colliders.Length == 0 || colliders.Any(c => c.enabled))   // NGUI's camera reaches no object whose colliders are all off
+			bool colliderOn = colliders.Any(c => c.enabled);
+			if (colliders.Length == 0 || colliderOn)   // NGUI's camera reaches no object whose colliders are all off
 			{
 				go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 			}
-			if (colliders.Any(c => c.enabled))
+			if (colliderOn)
 			{
 				go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 				go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
