@@ -3,10 +3,9 @@ using UnityEngine;
 public class ChangeListButton : MonoBehaviour
 {
     /// <summary>
-    /// Three list types are cycled, but ChangeValue throws for any index other than Normal or
-    /// Another.
+    /// The button cycles the two list types, Normal and Another.
     /// </summary>
-    public static readonly int LISTTYPE_LENGTH = 3;
+    public static readonly int LISTTYPE_LENGTH = 2;
 
     private int index;
 
@@ -86,8 +85,7 @@ public class ChangeListButton : MonoBehaviour
     private void ChangeValue()
     {
         index = index + 1;
-        // Wraps the index into 0..2; for example 1 + 1 becomes 2, which is neither list type and
-        // throws.
+        // Wraps the index into 0..1: Another + 1 goes back to Normal.
         index = NGUIMath.RepeatIndex(index, LISTTYPE_LENGTH);
 
         DataManager.listType = (DataManager.ListType)index;

@@ -72,4 +72,35 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 		}
 		finally { server.Maintenance(false); }
 	}
+
+	[Fact]
+	public void TheFooterButtonTurnsTheListToAnotherAndBackToNormal()
+	{
+		using var game = new GameDriver();
+		try
+		{
+			OpenTheOldListOffline(game, server);
+			int failures = EngineHost.Exceptions.Count;
+			string normalLevel = GameDriver.Texts("UI Root/ListSideView/_levelLabel")[0];
+			game.Tap("UI Root/ListFooterView/ChangeListButton");
+			game.Pump(3);
+			Assert.Equal(DataManager.ListType.Another, DataManager.listType);
+			Assert.Equal(new[] { "11" }, GameDriver.Texts("UI Root/ListSideView/_levelLabel"));   // Tutorial Star's SP chart
+			game.Tap("UI Root/ListFooterView/ChangeListButton");
+			game.Pump(3);
+			Assert.Equal(DataManager.ListType.Normal, DataManager.listType);
+			Assert.Equal(new[] { normalLevel }, GameDriver.Texts("UI Root/ListSideView/_levelLabel"));
+
+			EngineHost.SetTouch(300, 540);
+			game.Pump(0.1);
+			EngineHost.SetTouch(300, 640);
+			game.Pump(0.1);
+			EngineHost.ReleaseTouch();
+			game.Pump(1);
+			game.Tap("Night Runner");
+			Assert.Equal("Night Runner", GameDriver.Texts("PlayViewPrefab(Clone)/Header")[1]);
+			Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
+		}
+		finally { server.Maintenance(false); }
+	}
 }
