@@ -45,6 +45,8 @@ public class ShopAndCharacterTests : IClassFixture<KeptStateServerFixture>
 	public void RunesAndExpItemsBoughtForOrbsChangeTheHeaderUntilTheOrbsRunOut()
 	{
 		using var game = OpenShop();
+		Assert.Equal(new[] { "Orb", "Rune", "Boost", "Character EXP" },
+			new[] { "Orb", "Rune", "Boost", "CharacterExp" }.Select(tab => GameDriver.Texts(tab + "ToggleButton").Single()));
 		game.Tap("RuneToggleButton");
 		Assert.Equal("Rune", GameDriver.Texts("Shop/TitleLabel").Single());
 		Assert.Null(EngineHost.FindActive("OrbShopItem(Clone)"));
