@@ -106,15 +106,20 @@ public class TutorialManager : AbstractGameSceneManager {
 	}
 
 
-	/*チュートリアルを終える (ポーズのスキップから、最後まで遊んだ時も) ST: 初回は初回ログイン画面へ、それ以外は元の画面へ*/
+	/*チュートリアルを終える (ポーズのスキップから、最後まで遊んだ時も) 旧リストからは初回はゲームへ、それ以外はリストへ。ST: 初回は初回ログイン画面へ、それ以外は元の画面へ*/
 	public void FinishTutorial() {
 		canPushPauseButton = false;
 		Time.timeScale = 1.0f;
-		if (_isFirstTutorial) {
+		if (FadeSceneManager.s_instance.beforeLoadSceneName == SceneNameConstants.LIST_SCENE) {
+			// from the old list (its play panel's first start, or its options' TutorialButton, through the fade manager):
+			// a first tutorial goes on to the play set up, otherwise back to the old list
+			if (_isFirstTutorial && DataManager.GetInstance().playData != null) {
+				FadeSceneManager.s_instance.LoadScene (SceneNameConstants.GAME_SCENE, 0.5f);
+			} else {
+				FadeSceneManager.s_instance.LoadScene (SceneNameConstants.LIST_SCENE, 1.0f);
+			}
+		} else if (_isFirstTutorial) {
 			SingletonMonoBehaviour<STRootSceneManager>.Instance.MoveFirstLoginScene ();
-		} else if (FadeSceneManager.s_instance.beforeLoadSceneName == SceneNameConstants.LIST_SCENE) {
-			// from the old list's options (TutorialButton, through the fade manager): back to the old list
-			FadeSceneManager.s_instance.LoadScene (SceneNameConstants.LIST_SCENE, 1.0f);
 		} else {
 			SingletonMonoBehaviour<STRootSceneManager>.Instance.OnClickBackButton ();
 		}
@@ -129,7 +134,7 @@ public class TutorialManager : AbstractGameSceneManager {
 		// longer.
 		float animationTime = animetion.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).length;
 		yield return new WaitForSeconds (animationTime + 0.3f);
-		// ST: ends the way the skip does (the first tutorial goes on to the first login, a replay goes back)
+		// ends the way the skip does
 		FinishTutorial ();
 	}
 
