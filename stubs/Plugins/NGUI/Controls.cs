@@ -216,9 +216,12 @@ public class UIInput : MonoBehaviour
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 	/// <summary>For a scene line: adds to onChange the method it names (see EventDelegate.Named).</summary>
 	public string onChangeCall { set => EventDelegate.Add(onChange, EventDelegate.Named(this, value)); }
+	/// <summary>The label that shows the value; while the value is empty, the label's own (designer) text, the default text.</summary>
+	public UILabel label;
 	[SerializeField] string mValue = "";
+	string mDefaultText;
 
-	/// <summary>The typed text (cut to characterLimit); a change runs onChange.</summary>
+	/// <summary>The typed text (cut to characterLimit), shown by the label; a change runs onChange.</summary>
 	public string value
 	{
 		get => mValue;
@@ -228,6 +231,11 @@ public class UIInput : MonoBehaviour
 			if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
 			if (mValue == v) return;
 			mValue = v;
+			if (label != null)
+			{
+				if (mDefaultText == null) mDefaultText = label.text;
+				label.text = v.Length > 0 ? v : mDefaultText;
+			}
 			UIInput before = current;
 			current = this;
 			try { EventDelegate.Execute(onChange); }
