@@ -248,7 +248,7 @@ public partial class Server
 	{
 		var scores = new JsonArray();
 		foreach (var kv in u.Scores)
-			scores.Add(new JsonObject { ["id"] = kv.Key, ["score"] = kv.Value.Score, ["high_score"] = kv.Value.HighScore, ["high_rank"] = kv.Value.HighRank, ["is_fullcombo"] = kv.Value.IsFullCombo, ["is_allperfect"] = kv.Value.IsAllPerfect, ["play_count"] = kv.Value.PlayCount });
+			scores.Add(new JsonObject { ["id"] = kv.Key, ["score"] = kv.Key, ["high_score"] = kv.Value.HighScore, ["high_rank"] = kv.Value.HighRank, ["is_fullcombo"] = kv.Value.IsFullCombo, ["is_allperfect"] = kv.Value.IsAllPerfect, ["play_count"] = kv.Value.PlayCount });
 		return new JsonObject
 		{
 			["user_table"] = new JsonArray(PlayerJson(u)), ["user_score_table"] = scores, ["user_payment_table"] = new JsonArray(),
