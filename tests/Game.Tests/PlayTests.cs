@@ -9,7 +9,7 @@ public class PlayTests : IClassFixture<GameServerFixture>
 	public PlayTests(GameServerFixture server) { }
 
 	// a new player's first song, started from the first-login screen (after the skipped tutorial)
-	static void StartTheFirstSong(GameDriver game)
+	internal static void StartTheFirstSong(GameDriver game)
 	{
 		game.WaitFor(STSceneNameConstants.STSTART_SCENE);
 		game.Tap("Title/TapToStartButton/Button");

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -23,6 +24,22 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		Assert.True(game.Pump(5, () => EngineHost.FindActive("Dialog(Clone)") == null), "the dialog did not close");
 	}
 
+	/// <summary>On the backup screen: A's id with a wrong password passes check_backup_data (it takes the id only); restoration_backup
+	/// refuses it in the connection scene: the retry dialog, then Cancel's old alert, whose OK loads the old title (StartScene).</summary>
+	static void RefuseARestore(GameDriver b, string idA)
+	{
+		b.Type("Backup/UserIdView", idA);
+		b.Type("Backup/PasswordView", "wrong-password");
+		b.Tap("Backup/RestoreButton/Button");
+		TapOk(b);
+		b.WaitShown("NormalButton(Clone)[Cancel]", 90);
+		b.Tap("NormalButton(Clone)[Cancel]");
+		Assert.Equal(new[] { "The restore failed." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
+		b.Tap("ConsentAlertPanel(Clone)/OkButton");
+		b.WaitFor(SceneNameConstants.START_SCENE);
+		Assert.True(b.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old title did not end");
+	}
+
 	[Fact]
 	public void ABackupOfAccountAIsRestoredFromTheTitleOfAFreshDevice()
 	{
@@ -45,18 +62,7 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		Assert.Equal(new[] { "Please fill in every field." }, GameDriver.Texts("Dialog(Clone)/DialogBody"));
 		TapOk(b);
 
-		// A wrong password passes check_backup_data (it takes the id only); restoration_backup refuses it in the connection
-		// scene: the retry dialog, then Cancel's old alert, whose OK loads the old StartScene.
-		b.Type("Backup/UserIdView", idA);
-		b.Type("Backup/PasswordView", "wrong-password");
-		b.Tap("Backup/RestoreButton/Button");
-		TapOk(b);
-		b.WaitShown("NormalButton(Clone)[Cancel]", 90);
-		b.Tap("NormalButton(Clone)[Cancel]");
-		Assert.Equal(new[] { "The restore failed." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
-		b.Tap("ConsentAlertPanel(Clone)/OkButton");
-		b.WaitFor(SceneNameConstants.START_SCENE);
-		Assert.True(b.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old title did not end");
+		RefuseARestore(b, idA);
 		// the old title's movie tap: the old connection scene sets the device up and loads the old list
 		b.Tap("StartScene/OpeningMovie");
 		b.WaitFor(SceneNameConstants.LIST_SCENE, 60);
@@ -78,5 +84,48 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		Assert.Equal(new[] { "Alice" }, GameDriver.Texts("Root/FrontCanvas/Header/UserDetailView/NicknameLabel"));
 		Assert.Equal(new[] { "5" }, GameDriver.Texts("Root/FrontCanvas/Header/OrbCountLabel"));
 		Assert.Equal(new[] { "3" }, GameDriver.Texts("Root/FrontCanvas/Header/RuneCountLabel"));
+	}
+
+	/// <summary>Issue 38: A's first song is backed up; on B's old title the restore view takes A's id and phrase, and the old
+	/// connection scene restores A's best score into the old list.</summary>
+	[Fact]
+	public void ABackupIsRestoredFromTheOldTitleIntoTheOldList()
+	{
+		string idA;
+		int best;
+		using (var a = new GameDriver())
+		{
+			PlayTests.StartTheFirstSong(a);   // the tutorial's easy song
+			Assert.True(new NotePlayer().Play(200, () => GameDriver.IsLoaded(STSceneNameConstants.STRESULT_SCENE)), "no result");
+			Assert.True(a.Pump(30, () => GameDriver.Texts("Result/GotItemsPhaseView/DeltaText").Length > 0), "the play was not sent");
+			best = STPlayDataManager.instance.currentPlayData.playScore;
+			idA = STUserHelper.GetUserName();
+			Send(a, ok => HttpRequestCreator.CreateBackupRequest("pass1234", ok, null));
+		}
+
+		using var b = new GameDriver();
+		b.WaitFor(STSceneNameConstants.STSTART_SCENE);
+		b.Tap("Title/DataRestoreButton/Button");
+		TapOk(b);
+		RefuseARestore(b, idA);
+		int failures = EngineHost.Exceptions.Count;
+		b.Tap("UI Root/DataRestoreButton");
+		b.Tap("RestorePanel(Clone)/RestoreButton");
+		Assert.Equal(new[] { "Please fill in every field." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
+		b.Tap("ConsentAlertPanel(Clone)/OkButton");
+		b.Type("RestorePanel(Clone)/UserIdInput", idA);
+		b.Type("RestorePanel(Clone)/PasswordInput", "pass1234");
+		b.Tap("RestorePanel(Clone)/RestoreButton");
+		b.Tap("SelectionAlertPanel(Clone)/YesButton");
+		b.WaitShown("ConsentAlertPanel(Clone)/OkButton", 90);
+		b.Pump(0.5);
+		Assert.Equal(new[] { "The restore is completed." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
+		b.Tap("ConsentAlertPanel(Clone)/OkButton");
+		b.WaitFor(SceneNameConstants.LIST_SCENE, 30);
+		// the list opens on the first song at normal; the side's difficulty button goes on to hard, then easy
+		b.Tap("UI Root/ListSideView/DifficultyButton");
+		b.Tap("UI Root/ListSideView/DifficultyButton");
+		Assert.True(b.Pump(2, () => GameDriver.Texts("UI Root/ListSideView/_scoreLabel").SequenceEqual(new[] { best.ToString("D7") })), "A's best score is not shown");
+		Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
 	}
 }
