@@ -93,7 +93,7 @@ public class OldListPanelsTests : IClassFixture<KeptStateServerFixture>
 	}
 
 	[Fact]
-	public void TheNoteColourAndTimingChangedInTheOldOptionsAreKeptAfterARestart()
+	public void TheNoteColourTimingVolumeAndEffectChangedInTheOldOptionsAreKeptAfterARestart()
 	{
 		using var game = new GameDriver();
 		try
@@ -102,6 +102,10 @@ public class OldListPanelsTests : IClassFixture<KeptStateServerFixture>
 			Open(game, "OptionButton", "OptionPanel(Clone)");
 			game.Tap("OptionPanel(Clone)/ColorChangeButton");
 			Assert.False(IsOn("OptionPanel(Clone)/ColorChangeButton"));
+			game.Type("OptionPanel(Clone)/OptionBGMSlider", "0.8");
+			Assert.Equal(new[] { "8" }, GameDriver.Texts("OptionPanel(Clone)/OptionBGMSlider"));
+			game.Tap("OptionPanel(Clone)/OptionEffectAdjust/LeftButton");   // from HIGH, the last, to MIDDLE: both arrows
+			Assert.NotNull(EngineHost.FindActive("OptionPanel(Clone)/OptionEffectAdjust/RightButton"));
 			// the timing is adjusted in its own scene, which goes back to the old list
 			game.Tap("OptionPanel(Clone)/JudgeAdjustButton");
 			game.WaitFor(SceneNameConstants.JUDGE_ADJUST_SCENE);
@@ -116,6 +120,10 @@ public class OldListPanelsTests : IClassFixture<KeptStateServerFixture>
 			Open(game, "OptionButton", "OptionPanel(Clone)");
 			Assert.False(IsOn("OptionPanel(Clone)/ColorChangeButton"));
 			Assert.Equal(new[] { "-0.010" }, GameDriver.Texts("OptionPanel(Clone)/JudgeAdjustButton"));
+			Assert.Equal(new[] { "8" }, GameDriver.Texts("OptionPanel(Clone)/OptionBGMSlider"));
+			game.Pump(0.2);   // the carousel centres the saved effect a frame after its start
+			Assert.NotNull(EngineHost.FindActive("OptionPanel(Clone)/OptionEffectAdjust/LeftButton"));
+			Assert.NotNull(EngineHost.FindActive("OptionPanel(Clone)/OptionEffectAdjust/RightButton"));
 		}
 		finally { server.Maintenance(false); }
 	}
