@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Account restore from the title (issue 29): a backup made on device A is restored on a fresh device B.</summary>
+/// <summary>Account restore from the title (issue 29): a backup made on device A is restored on a fresh device B; on the way, B's
+/// first start of a song from the old list plays the tutorial (issue 40).</summary>
 public class RestoreTests : IClassFixture<GameServerFixture>
 {
 	public RestoreTests(GameServerFixture server) { }
@@ -66,6 +67,16 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		// the old title's movie tap: the old connection scene sets the device up and loads the old list
 		b.Tap("StartScene/OpeningMovie");
 		b.WaitFor(SceneNameConstants.LIST_SCENE, 60);
+		// B has not done the tutorial: a song's start from the old list plays it, and its skip goes on to that song (issue 40)
+		int failures = EngineHost.Exceptions.Count;
+		b.Tap("Tutorial Star");
+		b.Tap("PlayViewPrefab(Clone)/StartButton");
+		b.WaitFor(SceneNameConstants.TUTORIAL_SCENE);
+		Assert.True(b.Pump(10, () => !FadeSceneManager.isFading), "the fade into the tutorial did not end");
+		b.Tap("UI Root/Skip");
+		b.WaitFor(SceneNameConstants.GAME_SCENE);
+		Assert.Equal("Tutorial Star", DataManager.GetInstance().playData.music.name);
+		Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
 
 		// the app started again: the right password restores A into this device's account
 		b.Restart();
