@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The old list's side menu: store, news, backup, contact, the daily challenge and its calendar. Each button opens its
-/// panel, which does its job against the server (or, offline, shows the game's error), and the panel's close returns to the list.</summary>
+/// panel, which does its job against the server (or, offline, shows the game's error), its help buttons their help, and the panel's
+/// close returns to the list.</summary>
 public class OldListServerPanelsTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;
@@ -37,6 +38,10 @@ public class OldListServerPanelsTests : IClassFixture<KeptStateServerFixture>
 
 			game.Tap("UI Root/SideMenu/StoreButton");
 			Assert.Equal(new[] { "Blue Album" }, GameDriver.Texts("StorePanel(Clone)/AlbumList/Grid"));
+			game.Tap("StorePanel(Clone)/RestoreButton");
+			Assert.Equal(new[] { "Restore your purchases?" }, GameDriver.Texts("SelectionAlertPanel(Clone)/BodyLabel"));
+			game.Tap("SelectionAlertPanel(Clone)/YesButton");
+			Ok(game, "Your purchases have been restored.");
 			game.Tap("StoreAlbumButton(Clone)");
 			game.WaitShown("StoreAlbumDetailPanel(Clone)");   // once the store has faded out
 			Assert.Equal(new[] { "Ⅰ. Blue Horizon", "Level 5" }, GameDriver.Texts("StoreAlbumDetailPanel(Clone)/Grid"));
@@ -94,6 +99,8 @@ public class OldListServerPanelsTests : IClassFixture<KeptStateServerFixture>
 			game.Tap("UI Root/SideMenu/ChallengeButton");
 			game.WaitShown("ChallengeDayPanel(Clone)", 30);
 			Ok(game, "Play today's challenge song. Your best score enters today's ranking.");
+			game.Tap("ChallengeDayPanel(Clone)/HelpButton");
+			Ok(game, "Play today's challenge song. Your best score enters today's ranking.");
 			var challenge = Score.GetScoreWithId(DataManager.GetInstance().dailyChallengeModel.commonScoreID);
 			string song = Music.GetDataWithId(challenge.music).name;
 			Assert.Equal(new[] { today.ToString("dd MMMM", en), song, Score.GetDifficulty(challenge.difficulty) },
@@ -106,6 +113,8 @@ public class OldListServerPanelsTests : IClassFixture<KeptStateServerFixture>
 				GameDriver.Texts("ChallengeCalendarPrefab(Clone)/CalendarScrollView").Where(t => !t.StartsWith("Day")));
 			Assert.Equal(new[] { "Day" + today.ToString("dd MMMM", en), song, Score.GetDifficulty(challenge.difficulty) },
 				GameDriver.Texts("ChallengeCalendarPrefab(Clone)/RankingView"));
+			game.Tap("ChallengeCalendarPrefab(Clone)/HelpButton");
+			Ok(game, "Each day of the calendar has its own challenge song. Your best score of the day enters the ranking.");
 			Close(game, "ChallengeCalendarPrefab(Clone)/CloseButton");
 
 			Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));

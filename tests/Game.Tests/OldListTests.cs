@@ -66,6 +66,11 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 			Assert.Equal(new[] { play.missCount.ToString("D4") }, GameDriver.Texts("UI Root/ResultPanel/ScoreView/_missCountLabel"));
 			Assert.Equal(new[] { play.comboCount.ToString("D4") }, GameDriver.Texts("UI Root/ResultPanel/ScoreView/_comboCountLabel"));
 
+			// the result's share buttons: Twitter (not installed on the stand-in: its store page) and Facebook (the stand-in cancels)
+			game.Tap("UI Root/ResultPanel/TwitterButton");
+			game.Tap("UI Root/ResultPanel/FacebookButton");
+			Assert.Equal(new[] { "A connection error occurred. Please try again." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
+			game.Tap("ConsentAlertPanel(Clone)/OkButton");
 			game.Tap("UI Root/ResultPanel/NextButton");
 			game.WaitFor(SceneNameConstants.LIST_SCENE);
 			Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
