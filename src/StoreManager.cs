@@ -79,11 +79,12 @@ public class StoreManager : MonoBehaviour
 	}
 
   /// <summary>
-  /// Stores the album so the completion handler can unlock it.
+  /// Stores the album so the completion handler can unlock it, and starts its purchase with the player's name as payload.
   /// </summary>
   public void BuyItemAction(SubChapter item)
   {
 	  _subChapter = item;
+	  IAPManager.s_instance.BuyNonConsumable(item.productId, PlayerPrefs.GetString(NetworkConstants.USERNAME), BuySucces, BuyError);
   }
 	
 	void BuySucces( Product p )

@@ -47,7 +47,8 @@ public class OldListServerPanelsTests : IClassFixture<KeptStateServerFixture>
 			Assert.Equal(new[] { "Ⅰ. Blue Horizon", "Level 5" }, GameDriver.Texts("StoreAlbumDetailPanel(Clone)/Grid"));
 			game.Tap("StoreAlbumDetailPanel(Clone)/BuyButtonLabel");
 			Assert.Equal(new[] { "Buy Blue Album?" }, GameDriver.Texts("SelectionAlertPanel(Clone)/BodyLabel"));
-			game.Tap("SelectionAlertPanel(Clone)/YesButton");
+			game.Tap("SelectionAlertPanel(Clone)/YesButton");   // its purchase through IAPManager, which sells it not: the game's message
+			Ok(game, "Could not connect to the server. Please check your connection.");
 			Assert.False(UserPaymentModel.IsPayedWithSubChapterId(2));
 			Close(game, "StoreAlbumDetailPanel(Clone)/CloseButton", 1);
 			Close(game, "StorePanel(Clone)/CloseButton");
