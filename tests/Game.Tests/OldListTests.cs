@@ -24,6 +24,17 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 		Assert.True(game.Pump(10, () => !FadeSceneManager.isFading), "the fade into the old song list did not end");
 	}
 
+	/// <summary>A finger drags the list up by a song (100 pixels).</summary>
+	static void DragBySong(GameDriver game)
+	{
+		EngineHost.SetTouch(300, 540);
+		game.Pump(0.1);
+		EngineHost.SetTouch(300, 640);
+		game.Pump(0.1);
+		EngineHost.ReleaseTouch();
+		game.Pump(1);
+	}
+
 	[Fact]
 	public void ASongOfTheOldListIsPlayedIntoTheOldResultAndBack()
 	{
@@ -36,12 +47,7 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 
 			// a finger drags the list up by a song: the next song is chosen; the side's and the panel's difficulty buttons change
 			// the chart
-			EngineHost.SetTouch(300, 540);
-			game.Pump(0.1);
-			EngineHost.SetTouch(300, 640);
-			game.Pump(0.1);
-			EngineHost.ReleaseTouch();
-			game.Pump(1);
+			DragBySong(game);
 			Assert.Equal(new[] { "Composer B" }, GameDriver.Texts("UI Root/ListHeaderView/_composerLabel"));
 			DataManager.difficultyType = "E";
 			game.Tap("UI Root/ListSideView/DifficultyButton");
@@ -96,12 +102,7 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 			Assert.Equal(DataManager.ListType.Normal, DataManager.listType);
 			Assert.Equal(new[] { normalLevel }, GameDriver.Texts("UI Root/ListSideView/_levelLabel"));
 
-			EngineHost.SetTouch(300, 540);
-			game.Pump(0.1);
-			EngineHost.SetTouch(300, 640);
-			game.Pump(0.1);
-			EngineHost.ReleaseTouch();
-			game.Pump(1);
+			DragBySong(game);
 			game.Tap("Night Runner");
 			Assert.Equal("Night Runner", GameDriver.Texts("PlayViewPrefab(Clone)/Header")[1]);
 			Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
