@@ -358,7 +358,7 @@ public class NetworkDataParser{
 		foreach (JsonData d in GetList(jd, UserScore.TABLE_NAME)) {
 			ScoreRank rank = ScoreRank.NONE;
 			System.Enum.TryParse(STJsonHelper.getString(d, "high_rank"), out rank);
-			STModelManager<STUserScoreManager>.instance.RegisterUserScore(new STUserScore(STJsonHelper.getInt(d, "id"), STJsonHelper.getInt(d, "high_score"),
+			STModelManager<STUserScoreManager>.instance.RegisterUserScore(new STUserScore(STJsonHelper.getInt(d, "score"), STJsonHelper.getInt(d, "high_score"),
 				rank, GetBool(d, "is_fullcombo"), GetBool(d, "is_allperfect")));
 		}
 		foreach (JsonData d in GetList(jd, "user_item_list")) {

@@ -246,9 +246,15 @@ public partial class Server
 
 	JsonObject UserData(User u)
 	{
+		// One row per regular score and then per event score, each list by id as the client reads its tables, numbered from 1 as the
+		// client numbers its own rows (UserScore.InsertNullDatas, RewriteAllUserScoreId): a row replaces the device's row of its score.
 		var scores = new JsonArray();
-		foreach (var kv in u.Scores)
-			scores.Add(new JsonObject { ["id"] = kv.Key, ["score"] = kv.Key, ["high_score"] = kv.Value.HighScore, ["high_rank"] = kv.Value.HighRank, ["is_fullcombo"] = kv.Value.IsFullCombo, ["is_allperfect"] = kv.Value.IsAllPerfect, ["play_count"] = kv.Value.PlayCount });
+		var ids = Rows("score_table").Select(x => I(x, "id")).Order().Concat(Rows("event_score_table").Select(x => I(x, "id")).Order());
+		foreach (int id in ids)
+		{
+			var rec = u.Scores.GetValueOrDefault(id) ?? new ScoreRec();
+			scores.Add(new JsonObject { ["id"] = scores.Count + 1, ["score"] = id, ["high_score"] = rec.HighScore, ["high_rank"] = rec.HighRank, ["is_fullcombo"] = rec.IsFullCombo, ["is_allperfect"] = rec.IsAllPerfect, ["play_count"] = rec.PlayCount });
+		}
 		return new JsonObject
 		{
 			["user_table"] = new JsonArray(PlayerJson(u)), ["user_score_table"] = scores, ["user_payment_table"] = new JsonArray(),
@@ -267,12 +273,12 @@ public partial class Server
 		if (r.Node("userscore_list") is JsonArray list)
 			foreach (var s in list)
 			{
-				int id = I(s, "id", I(s, "score_id", I(s, "common_score_id", -1)));
-				if (id < 0 || (Row("score_table", id) == null && Row("event_score_table", id) == null)) continue;
+				// a row as SetUpUserController.SendLocalUserData sends it: "score" is the chart's score id; the best is kept
+				int id = I(s, "score", -1), hi = I(s, "high_score");
+				if (hi <= 0 || (Row("score_table", id) == null && Row("event_score_table", id) == null)) continue;
 				var rec = u.Scores.TryGetValue(id, out var x) ? x : u.Scores[id] = new ScoreRec();
-				rec.Score = I(s, "score"); int hi = Math.Max(I(s, "high_score"), rec.Score);
-				if (hi >= rec.HighScore) { rec.HighScore = hi; rec.HighRank = S(s, "rank") != "" ? S(s, "rank") : S(s, "high_rank"); }
-				rec.IsFullCombo |= I(s, "is_full_combo", I(s, "is_fullcombo"));
+				if (hi > rec.HighScore) { rec.HighScore = hi; rec.HighRank = S(s, "rank"); }
+				rec.IsFullCombo |= I(s, "is_full_combo");
 				rec.IsAllPerfect |= I(s, "is_allperfect");
 				n++;
 			}

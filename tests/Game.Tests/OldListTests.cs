@@ -25,7 +25,7 @@ public class OldListTests : IClassFixture<KeptStateServerFixture>
 	}
 
 	/// <summary>A finger drags the list up by a song (100 pixels).</summary>
-	static void DragBySong(GameDriver game)
+	internal static void DragBySong(GameDriver game)
 	{
 		EngineHost.SetTouch(300, 540);
 		game.Pump(0.1);

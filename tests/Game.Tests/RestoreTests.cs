@@ -4,9 +4,10 @@ using Xunit;
 
 /// <summary>Account restore from the title (issue 29): a backup made on device A is restored on a fresh device B; on the way, B's
 /// first start of a song from the old list plays the tutorial (issue 40).</summary>
-public class RestoreTests : IClassFixture<GameServerFixture>
+public class RestoreTests : IClassFixture<KeptStateServerFixture>
 {
-	public RestoreTests(GameServerFixture server) { }
+	readonly KeptStateServerFixture server;
+	public RestoreTests(KeptStateServerFixture server) { this.server = server; }
 
 	/// <summary>Sends a request the game's code builds and runs frames until it is answered.</summary>
 	static void Send(GameDriver game, System.Func<ParseMethodDelegate, CLHttpRequest> build)
@@ -97,13 +98,14 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		Assert.Equal(new[] { "3" }, GameDriver.Texts("Root/FrontCanvas/Header/RuneCountLabel"));
 	}
 
-	/// <summary>Issue 38: A's first song is backed up; on B's old title the restore view takes A's id and phrase, and the old
-	/// connection scene restores A's best score into the old list.</summary>
+	/// <summary>Issue 38: A's first song and a song played on the old list offline (sent by A's next login, issue 43) are backed up;
+	/// B, whose visit to the old list gave it its own score rows, restores A on the old title's restore view through the old
+	/// connection scene: A's best scores in the old list, and B's next start goes home as A, with them in the song list.</summary>
 	[Fact]
 	public void ABackupIsRestoredFromTheOldTitleIntoTheOldList()
 	{
 		string idA;
-		int best;
+		int best, hard;
 		using (var a = new GameDriver())
 		{
 			PlayTests.StartTheFirstSong(a);   // the tutorial's easy song
@@ -111,6 +113,21 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 			Assert.True(a.Pump(30, () => GameDriver.Texts("Result/GotItemsPhaseView/DeltaText").Length > 0), "the play was not sent");
 			best = STPlayDataManager.instance.currentPlayData.playScore;
 			idA = STUserHelper.GetUserName();
+			a.Restart();
+			try
+			{
+				OldListTests.OpenTheOldListOffline(a, server);
+				OldListTests.DragBySong(a);
+				a.Tap("Night Runner");
+				a.Tap("PlayViewPrefab(Clone)/Difficulty/Hard");
+				a.Tap("PlayViewPrefab(Clone)/StartButton");
+				a.WaitFor(SceneNameConstants.GAME_SCENE);
+				Assert.True(new NotePlayer().Play(200, () => GameDriver.IsLoaded(SceneNameConstants.RESULT_SCENE)), "the play did not reach the old result");
+				hard = DataManager.GetInstance().playData.playScore;
+			}
+			finally { server.Maintenance(false); }
+			a.Restart();
+			a.LogInToHome();
 			Send(a, ok => HttpRequestCreator.CreateBackupRequest("pass1234", ok, null));
 		}
 
@@ -120,6 +137,13 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		TapOk(b);
 		RefuseARestore(b, idA);
 		int failures = EngineHost.Exceptions.Count;
+		b.Tap("StartScene/OpeningMovie");
+		b.WaitFor(SceneNameConstants.LIST_SCENE, 60);
+		b.Restart();
+		b.WaitFor(STSceneNameConstants.STSTART_SCENE);
+		b.Tap("Title/DataRestoreButton/Button");
+		TapOk(b);
+		RefuseARestore(b, idA);
 		b.Tap("UI Root/DataRestoreButton");
 		b.Tap("RestorePanel(Clone)/RestoreButton");
 		Assert.Equal(new[] { "Please fill in every field." }, GameDriver.Texts("ConsentAlertPanel(Clone)/BodyLabel"));
@@ -137,6 +161,25 @@ public class RestoreTests : IClassFixture<GameServerFixture>
 		b.Tap("UI Root/ListSideView/DifficultyButton");
 		b.Tap("UI Root/ListSideView/DifficultyButton");
 		Assert.True(b.Pump(2, () => GameDriver.Texts("UI Root/ListSideView/_scoreLabel").SequenceEqual(new[] { best.ToString("D7") })), "A's best score is not shown");
+		OldListTests.DragBySong(b);
+		b.Tap("UI Root/ListSideView/DifficultyButton");
+		b.Tap("UI Root/ListSideView/DifficultyButton");
+		Assert.True(b.Pump(2, () => GameDriver.Texts("UI Root/ListSideView/_scoreLabel").SequenceEqual(new[] { hard.ToString("D7") })), "A's old list score is not shown");
+
+		b.Restart();
+		b.WaitFor(STSceneNameConstants.STSTART_SCENE);
+		b.Pump(1);
+		b.Tap("Title/TapToStartButton/Button");
+		b.WaitFor(STSceneNameConstants.STHOME_SCENE, 60);
+		b.Pump(1);
+		Assert.Equal(new[] { "Alice" }, GameDriver.Texts("Root/FrontCanvas/Header/UserDetailView/NicknameLabel"));   // A's data in B's account
+		b.Tap("Home/GameModeButtons0");
+		b.WaitFor(STSceneNameConstants.STLIST_SCENE);
+		b.Pump(1);
+		b.Tap("List/HardButton");
+		b.Pump(1);
+		b.Tap("ListItemPrefab(Clone)[Night Runner]/ButtonView/Button");
+		Assert.Equal(new[] { hard.ToString("D7") }, GameDriver.Texts("List/UserScore/HiscoreText"));
 		Assert.Empty(EngineHost.Exceptions.Skip(failures).Select(e => e.ToString()));
 	}
 }
