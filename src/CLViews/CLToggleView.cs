@@ -152,7 +152,7 @@ namespace CLViews {
     /// <param name="sprite"></param>
     [System.Obsolete("Use SetSelectedSprite() instead.")]
     public void SetFrontSprite ( Sprite sprite ) {
-      _toggleImage.SetSprite(sprite);
+      _toggleSelectedImage.SetSprite(sprite);
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ namespace CLViews {
     /// </summary>
     [System.Obsolete("Use GetSelectedSprite() instead.")]
     public Sprite GetFrontSprite () {
-      return _toggleImage.GetSprite();
+      return _toggleSelectedImage.GetSprite();
     }
 
     /// <summary>
