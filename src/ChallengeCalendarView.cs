@@ -54,9 +54,12 @@ public class ChallengeCalendarView : MonoBehaviour
         CreateCalenderDayButtons(date);
         if (DataManager.GetInstance().dailyChallengeModel != null)
         {
-            // The day of today's challenge is placed by day number alone, even in the previous
-            // month's calendar.
-            SetUpShowedDate(new DailyChallengeResultModel(DataManager.GetInstance().dailyChallengeModel));
+            // The day of today's challenge is placed only in the calendar of its own month.
+            var todayModel = new DailyChallengeResultModel(DataManager.GetInstance().dailyChallengeModel);
+            if (todayModel.dateTime.Year == date.Year && todayModel.dateTime.Month == date.Month)
+            {
+                SetUpShowedDate(todayModel);
+            }
         }
         SetUpDayCalendarButton(data, date.Month);
         _grid.Reposition();
@@ -134,9 +137,8 @@ public class ChallengeCalendarView : MonoBehaviour
 
         if (ranking > 0)
         {
-            // Only the day number is compared, so the same day in the previous month's calendar
-            // animates as well.
-            if (data.dateTime.Day == CLTime.TimeManager.GetCurrent().Day)
+            // The full calendar date is compared, so only today's result animates.
+            if (data.dateTime.Date == CLTime.TimeManager.GetCurrent().Date)
             {
                 dailyChallengeCalendarDayButton.PlayRankAnimation();
             }
