@@ -105,9 +105,8 @@ public class ContactPanelView : MonoBehaviour
     }
 
     /// <summary>
-    /// Only a JSON body with status 400 shows the attention message; any other status shows nothing
-    /// and leaves the button disabled, and a body that does not parse shows the generic connection
-    /// error.
+    /// Only a JSON body with status 400 shows the attention message; any other status, or a body
+    /// that does not parse, shows the generic connection error.
     /// </summary>
     void ErrorFunc(HTTPRequest request, HTTPResponse response)
     {
@@ -121,6 +120,7 @@ public class ContactPanelView : MonoBehaviour
                 ErrorAlert(Localization.Get("LOCALAZATION_CONNECTION_ERROR_ATTENTION"));
                 return;
             }
+            ErrorAlert(Localization.Get("LOCALAZATION_CONNECTION_ERROR"));
         }
         catch
         {
