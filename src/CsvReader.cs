@@ -23,7 +23,7 @@ public class CsvReader : IDisposable {
   public CsvReader ( StringBuilder data ) {
     var bytes = System.Text.Encoding.Unicode.GetBytes (data.ToString ());
     var stream = new System.IO.MemoryStream (bytes);
-    this.stream = new StreamReader (stream);
+    this.stream = new StreamReader (stream, System.Text.Encoding.Unicode);
   }
 
   public List<List<string>> ReadToEnd () {
