@@ -59,9 +59,12 @@ public class DownloadScoreModelController : MonoBehaviour
         string jsondata = JsonMapper.ToJson(jd);
         MusicList music_data = JsonMapper.ToObject<MusicList>(jsondata);
         //最後のダウンロードファイルを保存しておく
-        MusicData lastMusic = music_data.music_list[music_data.music_list.Count - 1];
-        PlayerPrefs.SetInt(DownloadScoreModelController.LASTDATAID, lastMusic.music);
-        PlayerPrefs.SetString(DownloadScoreModelController.LASTDATADIFF, lastMusic.score[lastMusic.score.Count - 1].difficulty);
+        if (music_data.music_list.Count > 0)
+        {
+            MusicData lastMusic = music_data.music_list[music_data.music_list.Count - 1];
+            PlayerPrefs.SetInt(DownloadScoreModelController.LASTDATAID, lastMusic.music);
+            PlayerPrefs.SetString(DownloadScoreModelController.LASTDATADIFF, lastMusic.score[lastMusic.score.Count - 1].difficulty);
+        }
 
 
         _didErrorOperation = false;
@@ -74,7 +77,7 @@ public class DownloadScoreModelController : MonoBehaviour
             _downloadAmountCount += music.score.Count;
         }
         _finishDownloadCount = 0;
-        m_isFinishThread = false;
+        m_isFinishThread = _downloadAmountCount == 0;
         is_error_occured = false;
 
         // Downloads run one after another on this thread; completion is tracked through the
