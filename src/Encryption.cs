@@ -168,8 +168,8 @@ public class Encryption
 		                                                  .Replace("\n", string.Empty)
 		                                                  .Replace("\r", string.Empty));
 
-		System.Security.Cryptography.X509Certificates.X509Certificate2 publickey = new System.Security.Cryptography.X509Certificates.X509Certificate2(pemBytes);
-		RSACryptoServiceProvider rsaProvider = (RSACryptoServiceProvider)publickey.PublicKey.Key;
+		RSACryptoServiceProvider rsaProvider = new RSACryptoServiceProvider();
+		rsaProvider.ImportParameters(EncryptionPem(pemStr));
 
 		//暗号化
 		byte[] data = System.Text.Encoding.UTF8.GetBytes(assignKey); // データをbyte配列に
