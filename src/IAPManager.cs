@@ -73,10 +73,10 @@ public class IAPManager : MonoBehaviour, IStoreListener {
         if (s_instance != this)
         {
             GameObject.Destroy(gameObject);
+            return;
         }
 
-        // Duplicates also reach this check before destruction takes effect, so they may start
-        // their own store initialisation.
+        // Only the surviving instance reaches this check and starts store initialisation.
         if (m_storeController == null)
         {
             InitializePurchasing();
