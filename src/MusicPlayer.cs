@@ -207,20 +207,20 @@ public class MusicPlayer : MonoBehaviour
 	//ミュージック再生
 	public void PlayMusic(int _musicID)
 	{
-
+		this._musicAtomSource.startTime = 0;
 		this._musicAtomSource.Play(_musicID);
 	}
 
 	public void PlayMusic(string _musicName)
 	{
+		this._musicAtomSource.startTime = 0;
 		this._musicAtomSource.Play(_musicName);
 	}
 
 	//ミュージック再生
 	public void PlayMusicLate(int _musicID, int _time)
 	{
-		// The start time is kept on the source, so later PlayMusic calls also start from this
-		// offset.
+		// The start time is kept on the source; PlayMusic sets it back to zero before it plays.
 		this._musicAtomSource.startTime = _time;
 		this._musicAtomSource.Play(_musicID);
 	}
