@@ -311,7 +311,7 @@ public class NoteCreator : MonoBehaviour
         holdAnchorController.SetUp(holdEndData);
 
         //すでに作成されているホールドアンカーが存在しているか判定
-        GameObject holdAnchor = GetHoldAnchorNote(data.holdStart);
+        GameObject holdAnchor = GetHoldAnchorNote(data.noteID);
 
         //すでにホールドアンカーが作成されていいた場合に、そのエレメント2を現在作成したノート(ベース)に設定する
         if (holdAnchor != null)
