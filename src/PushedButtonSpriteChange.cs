@@ -11,7 +11,8 @@ public class PushedButtonSpriteChange : MonoBehaviour {
 
     public void OnClick() {
 
-        buttonImage.spriteName = "pushed" + buttonImage.spriteName;
+        if (!buttonImage.spriteName.StartsWith ("pushed"))
+            buttonImage.spriteName = "pushed" + buttonImage.spriteName;
         buttonImage.MakePixelPerfect ();
     }
 
