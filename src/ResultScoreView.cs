@@ -96,7 +96,7 @@ public class ResultScoreView : MonoBehaviour
 			
 			// The rate is taken before deltaTime is added, so the first frame shows 0; with 1.2
 			// seconds total, 0.6 seconds in gives a rate of 0.5.
-			_rate = deltaTime / countUpTime;
+			_rate += Time.deltaTime / countUpTime;
 			deltaTime += Time.deltaTime;
 			yield return null;
 		}
