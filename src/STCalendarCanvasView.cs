@@ -74,15 +74,16 @@ public class STCalendarCanvasView : CLUIComponentView
 
 
 	public void UpdateMissionContent(DailyChallengeResultModel data) {
-		// Fields are read before the null check, so a null data throws here; the check below never
-		// takes effect.
-		Int32 scoreId = (data.commonScoreID);
-		Int32 score = (data.userScore);
+		// A null data uses the -1 placeholders for the score id and score.
+		Int32 scoreId = (data != null) ? data.commonScoreID : (-1);
+		Int32 score = (data != null) ? data.userScore : (-1);
 		if (data == null) {
 			score = (-1);
 		}
 
-		_dateText.SetTime(data.dateTime);
+		if (data != null) {
+			_dateText.SetTime(data.dateTime);
+		}
 		// A negative score id (the -1 placeholder) hides the music name and difficulty.
 		if (scoreId < 0)
 		{
@@ -97,7 +98,7 @@ public class STCalendarCanvasView : CLUIComponentView
 			_musicInfoView.Setup(STModelManager<STMusicMaster>.instance.FindMusicByScoreId(scoreId), STModelManager<STMusicMaster>.instance.FindScoreById(scoreId), true);
 		}	
 
-		SetupScoreText(data.userRanking, score);
+		SetupScoreText((data != null) ? data.userRanking : 0, score);
 	}
 
 
