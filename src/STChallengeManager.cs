@@ -117,9 +117,9 @@ public class STChallengeManager : STModelManager<STChallengeManager>
         foreach (KeyValuePair<int, DailyChallengeResultModel> kvp in _userDailyChallengeResultData)
         {
             DateTime resultDateTime = kvp.Value.dateTime;
-            // Compares the day of month only, so a result from the same day number in another
-            // month also matches. The first match in dictionary order is returned.
-            if (resultDateTime.Day == STTimeHelper.GetNow().Day)
+            // Compares the full calendar date, so only a result from today matches. The first
+            // match in dictionary order is returned.
+            if (resultDateTime.Date == STTimeHelper.GetNow().Date)
             {
                 return kvp.Value;
             }   
