@@ -33,7 +33,7 @@ public class STClassMaster : STModelManager<STClassMaster>{
 	/// </summary>
 	public string GetRankImagePathByRating(int rating)
 	{
-		return ResourceNameConstants.RESOURCES_PATH_CLASS_SPRITES + "/" + FindClassById(rating).imageKey;
+		return ResourceNameConstants.RESOURCES_PATH_CLASS_SPRITES + "/" + GetRankByRating(rating).imageKey;
 	}
 
 	public static Sprite GetRankImageByKey(string key) {
