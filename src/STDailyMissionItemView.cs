@@ -205,6 +205,7 @@ public class STDailyMissionItemView : STBaseMissionItemView
     private void ChangeCompleted ()
     {
         STModelManager<STUserDailyMissionManager>.instance.ChangeState (_userDailyMission.missionId, MissionState.COMPLETED);
+        UpdateButtons ();
     }
 
     public void OnClickStartButton ()
