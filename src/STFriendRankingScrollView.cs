@@ -32,9 +32,9 @@ public class STFriendRankingScrollView : CLUIComponentView {
 		switch(rankingType)
 		{
 		case STFriendManager.RankingDisplayType.RANKING_TOTAL_SCORE:
-			// This sorts by descending total score. It never returns 0, so the relative order of
+			// This sorts by descending total score. Equal scores compare as equal, so the relative order of
 			// equal scores is not fixed.
-			rankingList.Sort((STFriendRanking a, STFriendRanking b) => {return (b.totalScore <= a.totalScore ? -1 : 1);});
+			rankingList.Sort((STFriendRanking a, STFriendRanking b) => {return b.totalScore.CompareTo(a.totalScore);});
 			break;
 
 		case STFriendManager.RankingDisplayType.RANKING_RATING:
