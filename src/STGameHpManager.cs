@@ -53,9 +53,9 @@ public class STGameHpManager : MonoBehaviour
 			return;
 		}
 
-		// Since HP is clamped at 0, this check never passes after a game over; a repeated hit at 0
-		// invokes game over again.
-		if(_currentHp<0)
+		// Since HP is clamped at 0, this check passes after a game over, so a repeated hit at 0
+		// does not invoke game over again.
+		if(_currentHp<=0)
 		{
 			isChangedHp = false;
 			return;
@@ -63,7 +63,7 @@ public class STGameHpManager : MonoBehaviour
 
 		//HP減らす
 		_currentHp -= num;
-		// Clamped to 0 so the displayed HP never goes negative; game over fires on every hit that
+		// Clamped to 0 so the displayed HP never goes negative; game over fires on the hit that
 		// reaches 0 or below.
 		if(_currentHp <=0)
 		{
