@@ -188,8 +188,9 @@ public class STGameModeButtonView : MonoBehaviour {
 
     private void ClickChallenge() {
 		NetworkReachability net = Application.internetReachability;
-		// When offline, touch stays disabled from OnClickChallengeButton because nothing here
-		// re-enables it.
+		// Touch disabled in OnClickChallengeButton is re-enabled here, so the offline dialog and the
+		// request's retry dialog can be tapped.
+		SingletonMonoBehaviour<STRootSceneManager>.Instance.eventSystem.SetTouchEnable(true);
 		if (net == NetworkReachability.NotReachable){
 			CLDialogController.Instance.ShowOkDialog("Challenge", "LOCALAZATION_CONNECTION_ERROR_ATTENTION", null);
 
@@ -230,7 +231,7 @@ public class STGameModeButtonView : MonoBehaviour {
     }
     
     /// <summary>
-    /// On failure nothing re-enables touch or informs the player.
+    /// Runs after the player cancels the request's retry dialog; touch is already enabled.
     /// </summary>
     void ChallengeRequestError(HTTPRequest request, HTTPResponse response) {
     }
