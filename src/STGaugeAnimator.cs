@@ -4,6 +4,7 @@ using UnityEngine.Events;
 /// <summary>
 /// A non-generic subclass lets Unity serialize the event in the inspector.
 /// </summary>
+[System.Serializable]
 public class OnValueChanged : UnityEvent<float>
 {
 }
