@@ -53,12 +53,12 @@ public class STItemManager : STModelManager<STItemManager> {
 		if (itemId == (int)ItemType.PLAYER_EXP) {
 			AddPlayerExpItem(num);
 		} else {
-			// An id seen for the first time is stored with num and returns at once, so neither the
-			// count UI refresh nor the toast runs for it.
+			// An id seen for the first time is stored with num; the count UI refresh and the
+			// toast then run as for any other id.
 			if (!_itemCounts.ContainsKey(itemId))
 			{
 				_itemCounts.Add(itemId, num);
-				return;
+				STRootSceneManager.Instance.userInformationController.UpdateItemCount();
 			}
 			else
 			{
