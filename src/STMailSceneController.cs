@@ -190,10 +190,10 @@ public class STMailSceneController : STSceneController<STMailSceneController> {
             return;
         }
 
-        // Only one claim id is remembered; a second claim sent before the first reply overwrites
-        // it.
+        // Each request restores its own claim id when its reply arrives, so overlapping claims
+        // keep their ids apart.
         _receivingMailId = mailId;
-        CLHttpRequest hr = HttpRequestCreator.ReceiveMailItemRequest (mailId, OnReceiveRequestSuccess, OnReceiveRequestFailed);
+        CLHttpRequest hr = HttpRequestCreator.ReceiveMailItemRequest (mailId, jd => { _receivingMailId = mailId; OnReceiveRequestSuccess (jd); }, OnReceiveRequestFailed);
         hr.send ();
     }
 
@@ -233,8 +233,7 @@ public class STMailSceneController : STSceneController<STMailSceneController> {
             }
         }
 
-        // The id is cleared after every reply, success or not, so a late duplicate reply cannot
-        // claim the mail again.
+        // The id is cleared after every reply, success or not.
         _receivingMailId = -1;
     }
 
