@@ -79,8 +79,23 @@ public class STMasterDataDownloader
 			return;
 		}
 
-		// The raw text is saved before it is parsed, so a failed save reports an error even when
-		// the JSON would have been valid.
+		// The raw text is parsed before it is saved, so malformed data reports an error and is
+		// never saved; a failed save also reports an error.
+		JsonData parsedMasterData = null;
+		try
+		{
+			parsedMasterData = JsonMapper.ToObject(response.DataAsText);
+		}
+		catch (System.Exception)
+		{
+			parsedMasterData = null;
+		}
+		if (parsedMasterData == null)
+		{
+			OnError();
+			return;
+		}
+
 		bool isSaved = NetworkDataParser.SaveMasterDataJson(response.DataAsText);
 		if (!isSaved)
 		{
@@ -91,7 +106,7 @@ public class STMasterDataDownloader
 		{
 			// The property is only set after a successful save, so callers should read it only
 			// from the success callback.
-			_downloadedMasterData = JsonMapper.ToObject(response.DataAsText);
+			_downloadedMasterData = parsedMasterData;
 			if (_downloadedMasterData == null)
 			{
 				OnError();
