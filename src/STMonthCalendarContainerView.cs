@@ -46,18 +46,21 @@ public class STMonthCalendarContainerView : CLUIComponentView
 		Dictionary<int, DailyChallengeResultModel> saveDailyChallengeResults = STModelManager<STChallengeManager>.instance.GetDailyChallengeResultListByMonth(month);
 
 		// Placeholders fill the month so the grid always has as many cells as the month has days.
-		int dayButtonCount = dayCountOfMonth - saveDailyChallengeResults.Count;
+		List<int> resultDays = new List<int>();
 		foreach (KeyValuePair<int, DailyChallengeResultModel> pair in saveDailyChallengeResults) {
 			GameObject dayButton = Instantiate(_dayButtonPrefab);
 			dayButton.GetComponent<STDayButtonView>().Setup(pair.Value.userRanking, pair.Value.id);
 			_grid.AddChild(dayButton);
+			resultDays.Add(pair.Value.dateTime.Day);
 		}
 
-		for (int i = 1; i <= dayButtonCount; i++) {
+		for (int i = 1; i <= dayCountOfMonth; i++) {
+			if (resultDays.Contains(i)) {
+				continue;
+			}
 			GameObject dayButton = Instantiate(_dayButtonPrefab);
-			// Placeholder dates continue after the result count, e.g. 3 results make the first
-			// placeholder day 4; this assumes results are on the first days of the month.
-			DateTime day = new DateTime(currntYear, month, saveDailyChallengeResults.Count + i);
+			// Placeholder dates are the days of the month that have no result.
+			DateTime day = new DateTime(currntYear, month, i);
 			dayButton.GetComponent<STDayButtonView>().SetupRemainderDay(day);
 			_grid.AddChild(dayButton);
 		}
