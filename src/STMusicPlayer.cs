@@ -223,11 +223,13 @@ public class STMusicPlayer : MonoBehaviour
 
     public void PlayMusic(int _musicID)
     {
+        _musicAtomSource.startTime = 0;
         _musicAtomSource.Play(_musicID);
     }
 
     public void PlayMusic(string _musicName)
     {
+        _musicAtomSource.startTime = 0;
         _musicAtomSource.Play(_musicName);
     }
 
