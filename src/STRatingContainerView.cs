@@ -14,6 +14,8 @@ public class STRatingContainerView : MonoBehaviour
 	{
 		this._classImageView.enabled = true;
 		this._ratingLabel.enabled = true;
+		this._classImageView.image.enabled = true;
+		this._ratingLabel.text.enabled = true;
 		int rating = STPlayer.instance.playerData.rating;
 		this._ratingLabel.SetValue(rating, null);
 		this._classImageView.SetSprite(STModelManager<STClassMaster>.instance.GetRankByRating(rating).sprite);
