@@ -110,9 +110,9 @@ public class STResultGotItemsPhaseView : MonoBehaviour
             // The gauge fills to the current maximum. OnLevelUp raises the level and resets the
             // gauge when the fill ends.
             _gaugeAnimator.SetValueWithAnimation(_maxExp, this.OnLevelUp);
-            // This reads _currentUserLevel before OnLevelUp has raised it. The 2.5 s wait below
-            // gives the fill and the level-up scene time to finish.
-            _maxExp = STModelManager<STUserMaster>.instance.GetNecessaryExp(_currentUserLevel);
+            // OnLevelUp has not raised _currentUserLevel yet, so the next level is read here. The
+            // 2.5 s wait below gives the fill and the level-up scene time to finish.
+            _maxExp = STModelManager<STUserMaster>.instance.GetNecessaryExp(_currentUserLevel + 1);
 
 			STMusicPlayer.Instance.PlaySe( ResourceNameConstants.SCORECOUNTUP );
 
