@@ -310,11 +310,11 @@ public class STResultSceneUIView : CLUIComponentView {
 
 			// This compares the class of the old rating with the class of the new one. It must run
 			// before SetPlayerRating. 1 means the class went up and -1 means it went down.
-			if(STModelManager<STClassMaster>.instance.GetRankByRating(STPlayer.instance.playerData.rating).order < STModelManager<STClassMaster>.instance.GetRankByRating(rate).order) {
+			if(rate >= 0 && STModelManager<STClassMaster>.instance.GetRankByRating(STPlayer.instance.playerData.rating).order < STModelManager<STClassMaster>.instance.GetRankByRating(rate).order) {
 				this._classStatus = 1;
 				this._isChangeClass = true;
 			}
-			else if(STModelManager<STClassMaster>.instance.GetRankByRating(STPlayer.instance.playerData.rating).order > STModelManager<STClassMaster>.instance.GetRankByRating(rate).order) {
+			else if(rate >= 0 && STModelManager<STClassMaster>.instance.GetRankByRating(STPlayer.instance.playerData.rating).order > STModelManager<STClassMaster>.instance.GetRankByRating(rate).order) {
 				this._classStatus = -1;
 				this._isChangeClass = true;
 			}
@@ -324,9 +324,11 @@ public class STResultSceneUIView : CLUIComponentView {
 			// animation.
 			this.StartResultShowAnimation();
 			STPlayer.instance.SetRank(level, exp);
-			STPlayer.instance.SetPlayerRating(rate);
+			if (rate >= 0) {
+				STPlayer.instance.SetPlayerRating(rate);
 
-			STRootSceneManager.Instance.userInformationController.UpdateClassView(rate);
+				STRootSceneManager.Instance.userInformationController.UpdateClassView(rate);
+			}
 			break;
 		default:
 			this.ErrorSendLog();
