@@ -31,9 +31,10 @@ public class STUserCharacterDetailView : MonoBehaviour
 			return;
 		}
 		STCharacter master = STModelManager<STCharacterMaster>.instance.FindCharacterById(model.characterId);
-		// Only logs, so a missing master record still fails on the next master access.
+		// Logs and stops when the master record is missing.
 		if (master == null) {
 			Debug.LogError("There is not master data : id = " + model.id);
+			return;
 		}
 
 		int level = model.level;
