@@ -79,8 +79,8 @@ public class STUserSettingView : MonoBehaviour {
 
 		if(isOn)
 		{
-			// First time on: shows an explanation, and the storage check runs when it is closed,
-			// while the flag is already set to on below.
+			// First time on: shows an explanation, and the storage check and the flag change run
+			// when it is closed.
 			if(DataManager.isFirstPushedRecordButtonFlag == true)
 			{
 				DataManager.isFirstPushedRecordButtonFlag = false;
@@ -92,8 +92,11 @@ public class STUserSettingView : MonoBehaviour {
 					{
 						CantRecordMovieAlert();
 						_recToggle.SetIsOn(false);
+						return;
 					}
+					ChangeFlag (true);
 				});
+				return;
 			}
 			else if(DataManager.RecordFlag == false && IsLowerDeviceStorageSize())
 			{
