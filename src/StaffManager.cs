@@ -4,13 +4,14 @@ using BestHTTP;
 
 public class StaffManager : MonoBehaviour {
 
-	public static bool is_staff = true;
+	public static bool is_staff = false;
 	public GameObject staffObject;
 	public GameObject staffPanel;
 	public UILabel staffButton;
 
 
 	void Start(){
+		JudgeStaffRequest ();
 		if(is_staff){
 			staffObject.SetActive (true);
 		}else{
@@ -53,6 +54,7 @@ public class StaffManager : MonoBehaviour {
 			{
 				Debug.Log ("is_staff = "+is_staff);
 				is_staff = response.DataAsText =="True"? true : false;
+				staffObject.SetActive (is_staff);
 				if(is_staff){
 					staffButton.text = "is_staff";
 					Debug.Log ("is_staff = "+is_staff);
