@@ -74,8 +74,8 @@ public class StartSceneManager : MonoBehaviour
 	public void OnClickMovie()
 	{
 		// _seekValue is in milliseconds; a tap before that point fades and skips to it, a later
-		// tap starts the game.
-		if(Time.timeSinceLevelLoad < _openingMovie._seekValue / 1000f)
+		// tap or one after the start text is shown starts the game.
+		if(!_isLoop && Time.timeSinceLevelLoad < _openingMovie._seekValue / 1000f)
 		{
 			FadeSprite(SkipMovie);
 		}
