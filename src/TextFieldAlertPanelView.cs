@@ -76,7 +76,8 @@ public class TextFieldAlertPanelView : BaseAlertPanel
 
 		// The panel is destroyed straight after the handler is called, so OkAction may run after
 		// destruction and resets _isClicked on a dead panel.
-		_determineAction(_nicknameLabel.text, OkAction);
+		System.Action successAction = _successAction;
+		_determineAction(_nicknameLabel.text, () => { _successAction = successAction; OkAction(); });
 		Destroy();
 	}
 
