@@ -271,8 +271,8 @@ public class UserScore : CommonModel {
     }
 
     /// <summary>
-    /// Renumbers row ids as 1..n in table read order, keeping the other columns, so InsertData's
-    /// count-plus-one id lines up again.
+    /// Renumbers row ids as 1..n in table read order, keeping the other columns, after removing the
+    /// old rows, so InsertData's count-plus-one id lines up again.
     /// </summary>
     public static void RewriteAllUserScoreId() {
         
@@ -283,6 +283,10 @@ public class UserScore : CommonModel {
         SQLiteQuery queryInsert = sqlDB.CompileStatement(QUERY_REPLACE);
 
         try {
+            
+            SQLiteQuery queryDelete = sqlDB.CompileStatement("DELETE FROM "+TABLE_NAME+";");
+            queryDelete.ExecuteNonQuery();
+            queryDelete.Release();
             
             for (int i = 0; i < userDataList.Count; i++) {
                 
