@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using LitJson;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Issue 28: point events and the daily challenge with its calendar. A play's end is the result screen's part (issue 23):
@@ -92,6 +95,14 @@ public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 		d.LogInToHome();
 		d.CloseDialogs();
 
+		// the day's information refused (maintenance): the retry dialog takes the Cancel, and home takes taps again
+		server.Maintenance(true);
+		d.Tap("Home/GameModeButtons2");
+		d.WaitShown("NormalButton(Clone)[Cancel]", 30);
+		d.Tap("NormalButton(Clone)[Cancel]");
+		Assert.Null(EngineHost.FindActive("NormalButton(Clone)[Cancel]"));
+		server.Maintenance(false);
+
 		d.Tap("Home/GameModeButtons2");
 		d.WaitFor(STSceneNameConstants.STCHALLENGE_SCENE);
 		d.Pump(1);
@@ -114,5 +125,9 @@ public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 		d.Pump(1);
 		Assert.Equal(new[] { "1st 0654321" }, GameDriver.Texts("ChallengeCalendar/CalendarCanvas/ScoreText"));
 		Assert.Contains(challenge.GetMusicData().name, GameDriver.Texts("ChallengeCalendar/CalendarCanvas/MusicInfoView"));
+		// this month's other days, each once, beside the day's result
+		var today = STTimeHelper.GetNow();
+		Assert.Equal(Enumerable.Range(1, DateTime.DaysInMonth(today.Year, today.Month)).Where(day => day != today.Day).Select(day => "Day" + day),
+			GameDriver.Texts("ChallengeCalendar/CalendarCanvas/CalentarPager/ScrollSnap/Content/ThisMonth/Grid").Where(text => text.StartsWith("Day")));
 	}
 }
