@@ -12,19 +12,19 @@ public static class NoteSkinData
     //コンストラクタ
     static NoteSkinData() {
         //通常スキンのデータを作成
-        SkinData temp1 = new SkinData(ResourceNameConstants.NAME_SKIN_DEFAULT, true, true, ResourceNameConstants.PATH_SKIN_DEFAULT,
+        SkinData defaultSkin = new SkinData(ResourceNameConstants.NAME_SKIN_DEFAULT, true, true, ResourceNameConstants.PATH_SKIN_DEFAULT,
             ResourceNameConstants.PATH_SKIN_DEFAULT + ResourceNameConstants.NAME_SKIN_DEFAULT_NORMALSPRITE,
             ResourceNameConstants.PATH_SKIN_DEFAULT + ResourceNameConstants.NAME_SKIN_DEFAULT_COLORSCHEMESPRITE,
             ResourceNameConstants.PATH_SKIN_DEFAULT + ResourceNameConstants.NAME_SKIN_DEFAULT_HOLDEFFECTSPRITE);
 
         //ThinFlareスキンのデータを作成
-        SkinData temp2 = new SkinData(ResourceNameConstants.NAME_SKIN_THINFLARE,true,true,ResourceNameConstants.PATH_SKIN_THINFLARE,
+        SkinData thinFlareSkin = new SkinData(ResourceNameConstants.NAME_SKIN_THINFLARE,true,true,ResourceNameConstants.PATH_SKIN_THINFLARE,
             ResourceNameConstants.PATH_SKIN_THINFLARE + ResourceNameConstants.NAME_SKIN_THINFLARE_NORMALSPRITE,
             ResourceNameConstants.PATH_SKIN_THINFLARE + ResourceNameConstants.NAME_SKIN_THINFLARE_COLORSCHEMESPRITE,
             ResourceNameConstants.PATH_SKIN_DEFAULT + ResourceNameConstants.NAME_SKIN_DEFAULT_HOLDEFFECTSPRITE);
 
         //Squareスキンのデータを作成
-        SkinData temp3 = new SkinData(ResourceNameConstants.NAME_SKIN_SQUARE, true, true, ResourceNameConstants.PATH_SKIN_SQUARE,
+        SkinData squareSkin = new SkinData(ResourceNameConstants.NAME_SKIN_SQUARE, true, true, ResourceNameConstants.PATH_SKIN_SQUARE,
             ResourceNameConstants.PATH_SKIN_SQUARE + ResourceNameConstants.NAME_SKIN_SQUARE_NORMALSPRITE,
             ResourceNameConstants.PATH_SKIN_SQUARE + ResourceNameConstants.NAME_SKIN_SQUARE_COLORSCHEMESPRITE,
             ResourceNameConstants.PATH_SKIN_SQUARE + ResourceNameConstants.NAME_SKIN_SQUARE_HOLDEFFECTSPRITE);
@@ -33,9 +33,9 @@ public static class NoteSkinData
 
         // The keys are enum names, so renaming an enum value changes the key used to look up its
         // skin.
-        s_skinDic.Add(DataManager.NoteSkinType.DEFAULT.ToString(), temp1);
-        s_skinDic.Add(DataManager.NoteSkinType.THINFLARE.ToString(), temp2);
-        s_skinDic.Add(DataManager.NoteSkinType.SQUARE.ToString(), temp3);
+        s_skinDic.Add(DataManager.NoteSkinType.DEFAULT.ToString(), defaultSkin);
+        s_skinDic.Add(DataManager.NoteSkinType.THINFLARE.ToString(), thinFlareSkin);
+        s_skinDic.Add(DataManager.NoteSkinType.SQUARE.ToString(), squareSkin);
     }
 
     //スキンのデータ
