@@ -50,19 +50,19 @@ public class STScoreRankGaugeView : MonoBehaviour {
 	/// Only the top threshold sets the gauge maximum; the lower thresholds are just logged.
 	/// </summary>
 	private void Setup() {
-		int mis 		= 0;
-		int d			= 0;
-		int c			= 0;
-		int b			= 0;
+		int scoreC 		= 0;
+		int scoreB			= 0;
+		int scoreA			= 0;
+		int scoreS			= 0;
 		int perfectMax	= 0;
 
-		STUserScore.GetNecessaryScore(_musicLevel, _difficulty, out mis, out d, out c, out b, out perfectMax);
+		STUserScore.GetNecessaryScore(_musicLevel, _difficulty, out scoreC, out scoreB, out scoreA, out scoreS, out perfectMax);
 		// The gauge runs from 0 to the perfect maximum, so the score is shown as a share of that
 		// top value.
 		_gauge.SetMin(0);
 		_gauge.SetMax(perfectMax);
 
-		Debug.LogFormat("[STPredictionScoreGaugeView::Setup] D = {0}, C = {1}, B = {2}, A = {3}, S = {4}", mis, d, c, b, perfectMax);
+		Debug.LogFormat("[STPredictionScoreGaugeView::Setup] D = {0}, C = {1}, B = {2}, A = {3}, S = {4}", scoreC, scoreB, scoreA, scoreS, perfectMax);
 	}
 
 	/// <summary>
