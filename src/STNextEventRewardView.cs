@@ -32,7 +32,7 @@ public class STNextEventRewardView : MonoBehaviour {
         });
 
         //Next reward finder
-        bool isFindNextReward = true;
+        bool allRewardsEarned = true;
         STEventPointReward nextReward = null;
         int nextRewardPoint = -1;
         foreach (STEventPointReward reward in rewardList) {
@@ -41,8 +41,7 @@ public class STNextEventRewardView : MonoBehaviour {
                 continue;
             }
 
-            // The flag is true when nothing is left to earn, despite its name.
-            isFindNextReward = false;
+            allRewardsEarned = false;
             nextReward = reward;
             // Points still missing, e.g. threshold 500 with 320 held gives 180.
             nextRewardPoint = reward.requiredPoint - currentPoint;
@@ -50,7 +49,7 @@ public class STNextEventRewardView : MonoBehaviour {
         }
 
         //Show completed or not completed container
-        if (isFindNextReward) {
+        if (allRewardsEarned) {
             // Only activates one container and never hides the other, so a view set up twice can
             // show both.
             _completedContainer.SetActive(true);
