@@ -140,9 +140,8 @@ public class STFirstLoginSceneController : STSceneController<STFirstLoginSceneCo
             return;
         }
 
-        // Despite its name this holds the EASY score, matching the difficulty set above.
-        STScore hardScore = music.GetScoreData(Difficulty.EASY);
-        if (hardScore == null)
+        STScore easyScore = music.GetScoreData(Difficulty.EASY);
+        if (easyScore == null)
         {
             GameObject go = CLDialogController.Instance.ShowOkDialog("LOCALIZATION_ERROR", "LOCALIZATION_SCORE_LOAD_FAILED", () =>
             {
@@ -153,11 +152,11 @@ public class STFirstLoginSceneController : STSceneController<STFirstLoginSceneCo
             return;
         }
 
-        STPlayDataManager.instance.CreatePlayData(PlayMode.FREE, music, hardScore);
+        STPlayDataManager.instance.CreatePlayData(PlayMode.FREE, music, easyScore);
 
         // -1 is passed in the first argument; the game scene opens only once the server confirms
         // the start.
-        STPlayerActivityManager.instance.SendCheckPlayerActivityStartRequest(-1, hardScore.id, OnStartSendSuccess, OnStartSendError);
+        STPlayerActivityManager.instance.SendCheckPlayerActivityStartRequest(-1, easyScore.id, OnStartSendSuccess, OnStartSendError);
     }
 
     private void OnStartSendSuccess(JsonData jd)
