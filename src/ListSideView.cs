@@ -139,36 +139,36 @@ public class ListSideView : MonoBehaviour
     /// its name.
     /// </summary>
     void SetUpDifficultySprite(string difficulty){
-        string ds = string.Empty;
-        bool isEnable = false;
+        string spriteName = string.Empty;
+        bool hideSprite = false;
 
         switch (difficulty) {
             case "E":
-                ds = "list_side_img_easy";
+                spriteName = "list_side_img_easy";
                 break;
             case "N":
-                ds = "list_side_img_normal";
+                spriteName = "list_side_img_normal";
                 break;
             case "H":
-                ds = "list_side_img_hard";
+                spriteName = "list_side_img_hard";
                 break;
             case "EH":
-                ds = "list_side_img_extrahard";
+                spriteName = "list_side_img_extrahard";
                 break;
         }
 
         if (DataManager.listType == DataManager.ListType.Another) {
-            ds = string.Empty;
-            isEnable = true;
+            spriteName = string.Empty;
+            hideSprite = true;
         }
 
-        if (isEnable) {
+        if (hideSprite) {
             _difficultySprite.enabled = false;
         } else {
             _difficultySprite.enabled = true;
         }
 
-        _difficultySprite.spriteName = ds;
+        _difficultySprite.spriteName = spriteName;
         _difficultySprite.MakePixelPerfect();
     }
 
