@@ -151,11 +151,11 @@ public class PlayHeaderView : MonoBehaviour
     
     // An empty or null rank means no record, and the sprite is hidden; any other string leaves
     // spriteName empty.
-    var sprite = userScore.hiRank;
+    var hiRank = userScore.hiRank;
     var spriteName = string.Empty;
     var upOffsetYAssignedSpriteScale = 0.4f;
 
-    switch (sprite)
+    switch (hiRank)
     {
       case "S" : spriteName = SpriteNameConstants.utility_ranks;
         break;
@@ -199,7 +199,7 @@ public class PlayHeaderView : MonoBehaviour
     _rankSprite.transform.localScale = new Vector3( upOffsetYAssignedSpriteScale, upOffsetYAssignedSpriteScale, upOffsetYAssignedSpriteScale ); //特殊な画像サイズを補正する処理
     _rankSprite.transform.localPosition = new Vector3(252f, -10f, 0f);
     // The D sprite sits 4.5 units lower than the others.
-    if (sprite == "D"){_rankSprite.transform.localPosition = new Vector3(252f, -14.5f, 0f);}
+    if (hiRank == "D"){_rankSprite.transform.localPosition = new Vector3(252f, -14.5f, 0f);}
 
   }
 
