@@ -172,9 +172,9 @@ public class Music : CommonModel
     /// </summary>
     public static void ReplaceTableData(JsonData datas)
     {
-        var dmptDB = DatabaseManager.myDataBase;
-        dmptDB.BeginTransaction();
-        SQLiteQuery sql = dmptDB.CompileStatement(Music.QUERY_REPLACE);
+        var sqlDB = DatabaseManager.myDataBase;
+        sqlDB.BeginTransaction();
+        SQLiteQuery sql = sqlDB.CompileStatement(Music.QUERY_REPLACE);
         try
         {
             for (int i=0; i < datas.Count; i++)
@@ -195,17 +195,17 @@ public class Music : CommonModel
                 sql.ExecuteNonQuery();
                 sql.Reset();
             }
-            dmptDB.CommitTransaction();
+            sqlDB.CommitTransaction();
         }
         catch (Exception ex)
         {
             UnityEngine.Debug.Log("e : " + ex);
-            dmptDB.RollBackTransaction();
+            sqlDB.RollBackTransaction();
         }
         finally
         {
             sql.Release();
-            dmptDB.Close();
+            sqlDB.Close();
         }
     }
 
