@@ -68,24 +68,24 @@ public class NoteMoveController : MonoBehaviour
         if (diff < moveTime) {
             transform.localPosition = Vector3.Lerp(m_startPosition, m_targetPosition, rate);
 
-            float tmp;
+            float scale;
 
             if (_notesSkinType == 
                 DataManager.NoteSkinType.SQUARE)
             {
                 // The square skin grows faster early on: at 25% of the path it is already at half
                 // scale.
-                tmp = Mathf.Sqrt(rate);
+                scale = Mathf.Sqrt(rate);
             }
 
             else
             {
-                tmp = rate;
+                scale = rate;
             }
 
-            tmp = Mathf.Clamp01(tmp);
+            scale = Mathf.Clamp01(scale);
 
-            transform.localScale = new Vector3(tmp, tmp, 1.0f);
+            transform.localScale = new Vector3(scale, scale, 1.0f);
         }
 
         //判定ミス外のところでは到達判定をチェックする
