@@ -292,11 +292,11 @@ public class GameSceneEffectManager : MonoBehaviour
     void PlaySingleNoteParticleEffect(int guidPos)
     {
         ParticleSystem p = GetSingleNoteParticleEffect();
-        GameObject p_ = p.gameObject.transform.parent.gameObject;
+        GameObject effectParent = p.gameObject.transform.parent.gameObject;
         Vector3 effectPos = (GameSceneConstants.notePositions[guidPos]);
         effectPos.z = 0;
-        p_.transform.position = effectPos;
-        p_.transform.localEulerAngles = GameSceneConstants.noteRotations[guidPos];
+        effectParent.transform.position = effectPos;
+        effectParent.transform.localEulerAngles = GameSceneConstants.noteRotations[guidPos];
         p.Play();
     }
 
