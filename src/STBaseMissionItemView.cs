@@ -94,22 +94,22 @@ public class STBaseMissionItemView : MonoBehaviour
         _missionLevelImage.SetSprite (sprite);
     }
 
-    protected void SetupProgressGauge (long denominator, long molecule)
+    protected void SetupProgressGauge (long denominator, long numerator)
     {
         float value = 0f;
 
         // A zero or negative clear count leaves the gauge at 0 instead of dividing by zero.
         if (denominator > 0)
         {
-            value = (float)molecule / (float)denominator;
+            value = (float)numerator / (float)denominator;
         }
 
         _progressGauge.SetValue (value);
         // Only the label is capped: 12 of 10 reads "10/10", while the gauge gets 1.2.
-        if (molecule > denominator) {
-            molecule = denominator;
+        if (numerator > denominator) {
+            numerator = denominator;
         }
-        _progressLabel.SetText (molecule.ToString () + "/" + denominator.ToString ());
+        _progressLabel.SetText (numerator.ToString () + "/" + denominator.ToString ());
     }
 
     protected void SetupRewardItemList (List <int> itemCountIdList)
