@@ -141,12 +141,12 @@ public class Encryption
 			.Replace("\n", string.Empty)
 			.Replace("\r", string.Empty);
 
-		Org.BouncyCastle.Asn1.Asn1Object aa = Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(System.Convert.FromBase64String(pemFileConent));
-		Org.BouncyCastle.Asn1.DerSequence seq = (Org.BouncyCastle.Asn1.DerSequence)aa;
+		Org.BouncyCastle.Asn1.Asn1Object publicKeyInfo = Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(System.Convert.FromBase64String(pemFileConent));
+		Org.BouncyCastle.Asn1.DerSequence seq = (Org.BouncyCastle.Asn1.DerSequence)publicKeyInfo;
 
 		// RSAPublicKeyに対応する部分を取得
-		Org.BouncyCastle.Asn1.DerBitString bs = (Org.BouncyCastle.Asn1.DerBitString)seq[1]; 
-		Org.BouncyCastle.Asn1.DerSequence publicKey = (Org.BouncyCastle.Asn1.DerSequence)Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(bs.GetBytes());
+		Org.BouncyCastle.Asn1.DerBitString publicKeyBits = (Org.BouncyCastle.Asn1.DerBitString)seq[1]; 
+		Org.BouncyCastle.Asn1.DerSequence publicKey = (Org.BouncyCastle.Asn1.DerSequence)Org.BouncyCastle.Asn1.Asn1Object.FromByteArray(publicKeyBits.GetBytes());
 
 		// modulus, exponent
 		Org.BouncyCastle.Asn1.DerInteger modulus = (Org.BouncyCastle.Asn1.DerInteger)publicKey[0]; 
