@@ -2,13 +2,13 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Skin data keyed by skin id. Despite its name, FindCharacterById looks up skins.
+/// Skin data keyed by skin id.
 /// </summary>
 public class STCharacterSkinMaster : STModelManager<STCharacterSkinMaster> {
 	private Dictionary<int, STCharacterSkin> _dataMap = new Dictionary<int, STCharacterSkin>();
 
 	//キャラクタースキン情報
-	public Dictionary<int, STCharacterSkin> characterMap {
+	public Dictionary<int, STCharacterSkin> skinMap {
 		get { return _dataMap; }
 	}
 
@@ -23,7 +23,7 @@ public class STCharacterSkinMaster : STModelManager<STCharacterSkinMaster> {
 	}
 
 	//キャラクタースキン情報を取得
-	public STCharacterSkin FindCharacterById(int characterSkinId) {
+	public STCharacterSkin FindSkinById(int characterSkinId) {
 		return FindByKey(_dataMap, characterSkinId, null);
 	}
 }
