@@ -35,10 +35,9 @@ public class STCategorizedModel : STSuperMasterDataModel
     }
 
     /// <summary>
-    /// Despite the name this is a getter: it looks the category up by the stored id in the category
-    /// manager.
+    /// Looks the category up by the stored id in the category manager.
     /// </summary>
-    public STCategory SetCategory()
+    public STCategory GetCategory()
     {
         return STModelManager<STCategoryManager>.instance.FindCategory(_categoryId);
     }
