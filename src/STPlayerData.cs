@@ -17,9 +17,6 @@ public class STPlayerData : STUserData
 
 	private int _currentCharacterId;
 
-	/// <summary>
-	/// The argument order differs from the base class: favoriteMusic comes before rating.
-	/// </summary>
 	public STPlayerData(string username,string nickname,int rank,int favoriteMusic,int rating,string shortDescription,int playcount,int exp,int currentCharacterId)
 		:base(username,nickname,rank,favoriteMusic,rating,shortDescription)
 	{
