@@ -324,7 +324,7 @@ public class CLDialogView : CLUIComponentView
         this.gameObject.SetActive(true);
         // Show and close rely on the Animator having "show" and "close" states.
         var showAnimation = Animator.StringToHash("show");
-        var animator = this.gameObject.GetComponent<Animator>() as Animator;
+        var animator = this.gameObject.GetComponent<Animator>();
         PlayAnimation(animator, showAnimation);
     }
 
@@ -359,7 +359,7 @@ public class CLDialogView : CLUIComponentView
         // Close(listener) overrides it.
         _closeListener = listener;
         var closeAnimation = Animator.StringToHash("close");
-        var animator = this.GetComponent<Animator>() as Animator;
+        var animator = this.GetComponent<Animator>();
         PlayAnimation(animator, closeAnimation);
     }
 

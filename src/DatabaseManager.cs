@@ -351,7 +351,7 @@ public class DatabaseManager
     {
         string query = "DELETE FROM " + table + ";";
         _myDataBase.BeginTransaction();
-        SQLiteQuery sql = _myDataBase.CompileStatement(query.ToString());
+        SQLiteQuery sql = _myDataBase.CompileStatement(query);
         try
         {
             sql.ExecuteNonQuery();

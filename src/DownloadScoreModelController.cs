@@ -86,7 +86,7 @@ public class DownloadScoreModelController : MonoBehaviour
         {
             foreach (MusicData music in music_data.music_list)
             {
-                int music_id = (int)music.music;
+                int music_id = music.music;
 
                 foreach (ServerScoreData scoreData in music.score)
                 {

@@ -60,7 +60,7 @@ public class FlickNoteTouchController : BaseNoteTouchController {
 			flickNoteDirection = 1;
 		}
 
-		FlickNoteController flickNote = this.GetComponent<FlickNoteController>() as FlickNoteController;
+		FlickNoteController flickNote = this.GetComponent<FlickNoteController>();
 		// A flick in the wrong direction counts as a miss even if the timing was perfect.
 		if (flickNote.noteDirection != flickNoteDirection) {
 			this.MissAction();

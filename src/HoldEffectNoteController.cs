@@ -23,8 +23,8 @@ public class HoldEffectNoteController : UnityEngine.MonoBehaviour {
 	public void SetUp(NoteVariables data) {
 		// Rotates the flare to match the lane of the note the hold starts from.
 		this._flareSprite.transform.localEulerAngles = GameSceneConstants.noteRotations[data.guidPositionNum];
-		 (this.GetComponent<HoldEffectTouchController>() as HoldEffectTouchController).SetUp(data);
-		 (this.GetComponent<HoldEffectTouchController>() as HoldEffectTouchController).SetUp();
+		 this.GetComponent<HoldEffectTouchController>().SetUp(data);
+		 this.GetComponent<HoldEffectTouchController>().SetUp();
 		this.GetComponent<UnityEngine.BoxCollider>().enabled = true;
 	}
 
@@ -37,7 +37,7 @@ public class HoldEffectNoteController : UnityEngine.MonoBehaviour {
 
 		// The tween and its finish callback are wired up only once and reused on later holds.
 		if (_tweenPos == null) {
-			_tweenPos = this.GetComponent<TweenPosition>() as TweenPosition;
+			_tweenPos = this.GetComponent<TweenPosition>();
 			_tweenPos.ignoreTimeScale = false;
 			EventDelegate.Set(_tweenPos.onFinished, OnFinishedTween);
 		}
@@ -78,16 +78,16 @@ public class HoldEffectNoteController : UnityEngine.MonoBehaviour {
 		ActiveEffect(false);
 
 		if (AutoPerfectSwitcher.s_isAutoPerfect) {
-			(this.GetComponent<HoldEffectTouchController>() as HoldEffectTouchController).AutoPerfectAction();
+			this.GetComponent<HoldEffectTouchController>().AutoPerfectAction();
 		} else {
-			(this.GetComponent<HoldEffectTouchController>() as HoldEffectTouchController).NoteArriveAction();
+			this.GetComponent<HoldEffectTouchController>().NoteArriveAction();
 		}
 
 		TearDown();
 	}
 
 	public void TearDown() {
-		(this.GetComponent<BaseNoteTouchController>() as BaseNoteTouchController).TearDown();
+		this.GetComponent<BaseNoteTouchController>().TearDown();
 		this.GetComponent<UnityEngine.BoxCollider>().enabled = false;
 	}
 

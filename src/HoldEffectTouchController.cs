@@ -16,7 +16,7 @@ public class HoldEffectTouchController : BaseNoteTouchController {
 	#region TearDown
 	public override void SetUp() {
 		if (_holdEffectNoteController == null) {
-			_holdEffectNoteController = this.GetComponent<HoldEffectNoteController>() as HoldEffectNoteController;
+			_holdEffectNoteController = this.GetComponent<HoldEffectNoteController>();
 		}
 		isMiss = false;
 

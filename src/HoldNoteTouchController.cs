@@ -123,7 +123,7 @@ public class HoldNoteTouchController : BaseNoteTouchController {
 			return;
 		}
 		
-		HoldEffectNoteController holdEffectController = GameSceneEffectManager.s_instance.GetHoldEffect().GetComponent<HoldEffectNoteController>() as HoldEffectNoteController;
+		HoldEffectNoteController holdEffectController = GameSceneEffectManager.s_instance.GetHoldEffect().GetComponent<HoldEffectNoteController>();
 		holdEffectController.holdAnchorController = this.GetComponent<HoldNoteController>().holdAnchorController as HoldAnchorController;
 		holdEffectController.SetUp(m_noteVariables);
 		

@@ -42,7 +42,7 @@ public class OnFinishedBGResourcesAnimation : MonoBehaviour
 	/// </summary>
 	public void UnloadSprites()
 	{
-		for (int i = 0; i < (int)this.m_releaseOnFinishedAnimation.Length; i++)
+		for (int i = 0; i < this.m_releaseOnFinishedAnimation.Length; i++)
 		{
 			UnityEngine.Object.Destroy(this.m_releaseOnFinishedAnimation[i]);
 		}
