@@ -150,9 +150,7 @@ public class CLDialogController : MonoBehaviour
         List<CLDialogButtonInfo> buttonInfoList = new List<CLDialogButtonInfo>();
         buttonInfoList.Add(new CLDialogButtonInfo(buttonText, buttonListener, buttonType));
 
-        var dialog = ShowDialog(title, bodyPrefab, buttonInfoList);
-
-        return dialog;
+        return ShowDialog(title, bodyPrefab, buttonInfoList);
     }
 
     /// <summary>
@@ -274,8 +272,7 @@ public class CLDialogController : MonoBehaviour
             return null;
         }
 
-        var view = go.GetComponent<CLDialogView>();
-        return view;
+        return go.GetComponent<CLDialogView>();
     }
 
     /// Show.

@@ -428,8 +428,7 @@ public class DatabaseManager
             dt = sql.ExecuteQuery();
             _myDataBase.CommitTransaction();
             int count = (int)dt.Rows[0]["COUNT(*)"];
-            bool isExistTable = count > 0 ? true : false;
-            return isExistTable;
+            return count > 0;
         }
         catch (Exception ex)
         {

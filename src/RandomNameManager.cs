@@ -15,9 +15,7 @@ public class RandomNameManager
 		// 99999998.
 		int num = random.Next(10000000, 99999999);
 
-		string str = num.ToString();
-
-		return str;
+		return num.ToString();
 	}
 
 	/// <summary>

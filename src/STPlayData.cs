@@ -236,8 +236,7 @@ public class STPlayData
     }
     
     public string GetSNSShareText() {
-        var text = GetDefaultShareText();
-        return text;
+        return GetDefaultShareText();
     }
 
     private string GetDefaultShareText()

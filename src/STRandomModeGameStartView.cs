@@ -35,8 +35,7 @@ public class STRandomModeGameStartView : STBaseGameStartView
 	public override bool OnClickPlayButton()
 	{
 		DataManager.difficulty = this._selectedDifficulty;
-		bool result = base.OnClickPlayButton();
-		return result;
+		return base.OnClickPlayButton();
 	}
 
 	public void StartRoulette()

@@ -20,8 +20,7 @@ public class STTimeHelper
     public static DateTime GetNow()
     {
         double clientLagSeconds = TimeManager.lagSeconds;
-        var now = DateTime.Now.AddSeconds(-clientLagSeconds);
-        return now;
+        return DateTime.Now.AddSeconds(-clientLagSeconds);
     }
 
     //クライアントの時間計測(UTC0到達差過)
