@@ -174,15 +174,15 @@ public class STBackupSceneController : STSceneController<STBackupSceneController
 		// Only 409, 408 and 200 are handled; any other switch value shows nothing.
 		switch (statusSwitch)
 		{
-			case 409:
+			case (int)HttpStatusCodeConstant.CONFLICT:
 				CLDialogController.Instance.ShowOkDialog(" ", "LOCALAZATION_ERROR_USERID_AND_PASSWORD");
 				break;
 
-			case 408:
+			case (int)HttpStatusCodeConstant.REQUEST_TIMEOUT:
 				CLDialogController.Instance.ShowOkDialog(" ", "LOCALAZATION_BACKUP_CAN_ONECE");
 				break;
 
-			case 200:
+			case (int)HttpStatusCodeConstant.OK:
 				// A 200 with result false still counts as a failure.
 				if(result)
 				{
