@@ -134,27 +134,26 @@ public class STItemMaster : STModelManager<STItemMaster> {
     public static Sprite GetItemSpriteById(int itemId)
     {
         string spritePath = null;
-        // Raw numbers are matched against the ItemType values named beside each case. They must be
-        // kept in step if that enum changes. The order of the cases has no effect.
+        // The order of the cases has no effect.
         switch( itemId )
         {
-            case 0: // ItemType.Orb:
+            case (int)ItemType.ORB:
                 spritePath = ResourceNameConstants.ITEM_SPRITE_PATH_ORB;
                 break;
 
-            case 1: // ItemType.Rune:
+            case (int)ItemType.RUNE:
                 spritePath = ResourceNameConstants.ITEM_SPRITE_PATH_RUNE;
                 break;
 
-            case 2: // ItemType.Boost:
+            case (int)ItemType.BOOST:
                 spritePath = ResourceNameConstants.ITEM_SPRITE_PATH_BOOST;
                 break;
 
-            case 4: //ItemType.CharacterExp:
+            case (int)ItemType.CHARACTER_EXP_ITEM:
                 spritePath = ResourceNameConstants.ITEM_SPRITE_PATH_CHARA_EXP;
                 break;
 
-            case 3: //ItemType.PlayerExp:
+            case (int)ItemType.PLAYER_EXP:
                 spritePath = ResourceNameConstants.ITEM_SPRITE_PATH_PLAYER_EXP;
                 break;
 
