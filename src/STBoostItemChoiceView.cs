@@ -63,7 +63,7 @@ public class STBoostItemChoiceView : MonoBehaviour
         }
 
         // ブーストアイテム情報取得
-        var item = STModelManager<STItemMaster>.instance.FindItemById(2);
+        var item = STModelManager<STItemMaster>.instance.FindItemById((int)ItemType.BOOST);
         _itemView.SetSprite(item.image);
 
         if (_boostMagnification.consumeCount > 0)

@@ -22,7 +22,7 @@ public class STBoostShopTabMenuView : STSuperShopTabMenuView
 
 		foreach (STOrbStoreItem orbStoreItem in orbStoreItemList)
 		{
-			if (orbStoreItem.itemId != 2)
+			if (orbStoreItem.itemId != (int)ItemType.BOOST)
 			{
 				continue;
 			}

@@ -23,7 +23,7 @@ public class STCharacterExpShopTabMenuView : STSuperShopTabMenuView
 
 		foreach (STOrbStoreItem orbStoreItem in orbStoreItemList)
 		{
-			if (orbStoreItem.itemId != 4)
+			if (orbStoreItem.itemId != (int)ItemType.CHARACTER_EXP_ITEM)
 			{
 				continue;
 			}

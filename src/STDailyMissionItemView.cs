@@ -227,7 +227,7 @@ public class STDailyMissionItemView : STBaseMissionItemView
         STUseRuneToCompDialogView body = CLDialogView.GetExtensionData <STUseRuneToCompDialogView> (dialog);
         // Item id 1 is what this rune dialog shows; if it is missing the dialog stays open with no
         // buttons added.
-        STItem item = STModelManager<STItemMaster>.instance.FindItemById (1);
+        STItem item = STModelManager<STItemMaster>.instance.FindItemById ((int)ItemType.RUNE);
 
         if (item == null)
         {

@@ -224,7 +224,7 @@ public class STFriendListView : CLUIComponentView {
 			// On EF200 the local state is updated from the saved count: the orbs are deducted, and
 			// the limit rises by count × friend_add_count_per_orb. For example, 2 orbs × 5 raises
 			// the limit by 10.
-			STModelManager<STItemManager>.instance.AddItemCount(0, -this._consumptionOrbCount);
+			STModelManager<STItemManager>.instance.AddItemCount((int)ItemType.ORB, -this._consumptionOrbCount);
 
 			STPlayer.instance.maxFriendCount += this._consumptionOrbCount * STServerConfigManager.instance.GetInt("friend_add_count_per_orb", 0);
 

@@ -161,7 +161,7 @@ public class STGameStartSceneController : STSceneController<STGameStartSceneCont
 			{
 				// Boost items (item type 2) are deducted locally only after the server accepts the
 				// start.
-				STModelManager<STItemManager>.instance.AddItemCount(2, -this._selectedBoostMagnification.consumeCount, false);
+				STModelManager<STItemManager>.instance.AddItemCount((int)ItemType.BOOST, -this._selectedBoostMagnification.consumeCount, false);
 			}
 			this.StartGame();
 		}
@@ -264,7 +264,7 @@ public class STGameStartSceneController : STSceneController<STGameStartSceneCont
 	private void DetermineBoostMagnificationId()
 	{
 		STBoostMagnification boostMagnification = STModelManager<STItemMaster>.instance.FindBoostMagnificationById(this._currentChoiceMagnificationId);
-		int itemCount = STModelManager<STItemManager>.instance.GetItemCount(2);
+		int itemCount = STModelManager<STItemManager>.instance.GetItemCount((int)ItemType.BOOST);
 		if (boostMagnification.consumeCount > itemCount)
 		{
 			this._selectedBoostMagnification = STModelManager<STItemMaster>.instance.FindBoostMagnificationByCount(itemCount);

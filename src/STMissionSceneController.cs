@@ -188,7 +188,7 @@ public class STMissionSceneController : STSceneController<STMissionSceneControll
 		STDailyMissionEnforceCompleteCost enforcecompletecost = missionMaster.FindMissionEnforceCompleteCostByMissionLevel(missionData.level);
 		// Item id 1 is read here as the rune count; the shuffle check and the rune deductions
 		// below use the same id.
-		int currentRune = STModelManager<STItemManager>.instance.GetItemCount(1);
+		int currentRune = STModelManager<STItemManager>.instance.GetItemCount((int)ItemType.RUNE);
 
 		//不足
 		if (currentRune < enforcecompletecost.cost)
@@ -252,7 +252,7 @@ public class STMissionSceneController : STSceneController<STMissionSceneControll
 	{
 		// The shop prompt appears only when runes are short and no free shuffle is left, so a free
 		// shuffle goes through with zero runes.
-		if (STModelManager<STItemManager>.instance.GetItemCount(1)
+		if (STModelManager<STItemManager>.instance.GetItemCount((int)ItemType.RUNE)
 			< STServerConfigManager.instance.GetInt(STServerConfigConstants.DALIY_MISSION_SHUFFLE_COST, 0) && !CanFreeShuffle())
 		{
 			ShowShopAlert();
@@ -488,7 +488,7 @@ public class STMissionSceneController : STSceneController<STMissionSceneControll
 			STDailyMissionEnforceCompleteCost enforcecompletecost = STModelManager<STMissionMaster>.instance.FindMissionEnforceCompleteCostByMissionLevel(userDailyMission.level);
 			// Runes are deducted locally by the cost for the mission's level once the server
 			// confirms completion.
-			STModelManager<STItemManager>.instance.AddItemCount(1, -enforcecompletecost.cost);
+			STModelManager<STItemManager>.instance.AddItemCount((int)ItemType.RUNE, -enforcecompletecost.cost);
 			UpdateBadge();
 			_dailyTabMenuView.UpdateUserDailyMission(STModelManager<STUserDailyMissionManager>.instance.userDailyMissionMap);
 			break;
@@ -589,7 +589,7 @@ public class STMissionSceneController : STSceneController<STMissionSceneControll
 			{
 				// コンフィグのコストを超えていれば引けるのでそのまま計算
 				int shuffleCost = STServerConfigManager.instance.GetInt(STServerConfigConstants.DALIY_MISSION_SHUFFLE_COST, 0);
-				STModelManager<STItemManager>.instance.AddItemCount(1, -shuffleCost);
+				STModelManager<STItemManager>.instance.AddItemCount((int)ItemType.RUNE, -shuffleCost);
 			}
 
 			// The daily missions are cleared before the parsed list replaces them, so no missions

@@ -38,7 +38,7 @@ public class STRuneShopItemView : STSuperOrbShopView
 		STPurchaseConfirmationDialogBodyView purchaseConfirmationDialog = CLDialogView.GetExtensionData<STPurchaseConfirmationDialogBodyView>(bodyObj);
 
 		// Setup item view
-		STItem item = STModelManager<STItemMaster>.instance.FindItemById(1);
+		STItem item = STModelManager<STItemMaster>.instance.FindItemById((int)ItemType.RUNE);
 		// When the rune master entry is missing or the count is negative, the dialog opens without
 		// its item details.
 		if (item != null && _orbStoreItem.count >= 0)
@@ -51,7 +51,7 @@ public class STRuneShopItemView : STSuperOrbShopView
 		CLDialogView dialogView = bodyObj.GetComponent<CLDialogView>();
 
 		GameObject orbButton = Instantiate(_dialogButtonPrefab) as GameObject;
-		STItem orbItem = STModelManager<STItemMaster>.instance.FindItemById(0);
+		STItem orbItem = STModelManager<STItemMaster>.instance.FindItemById((int)ItemType.ORB);
 		if (orbItem != null)
 		{
 			string localizationKey = CLLanguageManager.Instance.GetLocalizedText("LOCALIZATION_PURCHASE_ITEM_BY_ITEM");

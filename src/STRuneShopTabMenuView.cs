@@ -22,7 +22,7 @@ public class STRuneShopTabMenuView : STSuperShopTabMenuView
 
 		foreach (STOrbStoreItem orbStoreItem in orbStoreItemList)
 		{
-			if (orbStoreItem.itemId != 1)
+			if (orbStoreItem.itemId != (int)ItemType.RUNE)
 			{
 				continue;
 			}

@@ -58,7 +58,7 @@ public class SongListTests : IClassFixture<KeptStateServerFixture>
 	{
 		using var d = new GameDriver();
 		d.LogInToHome();
-		int boosts = STModelManager<STItemManager>.instance.GetItemCount(2);
+		int boosts = STModelManager<STItemManager>.instance.GetItemCount((int)ItemType.BOOST);
 		float hiSpeed = DataManager.HiSpeed;
 		OpenPrePlay(d, "Blue Horizon");
 
@@ -75,7 +75,7 @@ public class SongListTests : IClassFixture<KeptStateServerFixture>
 		d.Tap("GameStart/PlayButtonView/Button");
 		d.WaitFor("GameScene");
 		// the server took the boost and started the activity (ST200); the client then spends it too
-		Assert.Equal(boosts - 1, STModelManager<STItemManager>.instance.GetItemCount(2));
+		Assert.Equal(boosts - 1, STModelManager<STItemManager>.instance.GetItemCount((int)ItemType.BOOST));
 		Assert.True(STPlayerActivityManager.instance.GetCurrentPlayerActivity().id > 0);
 		Assert.Equal(22, STPlayDataManager.instance.currentPlayData.score.id);
 	}
