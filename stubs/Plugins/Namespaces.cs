@@ -1,1 +1,1 @@
-// Placeholder so the plug-in stand-in assembly builds; the stand-in issues fill it.
+// Placeholder with no code; the plug-in stand-ins live in the folders beside it.

@@ -1,2 +1,2 @@
-// Placeholder so the engine stand-in assembly builds; the stand-in issues fill it.
+// Placeholder declaring the UnityEngine namespace; the engine stand-ins live in the folders beside it.
 namespace UnityEngine { }

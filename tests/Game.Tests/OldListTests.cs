@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 33: the old song list, reached offline from the maintenance alert; a song played there ends in the old result.</summary>
+/// <summary>The old song list, reached offline from the maintenance alert; a song played there ends in the old result.</summary>
 public class OldListTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;

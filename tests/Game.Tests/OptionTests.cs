@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using Xunit;
 
-/// <summary>Issue 24: the options reached from home's footer: settings kept, the judge timing adjust, the backup, credits and
+/// <summary>The options reached from home's footer: settings kept, the judge timing adjust, the backup, credits and
 /// contact.</summary>
 public class OptionTests : IClassFixture<GameServerFixture>
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 23: a song played by touch is judged, scored, sent and shown on the result screen, with the player's
+/// <summary>A song played by touch is judged, scored, sent and shown on the result screen, with the player's
 /// level-up; the pause menu leaves play.</summary>
 public class PlayTests : IClassFixture<GameServerFixture>
 {
@@ -64,7 +64,7 @@ public class PlayTests : IClassFixture<GameServerFixture>
 			System.IO.File.Copy(f, own + System.IO.Path.GetFileName(f), true);
 	}
 
-	// a song started as pre-play starts it (the song list's screens are not this issue's): the play data, the play's start
+	// a song started as pre-play starts it (the song list's screens are not tested here): the play data, the play's start
 	// on the server, then the game scene
 	static void StartASong(GameDriver game, int musicId, Difficulty difficulty)
 	{

@@ -4,7 +4,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 28: point events and the daily challenge with its calendar. A play's end is the result screen's part (issue 23):
+/// <summary>Point events and the daily challenge with its calendar. A play's end is the result screen's part:
 /// here its requests are sent as STResultSceneUIView sends them, after a play started from home.</summary>
 public class PointEventAndChallengeTests : IClassFixture<KeptStateServerFixture>
 {

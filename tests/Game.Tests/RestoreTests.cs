@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Account restore from the title (issue 29): a backup made on device A is restored on a fresh device B; on the way, B's
-/// first start of a song from the old list plays the tutorial (issue 40).</summary>
+/// <summary>Account restore from the title: a backup made on device A is restored on a fresh device B; on the way, B's
+/// first start of a song from the old list plays the tutorial.</summary>
 public class RestoreTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;
@@ -68,7 +68,7 @@ public class RestoreTests : IClassFixture<KeptStateServerFixture>
 		// the old title's movie tap: the old connection scene sets the device up and loads the old list
 		b.Tap("StartScene/OpeningMovie");
 		b.WaitFor(SceneNameConstants.LIST_SCENE, 60);
-		// B has not done the tutorial: a song's start from the old list plays it, and its skip goes on to that song (issue 40)
+		// B has not done the tutorial: a song's start from the old list plays it, and its skip goes on to that song
 		int failures = EngineHost.Exceptions.Count;
 		b.Tap("Tutorial Star");
 		b.Tap("PlayViewPrefab(Clone)/StartButton");
@@ -98,7 +98,7 @@ public class RestoreTests : IClassFixture<KeptStateServerFixture>
 		Assert.Equal(new[] { "3" }, GameDriver.Texts("Root/FrontCanvas/Header/RuneCountLabel"));
 	}
 
-	/// <summary>Issue 38: A's first song and a song played on the old list offline (sent by A's next login, issue 43) are backed up;
+	/// <summary>A's first song and a song played on the old list offline (sent by A's next login) are backed up;
 	/// B, whose visit to the old list gave it its own score rows, restores A on the old title's restore view through the old
 	/// connection scene: A's best scores in the old list, and B's next start goes home as A, with them in the song list.</summary>
 	[Fact]

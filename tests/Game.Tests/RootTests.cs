@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The root (issue 20): footer tabs, header counts, the game's texts, the login's error path; played from the title.</summary>
+/// <summary>The root: footer tabs, header counts, the game's texts, the login's error path; played from the title.</summary>
 public class RootTests : IClassFixture<GameServerFixture>
 {
 	public RootTests(GameServerFixture server) { }

@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 27: the shop (unpaid orb pack, items bought for orbs) and the character screens (skin, exp items, select).</summary>
+/// <summary>The shop (unpaid orb pack, items bought for orbs) and the character screens (skin, exp items, select).</summary>
 public class ShopAndCharacterTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;

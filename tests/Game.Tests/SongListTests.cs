@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-/// <summary>Issue 22: the song list, pre-play and the play modes, driven from home.</summary>
+/// <summary>The song list, pre-play and the play modes, driven from home.</summary>
 public class SongListTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 21: the first start runs through the tutorial, played by touch, to the first-login screen, where the
+/// <summary>The first start runs through the tutorial, played by touch, to the first-login screen, where the
 /// nickname is given.</summary>
 public class TutorialTests : IClassFixture<GameServerFixture>
 {
