@@ -81,7 +81,6 @@ public class ResultScoreView : MonoBehaviour
 	private IEnumerator SetUpCountUpLabels(PlayData data)
 	{
 		const float countUpTime = 1.2f;
-		float deltaTime = 0;
 
 		// Runs while the rate is at most 1, so the final frame can show a value just short of the
 		// target; the labels are set exactly after the loop.
@@ -94,10 +93,9 @@ public class ResultScoreView : MonoBehaviour
 			_greatCountLabel.text = ((int)Mathf.Lerp(0, data.greatCount, _rate)).ToString("D4");
 			_missCountLabel.text = ((int)Mathf.Lerp(0, data.missCount, _rate)).ToString("D4");
 			
-			// The rate is taken before deltaTime is added, so the first frame shows 0; with 1.2
+			// The labels are set before the rate advances, so the first frame shows 0; with 1.2
 			// seconds total, 0.6 seconds in gives a rate of 0.5.
 			_rate += Time.deltaTime / countUpTime;
-			deltaTime += Time.deltaTime;
 			yield return null;
 		}
 		SetUpScoreDataLabels(_playData);

@@ -77,9 +77,6 @@ public class STCalendarCanvasView : CLUIComponentView
 		// A null data uses the -1 placeholders for the score id and score.
 		Int32 scoreId = (data != null) ? data.commonScoreID : (-1);
 		Int32 score = (data != null) ? data.userScore : (-1);
-		if (data == null) {
-			score = (-1);
-		}
 
 		if (data != null) {
 			_dateText.SetTime(data.dateTime);

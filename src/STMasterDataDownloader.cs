@@ -88,7 +88,6 @@ public class STMasterDataDownloader
 		}
 		catch (System.Exception)
 		{
-			parsedMasterData = null;
 		}
 		if (parsedMasterData == null)
 		{
@@ -107,11 +106,6 @@ public class STMasterDataDownloader
 			// The property is only set after a successful save, so callers should read it only
 			// from the success callback.
 			_downloadedMasterData = parsedMasterData;
-			if (_downloadedMasterData == null)
-			{
-				OnError();
-				return;
-			}
 		}
 
 		OnSuccess();
