@@ -50,7 +50,7 @@ public class ContactPanelView : MonoBehaviour
     {
         MusicPlayer.Instance.PlaySe(ResourceNameConstants.PUSHBUTTON);
         // The send button is disabled at once so that repeated taps cannot queue several sends;
-        // every error path turns it back on through ErrorAlert.
+        // every error path turns it back on through ErrorAlert, as does a cancelled confirmation.
         _sendButton.GetComponent<BoxCollider>().enabled = false;
 
         if (IsEmptyData(_emailAdressLabel.text) || IsEmptyData(_subjectLabel.text) || IsEmptyData(_messageLabel.text))
@@ -92,6 +92,10 @@ public class ContactPanelView : MonoBehaviour
             () =>
             {
                 request.send();
+            },
+            () =>
+            {
+                _sendButton.GetComponent<BoxCollider>().enabled = true;
             });
 
         _sendButton.GetComponent<BoxCollider>().enabled = false;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Account restore from the title: a backup made on device A is restored on a fresh device B; on the way, B's
-/// first start of a song from the old list plays the tutorial.</summary>
+/// contact form on the old list is sent, and its first start of a song there plays the tutorial.</summary>
 public class RestoreTests : IClassFixture<KeptStateServerFixture>
 {
 	readonly KeptStateServerFixture server;
@@ -68,6 +68,19 @@ public class RestoreTests : IClassFixture<KeptStateServerFixture>
 		// the old title's movie tap: the old connection scene sets the device up and loads the old list
 		b.Tap("StartScene/OpeningMovie");
 		b.WaitFor(SceneNameConstants.LIST_SCENE, 60);
+		// logged in there: the contact form's confirmation, cancelled, leaves Send usable, and confirmed, it is sent
+		b.Tap("UI Root/SideMenu/ContactButton");
+		b.Type("ContactPanel(Clone)/EmailAdressLabel", "b@example.com");
+		b.Type("ContactPanel(Clone)/SubjectLabel", "Hi");
+		b.Type("ContactPanel(Clone)/MessageLabel", "Hello");
+		b.Tap("ContactPanel(Clone)/SendButton");
+		b.Tap("SelectionAlertPanel(Clone)/NoButton");
+		Assert.True(b.Pump(5, () => EngineHost.FindActive("SelectionAlertPanel(Clone)") == null), "the confirmation did not close");
+		b.Tap("ContactPanel(Clone)/SendButton");
+		b.Tap("SelectionAlertPanel(Clone)/YesButton");
+		b.WaitShown("ConsentAlertPanel(Clone)/OkButton", 30);
+		b.Tap("ConsentAlertPanel(Clone)/OkButton");
+		Assert.True(b.Pump(5, () => ListSceneManager.s_instance.panelManager.getCount() == 0), "the contact form did not close");
 		// B has not done the tutorial: a song's start from the old list plays it, and its skip goes on to that song
 		int failures = EngineHost.Exceptions.Count;
 		b.Tap("Tutorial Star");
