@@ -21,7 +21,7 @@ public class STUserCharacterPowerView : MonoBehaviour {
 
 		if (_characterImageView) {
 			// If the id is not found, the character view receives null and keeps its old picture.
-			STCharacter character = STModelManager<STCharacterMaster>.instance.FindCharacterById(userCharacter.id);
+			STCharacter character = STModelManager<STCharacterMaster>.instance.FindCharacterById(userCharacter.characterId);
 			_characterImageView.Setup(character);
 		}
 
