@@ -35,7 +35,7 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
 
     public void InitRewardList()
     {
-        // Creates buckets 0 to Num - 1, which assumes the RewardType values are consecutive from
+        // Creates buckets 0 to MAX_REWARD_TYPE - 1, which assumes the RewardType values are consecutive from
         // 0.
         _rewardList.Clear();
         for (int i = 0; i < (int)STRewardConstants.RewardType.MAX_REWARD_TYPE; ++i)
@@ -88,9 +88,9 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
     /// </summary>
     /// <param name="id"></param>
     /// <returns></returns>
-    public STPlayReward FindLoginReward(int id)
+    public STLoginReward FindLoginReward(int id)
     {
-        return (STPlayReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.LOGIN], id);
+        return (STLoginReward)FindByKey(_rewardList[(int)STRewardConstants.RewardType.LOGIN], id);
     }
 
     /// <summary>
