@@ -6,8 +6,7 @@ public class StatsPlayCountLabel : MonoBehaviour
 
 	public void SetUp()
   {
-    // Shows the value from GetTotalScore as the play count.
-    var playCount = DatabaseManager.GetInstance().GetTotalScore();
+    var playCount = DataManager.GetInstance().UserData.playcount;
     _playCountLabel.text = playCount.ToString();
 	}
 }
