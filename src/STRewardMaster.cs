@@ -35,8 +35,8 @@ public class STRewardMaster : STModelManager<STRewardMaster> {
 
     public void InitRewardList()
     {
-        // Creates buckets 0 to MAX_REWARD_TYPE - 1, which assumes the RewardType values are consecutive from
-        // 0.
+        // Creates buckets 0 to MAX_REWARD_TYPE - 1, which assumes the RewardType values are
+        // consecutive from 0.
         _rewardList.Clear();
         for (int i = 0; i < (int)STRewardConstants.RewardType.MAX_REWARD_TYPE; ++i)
         {
